@@ -1,0 +1,35 @@
+// Stand-in for the configurator host: the models it hands to plug-ins.
+namespace Ixtelin.Synapse3.Model
+{
+    public class PluginModel
+    {
+        public string Name { get; set; }
+    }
+
+    /// <summary>A profile as a device view model lists it.</summary>
+    public class DeviceProfileModel
+    {
+        public Contract.Common.Profile DeviceProfile { get; set; }
+    }
+}
+
+namespace Contract.Common
+{
+    public class Device
+    {
+        public string Name { get; set; }
+    }
+
+    public class Profile
+    {
+        public string Name { get; set; }
+    }
+}
+
+namespace Ixtelin
+{
+    public enum Menu
+    {
+        Device
+    }
+}
