@@ -12,24 +12,3 @@ namespace Ixtelin.Synapse3.Model
         public Contract.Common.Profile DeviceProfile { get; set; }
     }
 }
-
-namespace Contract.Common
-{
-    public class Device
-    {
-        public string Name { get; set; }
-    }
-
-    public class Profile
-    {
-        public string Name { get; set; }
-    }
-}
-
-namespace Ixtelin
-{
-    public enum Menu
-    {
-        Device
-    }
-}

@@ -1,0 +1,13 @@
+// Stand-in for the configurator host: the contract types the service shares with plug-ins.
+namespace Contract.Common
+{
+    public class Device
+    {
+        public string Name { get; set; }
+    }
+
+    public class Profile
+    {
+        public string Name { get; set; }
+    }
+}
