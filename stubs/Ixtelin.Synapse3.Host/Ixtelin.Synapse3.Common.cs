@@ -38,6 +38,8 @@ namespace Ixtelin.Synapse3.Common
         {
             UserNavigationHistory.GetInstance().History.Add(model);
         }
+
+        public static void RemoveCurrentPluginCallBack() { }
     }
 
     public interface CommonNavigationalPropertiesInterface

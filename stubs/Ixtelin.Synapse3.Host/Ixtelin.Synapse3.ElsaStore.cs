@@ -1,0 +1,50 @@
+// Stand-in for the configurator host: the stores the Elsa plug-in shares with its view models.
+using System;
+using System.Threading.Tasks;
+using Contract.Common;
+
+namespace Ixtelin.Synapse3.ElsaStore
+{
+    public enum ElsaTabs
+    {
+        PerformanceTab = 0,
+        LightingTab = 1
+    }
+
+    public class NavigationStore
+    {
+        public static NavigationStore GetInstance { get; } = new NavigationStore();
+
+        public event Action<ElsaTabs> TabLoading;
+
+        public ElsaTabs SelectedTabIndex { get; private set; }
+
+        public void SelectTabIndex(ElsaTabs tab)
+        {
+            SelectedTabIndex = tab;
+            TabLoading?.Invoke(tab);
+        }
+
+        public void RaiseLanguageChanged() { }
+    }
+
+    public class ProfileStore
+    {
+        public static ProfileStore GetInstance { get; } = new ProfileStore();
+
+        public event Action<Profile, bool> ProfileSelected;
+
+        public void SelectProfile(Profile profile, bool load) { ProfileSelected?.Invoke(profile, load); }
+
+        public Task LoadProfiles() { return Task.CompletedTask; }
+
+        public void ResetLoadedProfiles() { }
+    }
+
+    public class LightingStore
+    {
+        public static LightingStore GetInstance { get; } = new LightingStore();
+
+        public Task LoadEffects() { return Task.CompletedTask; }
+    }
+}
