@@ -39,6 +39,7 @@ namespace Example
             {
                 case "002": return StartPlugin(new Ixtelin.Elsa.UI.DeviceUI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }

@@ -145,7 +145,7 @@ namespace Ixtelin.Kitty.UI
         /// <summary>
         /// Raised by the device event client off the UI thread, so the work is marshalled with a
         /// blocking Invoke. It does nothing until a tab is selected or when the id is not in the
-        /// loaded profile list. The power dropdown is not updated here.
+        /// loaded profile list.
         /// </summary>
         void Dec_OnProfileChanged(Device device, Guid guid)
         {
@@ -165,6 +165,7 @@ namespace Ixtelin.Kitty.UI
                         EQProfileDropDown.SetProfile(profile.DeviceProfile.Name);
                         MicProfileDropDown.SetProfile(profile.DeviceProfile.Name);
                         lightingProfileDropDown.SetProfile(profile.DeviceProfile.Name);
+                        powerProfileDropDown.SetProfile(profile.DeviceProfile.Name);
                     }
                 }
             });

@@ -4,10 +4,14 @@ namespace Contract.Common
     public class Device
     {
         public string Name { get; set; }
+
+        public ushort Product_ID { get; set; }
     }
 
     public class Profile
     {
         public string Name { get; set; }
+
+        public System.Guid ProfileId { get; set; }
     }
 }

@@ -42,6 +42,32 @@ namespace Ixtelin.Synapse3.Common
         public static void RemoveCurrentPluginCallBack() { }
     }
 
+    public static class Constants
+    {
+        public const string IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME = "tabSubMenuDropDown";
+
+        public enum SubmenuIconType
+        {
+            PluginScreenIcon = 3
+        }
+    }
+
+    /// <summary>The service's device events, raised by the service.</summary>
+    public class DeviceEventsClient
+    {
+        private static readonly DeviceEventsClient instance = new DeviceEventsClient();
+
+        public delegate void OnProfileSwitch(Contract.Common.Device device, Guid profileId);
+
+        public delegate void OnEventResetOnboardMem(Contract.Common.Device device, bool success);
+
+        public event OnProfileSwitch OnProfileChanged;
+
+        public event OnEventResetOnboardMem OnEventResetOnboardMemChanged;
+
+        public static DeviceEventsClient getInstance() { return instance; }
+    }
+
     public interface CommonNavigationalPropertiesInterface
     {
         int IsBackForward { get; set; }
