@@ -4,6 +4,8 @@ namespace Contract.Common
     public class Device
     {
         public string Name { get; set; }
+
+        public ushort Product_ID { get; set; }
     }
 
     public class Profile

@@ -66,4 +66,30 @@ namespace Ixtelin.Synapse3.Common
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
     }
+
+    public static class Constants
+    {
+        public const string IXTELIN_CAMERA = "Camera";
+    }
+
+    /// <summary>The host's pages, as plug-ins are listed in pluginListDictionary.</summary>
+    public enum SynapsePagination
+    {
+        Camera
+    }
+
+    /// <summary>Raised by the host when the user leaves a tab for another.</summary>
+    public class NavigationCancelledArgs : System.ComponentModel.CancelEventArgs
+    {
+        public string TabName { get; set; }
+
+        public ushort ProductID { get; set; }
+    }
+
+    public class TabNavigator
+    {
+        public static TabNavigator Instance { get; } = new TabNavigator();
+
+        public event EventHandler<NavigationCancelledArgs> TabItemChanged;
+    }
 }
