@@ -37,6 +37,7 @@ namespace Example
             var model = new PluginModel { Name = "Part " + part };
             switch (part)
             {
+                case "003": return StartPlugin(new Ixtelin.Chelsea.UI.RzChelseaUI(), model);
                 case "009": return StartPlugin(new Ixtelin.Camera.UI.RzCameraUI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);

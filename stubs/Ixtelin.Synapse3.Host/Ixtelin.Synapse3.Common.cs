@@ -15,6 +15,9 @@ namespace Ixtelin.Synapse3.Common
         public bool WindowsHighContrastTheme { get; set; }
 
         public Contract.Common.Device CurrentDevice { get; set; } = new DeviceInfo();
+
+        /// <summary>True until the first-load pop-up has been dismissed.</summary>
+        public bool IsCameraFirstLoad { get; set; } = true;
     }
 
     public class DeviceInfo : Contract.Common.Device
@@ -38,6 +41,9 @@ namespace Ixtelin.Synapse3.Common
         {
             UserNavigationHistory.GetInstance().History.Add(model);
         }
+
+        /// <summary>Saves the application settings.</summary>
+        public static void UpdateSetting() { }
     }
 
     public interface CommonNavigationalPropertiesInterface
@@ -70,6 +76,8 @@ namespace Ixtelin.Synapse3.Common
     public static class Constants
     {
         public const string IXTELIN_CAMERA = "Camera";
+
+        public const string IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME = "tabSubMenuDropDown";
     }
 
     /// <summary>The host's pages, as plug-ins are listed in pluginListDictionary.</summary>
