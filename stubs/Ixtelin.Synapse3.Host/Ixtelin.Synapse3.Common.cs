@@ -15,6 +15,9 @@ namespace Ixtelin.Synapse3.Common
         public bool WindowsHighContrastTheme { get; set; }
 
         public Contract.Common.Device CurrentDevice { get; set; } = new DeviceInfo();
+
+        /// <summary>True until the first-load pop-up has been dismissed.</summary>
+        public bool IsCameraFirstLoad { get; set; } = true;
     }
 
     public class DeviceInfo : Contract.Common.Device
@@ -40,11 +43,16 @@ namespace Ixtelin.Synapse3.Common
         }
 
         public static void RemoveCurrentPluginCallBack() { }
+
+        /// <summary>Saves the application settings.</summary>
+        public static void UpdateSetting() { }
     }
 
     public static class Constants
     {
         public const string IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME = "tabSubMenuDropDown";
+
+        public const string IXTELIN_CAMERA = "Camera";
 
         public enum SubmenuIconType
         {
@@ -93,5 +101,26 @@ namespace Ixtelin.Synapse3.Common
         public bool IsHistoryUpdate { get; set; }
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
+    }
+
+    /// <summary>The host's pages, as plug-ins are listed in pluginListDictionary.</summary>
+    public enum SynapsePagination
+    {
+        Camera
+    }
+
+    /// <summary>Raised by the host when the user leaves a tab for another.</summary>
+    public class NavigationCancelledArgs : System.ComponentModel.CancelEventArgs
+    {
+        public string TabName { get; set; }
+
+        public ushort ProductID { get; set; }
+    }
+
+    public class TabNavigator
+    {
+        public static TabNavigator Instance { get; } = new TabNavigator();
+
+        public event EventHandler<NavigationCancelledArgs> TabItemChanged;
     }
 }
