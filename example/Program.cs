@@ -37,6 +37,7 @@ namespace Example
             var model = new PluginModel { Name = "Part " + part };
             switch (part)
             {
+                case "001": return StartPlugin(new Ixtelin.Rhonda.UI.RzRhondaUI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);
             }

@@ -1,6 +1,7 @@
 // Stand-in for the configurator host: its shared settings, helpers and navigation history.
 using System;
 using System.Collections.Generic;
+using System.Windows;
 
 namespace Ixtelin.Synapse3.Common
 {
@@ -14,7 +15,7 @@ namespace Ixtelin.Synapse3.Common
 
         public bool WindowsHighContrastTheme { get; set; }
 
-        public Contract.Common.Device CurrentDevice { get; set; } = new DeviceInfo();
+        public DeviceInfo CurrentDevice { get; set; } = new DeviceInfo();
     }
 
     public class DeviceInfo : Contract.Common.Device
@@ -37,6 +38,12 @@ namespace Ixtelin.Synapse3.Common
         public static void TraceAndUpdateUserNavigationHistory(UserNavigationModel model, int isBackForward)
         {
             UserNavigationHistory.GetInstance().History.Add(model);
+        }
+
+        /// <summary>Finds a named element below parent; a new T where none is found.</summary>
+        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : FrameworkElement, new()
+        {
+            return (parent == null ? null : LogicalTreeHelper.FindLogicalNode(parent, name) as T) ?? new T();
         }
     }
 
@@ -65,5 +72,43 @@ namespace Ixtelin.Synapse3.Common
         public bool IsHistoryUpdate { get; set; }
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
+
+        public List<UserNavigationModel> UserNavigation { get { return History; } }
+    }
+
+    public static class Constants
+    {
+        public const string IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME = "tabDropDown";
+    }
+
+    /// <summary>The service's device events, raised by the service.</summary>
+    public class DeviceEventsClient
+    {
+        private static readonly DeviceEventsClient instance = new DeviceEventsClient();
+
+        public delegate void OnProfileSwitch(Contract.Common.Device device, Guid guid);
+
+        public delegate void OnEventResetOnboardMem(Contract.Common.Device device, bool success);
+
+        public event OnProfileSwitch OnProfileChanged;
+
+        public event OnEventResetOnboardMem OnEventResetOnboardMemChanged;
+
+        public static DeviceEventsClient getInstance() { return instance; }
+    }
+
+    /// <summary>The service's profile store.</summary>
+    public class ProfileControllerClient
+    {
+        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile>(); }
+
+        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return new Contract.Common.Profile(); }
+
+        public bool Set(Contract.Common.Profile profile) { return true; }
+    }
+
+    /// <summary>The service's lighting effects.</summary>
+    public class LightingEffectsClient
+    {
     }
 }

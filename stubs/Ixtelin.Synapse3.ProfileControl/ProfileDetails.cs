@@ -8,5 +8,7 @@ namespace Ixtelin.Synapse3.ProfileControl
         public delegate void ReloadProfilesEvent();
 
         public event ReloadProfilesEvent ReloadProfiles;
+
+        public void SetProfile(string profileName) { }
     }
 }
