@@ -38,6 +38,7 @@ namespace Example
             switch (part)
             {
                 case "001": return StartPlugin(new Ixtelin.Rhonda.UI.RzRhondaUI(), model);
+                case "004": return StartPlugin(new Ixtelin.NoaT3.UI.RzNoaT3UI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);
             }

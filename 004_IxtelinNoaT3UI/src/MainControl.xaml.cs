@@ -304,7 +304,7 @@ namespace Ixtelin.NoaT3.UI
                         powerProfileDropDown.ReloadProfiles -= new Synapse3.ProfileControl.ProfileDetails.ReloadProfilesEvent(ReloadProfiles);
                         powerProfileDropDown.ReloadProfiles += new Synapse3.ProfileControl.ProfileDetails.ReloadProfilesEvent(ReloadProfiles);
 
-                        SetBusyCheckBox(lightingTabBusyAnimation);
+                        SetBusyCheckBox(powerTabBusyAnimation);
                         break;
                 }
             }
