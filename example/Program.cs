@@ -40,6 +40,8 @@ namespace Example
                 case "002": return StartPlugin(new Ixtelin.Elsa.UI.DeviceUI(), model);
                 case "003": return StartPlugin(new Ixtelin.Chelsea.UI.RzChelseaUI(), model);
                 case "009": return StartPlugin(new Ixtelin.Camera.UI.RzCameraUI(), model);
+                case "001": return StartPlugin(new Ixtelin.Rhonda.UI.RzRhondaUI(), model);
+                case "004": return StartPlugin(new Ixtelin.NoaT3.UI.RzNoaT3UI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);

@@ -1,6 +1,7 @@
 // Stand-in for the configurator host: its shared settings, helpers and navigation history.
 using System;
 using System.Collections.Generic;
+using System.Windows;
 
 namespace Ixtelin.Synapse3.Common
 {
@@ -14,7 +15,7 @@ namespace Ixtelin.Synapse3.Common
 
         public bool WindowsHighContrastTheme { get; set; }
 
-        public Contract.Common.Device CurrentDevice { get; set; } = new DeviceInfo();
+        public DeviceInfo CurrentDevice { get; set; } = new DeviceInfo();
 
         /// <summary>True until the first-load pop-up has been dismissed.</summary>
         public bool IsCameraFirstLoad { get; set; } = true;
@@ -46,6 +47,12 @@ namespace Ixtelin.Synapse3.Common
 
         /// <summary>Saves the application settings.</summary>
         public static void UpdateSetting() { }
+
+        /// <summary>Finds a named element below parent; a new T where none is found.</summary>
+        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : FrameworkElement, new()
+        {
+            return (parent == null ? null : LogicalTreeHelper.FindLogicalNode(parent, name) as T) ?? new T();
+        }
     }
 
     public static class Constants
@@ -101,6 +108,23 @@ namespace Ixtelin.Synapse3.Common
         public bool IsHistoryUpdate { get; set; }
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
+
+        public List<UserNavigationModel> UserNavigation { get { return History; } }
+    }
+
+    /// <summary>The service's profile store.</summary>
+    public class ProfileControllerClient
+    {
+        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile>(); }
+
+        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return new Contract.Common.Profile(); }
+
+        public bool Set(Contract.Common.Profile profile) { return true; }
+    }
+
+    /// <summary>The service's lighting effects.</summary>
+    public class LightingEffectsClient
+    {
     }
 
     /// <summary>The host's pages, as plug-ins are listed in pluginListDictionary.</summary>
