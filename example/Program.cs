@@ -26,6 +26,7 @@ namespace Example
             var pluginContent = new ContentControl();
             NameScope.SetNameScope(window, new NameScope());
             window.RegisterName("pluginContent", pluginContent);
+            window.RegisterName("MainTabMenu", new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenu { DataContext = new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenuVM() });
             window.Content = pluginContent;
             pluginContent.Content = Start(part);
             app.Run(window);
@@ -38,6 +39,7 @@ namespace Example
             switch (part)
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "005": return StartPlugin(Array.IndexOf(Environment.GetCommandLineArgs(), "macro") >= 0 ? new Ixtelin.Keyboard.UI.RzKeyboardUI("macro") : new Ixtelin.Keyboard.UI.RzKeyboardUI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }

@@ -40,6 +40,8 @@ namespace Ixtelin.Keyboard.UI
             // Named "ConfiguratorForDevice" to match the resolve in the default constructor. The
             // constructor receives this plugin's container.
             Container.RegisterType<MainControl>("ConfiguratorForDevice", new Unity.Injection.InjectionConstructor(this.Container));
+            // The default registration names the two-argument constructor, whose isMacro the macro resolve overrides.
+            Container.RegisterType<MainControl>(new Unity.Injection.InjectionConstructor(typeof(IUnityContainer), typeof(bool)));
             // Each registration replaces the container's event aggregator with a new instance.
             Container.RegisterInstance<IEventAggregator>(new EventAggregator());
         }

@@ -19,6 +19,7 @@ namespace Ixtelin.Synapse3.Common
 
     public class DeviceInfo : Contract.Common.Device
     {
+        public bool IsChromaEnabled { get; set; }
     }
 
     public delegate void LanguageChangeHandler();
@@ -65,5 +66,20 @@ namespace Ixtelin.Synapse3.Common
         public bool IsHistoryUpdate { get; set; }
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
+    }
+
+    public static class Constants
+    {
+        public const string IXTELIN_MACRO_MODULE = "IXTELIN_MACRO_MODULE";
+        public const string IXTELIN_CHROMA_MODULE = "IXTELIN_CHROMA_MODULE";
+        public const string IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME = "IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME";
+    }
+
+    public static class DeviceHelper
+    {
+        public static DeviceInfo GetDeviceInstance(Contract.Common.Device device)
+        {
+            return device as DeviceInfo ?? new DeviceInfo { Name = device?.Name };
+        }
     }
 }

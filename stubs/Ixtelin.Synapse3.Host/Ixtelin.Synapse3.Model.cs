@@ -4,6 +4,10 @@ namespace Ixtelin.Synapse3.Model
     public class PluginModel
     {
         public string Name { get; set; }
+
+        public string PluginCode { get; set; }
+
+        public string Type { get; set; }
     }
 
     /// <summary>A profile as a device view model lists it.</summary>

@@ -1,0 +1,9 @@
+// Stand-in for the configurator host: its keyboard top view.
+using System.Windows.Controls;
+
+namespace Ixtelin.Synapse3.KeyboardTopViewControl
+{
+    public class KeyboardTopViewControl : UserControl
+    {
+    }
+}
