@@ -40,6 +40,7 @@ namespace Example
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "005": return StartPlugin(Array.IndexOf(Environment.GetCommandLineArgs(), "macro") >= 0 ? new Ixtelin.Keyboard.UI.RzKeyboardUI("macro") : new Ixtelin.Keyboard.UI.RzKeyboardUI(), model);
+                case "006": return StartPlugin(new Ixtelin.KrystalT2.UI.RzKrystalT2UI(), model);
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }

@@ -6,5 +6,7 @@ namespace Ixtelin.Synapse3.Logging
         public static void WriteLine(string message) { System.Diagnostics.Trace.WriteLine(message); }
 
         public static void WriteLogs(string message) { System.Diagnostics.Trace.WriteLine(message); }
+
+        public static void Info(string message) { System.Diagnostics.Trace.WriteLine(message); }
     }
 }
