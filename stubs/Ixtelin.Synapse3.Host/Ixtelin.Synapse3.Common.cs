@@ -23,6 +23,7 @@ namespace Ixtelin.Synapse3.Common
 
     public class DeviceInfo : Contract.Common.Device
     {
+        public bool IsChromaEnabled { get; set; }
     }
 
     public delegate void LanguageChangeHandler();
@@ -60,6 +61,10 @@ namespace Ixtelin.Synapse3.Common
         public const string IXTELIN_PLUGINS_SUBMENU_DROPDOWN_TABITEM_NAME = "tabSubMenuDropDown";
 
         public const string IXTELIN_CAMERA = "Camera";
+
+        public const string IXTELIN_MACRO_MODULE = "IXTELIN_MACRO_MODULE";
+
+        public const string IXTELIN_CHROMA_MODULE = "IXTELIN_CHROMA_MODULE";
 
         public enum SubmenuIconType
         {
@@ -146,5 +151,13 @@ namespace Ixtelin.Synapse3.Common
         public static TabNavigator Instance { get; } = new TabNavigator();
 
         public event EventHandler<NavigationCancelledArgs> TabItemChanged;
+    }
+
+    public static class DeviceHelper
+    {
+        public static DeviceInfo GetDeviceInstance(Contract.Common.Device device)
+        {
+            return device as DeviceInfo ?? new DeviceInfo { Name = device?.Name };
+        }
     }
 }

@@ -8,5 +8,6 @@ namespace Ixtelin.Synapse3.Logging
         public static void WriteLogs(string message) { System.Diagnostics.Trace.WriteLine(message); }
 
         public static void UIPerformanceTimeLog(string message) { System.Diagnostics.Trace.WriteLine(message); }
+        public static void Info(string message) { System.Diagnostics.Trace.WriteLine(message); }
     }
 }
