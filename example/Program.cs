@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
+using Ixtelin.Synapse3.Common;
+using Contract.LightingEffectsLib;
 
 namespace Example
 {
@@ -38,8 +40,27 @@ namespace Example
             switch (part)
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "014": return StartElsa();
                 default: throw new ArgumentException("Unknown part: " + part);
             }
+        }
+
+        /// <summary>Part 014, as Chroma Studio sets it up: one view per region of the cooler (0 the pump, 1 the fans),
+        /// each built, placed on the studio canvas, with the studio's view model as DataContext.</summary>
+        private static UIElement StartElsa()
+        {
+            var studio = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM();
+            var canvas = new Canvas { DataContext = studio };
+            for (int region = 0; region < 2; region++)
+            {
+                var deviceInfo = new DeviceInfo { Name = "Part 014", Product_ID = 14, Edition_ID = 128 };
+                var elsa = new Ixtelin.Synapse3.ChromaStudio.Elsa.Elsa(deviceInfo);
+                elsa.IntializeDevice<object>(region, null);
+                studio.ChromaConnectedDevices.Add(deviceInfo);
+                canvas.Children.Add(elsa);
+                elsa.SetPositioning(new DevPos { X = 1, Y = 1 + region * 6 });
+            }
+            return canvas;
         }
 
         private static UIElement StartPlugin(PluginBase plugin, PluginModel model)

@@ -21,6 +21,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
+using Device = Contract.Common.Device;
 
 namespace Ixtelin.Synapse3.ChromaStudio.Elsa
 {
@@ -783,11 +784,11 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
                             }
                         });
 
-                    // Unchecking a single preset clears only presets named Default; the others
-                    // keep their flags.
+                    // Unchecking a single preset clears only "All", the key the check branch sets;
+                    // the others keep their flags.
                     foreach (Presets objPreset in selectedGroup.PresetsList)
                     {
-                        if (objPreset.Name?.ToUpper() == MouseRegionsTypes.Default.GetLocalizedValue()?.ToUpper())
+                        if (objPreset.Name?.ToUpper() == KeyboardRegionsTypes.All.GetLocalizedValue()?.ToUpper())
                         {
                             objPreset.IsSelected = false;
                         }
