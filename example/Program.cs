@@ -41,6 +41,7 @@ namespace Example
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "014": return StartElsa();
+                case "015": return StartJanet();
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }
@@ -60,6 +61,18 @@ namespace Example
                 canvas.Children.Add(elsa);
                 elsa.SetPositioning(new DevPos { X = 1, Y = 1 + region * 6 });
             }
+            return canvas;
+        }
+
+        /// <summary>Part 015, as Chroma Studio sets it up: the view, its layout chosen, placed on the studio canvas.</summary>
+        private static UIElement StartJanet()
+        {
+            var deviceInfo = new DeviceInfo { Name = "Part 015", Product_ID = 15, Layout = 1 };
+            var janet = new Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo.JanetChromaT2V2_Halo(deviceInfo);
+            janet.InitializeLayouts(deviceInfo);
+            var canvas = new Canvas();
+            canvas.Children.Add(janet);
+            janet.SetPositioning(new DevPos { X = 1, Y = 1 });
             return canvas;
         }
 

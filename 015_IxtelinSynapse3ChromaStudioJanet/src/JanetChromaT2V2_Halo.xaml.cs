@@ -1109,7 +1109,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
 
             if (isChecked)
             {
-                if (presetName != MouseRegionsTypes.All.GetLocalizedValue())
+                if (presetName != MouseRegionsTypes.All.GetLocalizedValue().ToUpper())
                 {
                     // Checking a preset selects only visible LED paths in its cells. Unchecking
                     // below deselects those cells regardless of visibility and also unchecks All.
@@ -1128,7 +1128,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
                     Product_JanetChromaT2V2.Children.OfType<Path>().Where(p => Convert.ToInt16(p.GetValue(CustomProperties.LED.TagNumber)) != -1 && Convert.ToBoolean(p.GetValue(CustomProperties.LED.IsLEDProperty)) && p.Visibility == Visibility.Visible).ToList().ForEach(p => p.SetValue(CustomProperties.LED.IsSelectedProperty, true));
                     foreach (Presets objPreset in selectedGroup.PresetsList)
                     {
-                        if (objPreset.Name != MouseRegionsTypes.All.GetLocalizedValue())
+                        if (objPreset.Name != MouseRegionsTypes.All.GetLocalizedValue().ToUpper())
                         {
                             objPreset.IsSelected = true;
                         }
@@ -1137,7 +1137,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
             }
             else
             {
-                if (presetName != MouseRegionsTypes.All.GetLocalizedValue())
+                if (presetName != MouseRegionsTypes.All.GetLocalizedValue().ToUpper())
                 {
                     this.Product_JanetChromaT2V2.Children.OfType<Path>().Where(p => selectedPreset.LEDs.Any(q => q.Row == Convert.ToInt32(p.GetValue(CustomProperties.LED.Row)) && q.Column == Convert.ToInt32(p.GetValue(CustomProperties.LED.Column))) && Convert.ToInt32(p.GetValue(CustomProperties.LED.TagNumber)) != -1).ToList().ForEach(p =>
                     {
@@ -1149,7 +1149,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
 
                     foreach (Presets objPreset in selectedGroup.PresetsList)
                     {
-                        if (objPreset.Name == MouseRegionsTypes.All.GetLocalizedValue())
+                        if (objPreset.Name == MouseRegionsTypes.All.GetLocalizedValue().ToUpper())
                         {
                             objPreset.IsSelected = false;
                         }
@@ -1160,7 +1160,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
                     Product_JanetChromaT2V2.Children.OfType<Path>().Where(p => Convert.ToInt16(p.GetValue(CustomProperties.LED.TagNumber)) != -1 && Convert.ToBoolean(p.GetValue(CustomProperties.LED.IsLEDProperty))).ToList().ForEach(p => p.SetValue(CustomProperties.LED.IsSelectedProperty, false));
                     foreach (Presets objPreset in selectedGroup.PresetsList)
                     {
-                        if (objPreset.Name != MouseRegionsTypes.All.GetLocalizedValue())
+                        if (objPreset.Name != MouseRegionsTypes.All.GetLocalizedValue().ToUpper())
                         {
                             objPreset.IsSelected = false;
                         }
@@ -1620,6 +1620,18 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
         /// <param name="applySelection"></param>
         public void UndoRedoSelection(DeviceInfo objDevice, bool applySelection)
         {
+            if (applySelection)
+            {
+                foreach (var objLED in objDevice.LEDs)
+                {
+                    // Toggles rather than sets, so applying the same list again reverses an undo.
+                    var objPath = this.allDeviceLED_LEDProperty.Where(p => Convert.ToInt16(p.GetValue(CustomProperties.LED.Row)) == objLED.Row && Convert.ToInt16(p.GetValue(CustomProperties.LED.Column)) == objLED.Column).FirstOrDefault();
+                    if (objPath != null)
+                    {
+                        objPath.SetValue(CustomProperties.LED.IsSelectedProperty, !Convert.ToBoolean(objPath.GetValue(CustomProperties.LED.IsSelectedProperty)));
+                    }
+                }
+            }
         }
 
         /// <summary>
