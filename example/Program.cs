@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
+using Ixtelin.Synapse3.Common;
+using Contract.LightingEffectsLib;
 
 namespace Example
 {
@@ -47,8 +49,40 @@ namespace Example
                 case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
                 case "005": return StartPlugin(Array.IndexOf(Environment.GetCommandLineArgs(), "macro") >= 0 ? new Ixtelin.Keyboard.UI.RzKeyboardUI("macro") : new Ixtelin.Keyboard.UI.RzKeyboardUI(), model);
                 case "006": return StartPlugin(new Ixtelin.KrystalT2.UI.RzKrystalT2UI(), model);
+                case "014": return StartElsa();
+                case "015": return StartJanet();
                 default: throw new ArgumentException("Unknown part: " + part);
             }
+        }
+
+        /// <summary>Part 014, as Chroma Studio sets it up: one view per region of the cooler (0 the pump, 1 the fans),
+        /// each built, placed on the studio canvas, with the studio's view model as DataContext.</summary>
+        private static UIElement StartElsa()
+        {
+            var studio = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM();
+            var canvas = new Canvas { DataContext = studio };
+            for (int region = 0; region < 2; region++)
+            {
+                var deviceInfo = new DeviceInfo { Name = "Part 014", Product_ID = 14, Edition_ID = 128 };
+                var elsa = new Ixtelin.Synapse3.ChromaStudio.Elsa.Elsa(deviceInfo);
+                elsa.IntializeDevice<object>(region, null);
+                studio.ChromaConnectedDevices.Add(deviceInfo);
+                canvas.Children.Add(elsa);
+                elsa.SetPositioning(new DevPos { X = 1, Y = 1 + region * 6 });
+            }
+            return canvas;
+        }
+
+        /// <summary>Part 015, as Chroma Studio sets it up: the view, its layout chosen, placed on the studio canvas.</summary>
+        private static UIElement StartJanet()
+        {
+            var deviceInfo = new DeviceInfo { Name = "Part 015", Product_ID = 15, Layout = 1 };
+            var janet = new Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo.JanetChromaT2V2_Halo(deviceInfo);
+            janet.InitializeLayouts(deviceInfo);
+            var canvas = new Canvas();
+            canvas.Children.Add(janet);
+            janet.SetPositioning(new DevPos { X = 1, Y = 1 });
+            return canvas;
         }
 
         private static UIElement StartPlugin(PluginBase plugin, PluginModel model)
