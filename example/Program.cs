@@ -1,6 +1,11 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using Contract.Common;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
 
@@ -38,6 +43,7 @@ namespace Example
             switch (part)
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "007": return StartJamieChroma();
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }
@@ -47,6 +53,63 @@ namespace Example
             plugin.GetSetPluginModel = model;
             plugin.OnPluginStart();
             return plugin.GetUiContent();
+        }
+
+        /// <summary>
+        /// Starts a device's customize view as the host does: hands it the view model and a selected
+        /// profile holding the device's button groups, then binds the assignments.
+        /// </summary>
+        private static UIElement StartCustomizeView(IRzConfiguratorPlugin plugin, object viewModel, params ButtonGroup[] groups)
+        {
+            ICustomizeView view = plugin.GetCustomizeView();
+            var profile = new Profile { Name = "Default", ProfileId = Guid.NewGuid() };
+            view.SetDataContext(viewModel);
+            view.ClearProfileList();
+            view.AddProfileInProfileList(profile, viewModel);
+            view.SetSelectedProfile(profile, viewModel);
+            view.SetIsDual(false, viewModel);
+            view.SetIsFromMacro(false, viewModel);
+            foreach (var group in groups)
+                ((ObservableCollection<ButtonGroup>)view.GetSetButtonGroup(viewModel)).Add(group);
+            plugin.OnPluginStart();
+            view.AssignmentBinding();
+            return plugin.GetUiContent();
+        }
+
+        private static ButtonGroup Group(string name, params ButtonModel[] buttons)
+        {
+            return new ButtonGroup { GroupName = name, ButtonList = new ObservableCollection<ButtonModel>(buttons) };
+        }
+
+        private static ButtonModel Button(string key, string value, string assignment = "DEFAULT")
+        {
+            return new ButtonModel { ButtonKey = key, DefaultValue = value, Assignment = assignment, AssignmentValue = value, IsVisible = true };
+        }
+
+        /// <summary>
+        /// Part 007: the keyboard view, beside the host's assignment panels it looks up by name, with
+        /// the host's dial ("console view") switch driving ShowPanels/HidePanels.
+        /// </summary>
+        private static UIElement StartJamieChroma()
+        {
+            var plugin = new Ixtelin.Synapse3.JamieChromaCustomizeView.RzJamieChromaTopView();
+            var vm = new Ixtelin.Synapse3.ViewModel.JamieChromaVM();
+            var view = (Ixtelin.Synapse3.JamieChromaCustomizeView.JamieChromaCustomizeViewEUR)plugin.GetUiContent();
+            var content = StartCustomizeView(plugin, vm,
+                Group("KEYBOARD", Button("Key_Enter", "Enter"), Button("Key_Left_ALT", "Alt"), Button("Key_A", "A"),
+                    Button("Key_Window", "Windows"), Button("Key_Function", "Fn"), Button("MEDIA_PREV", "Previous Track")),
+                Group("MULTIMEDIA", Button(ButtonKeyType.Hot_Key_40.GetStringValue(), "Volume Down", "MULTIMEDIA"),
+                    Button(ButtonKeyType.Hot_Key_41.GetStringValue(), "Mute", "MULTIMEDIA"),
+                    Button(ButtonKeyType.Hot_Key_42.GetStringValue(), "Volume Up", "MULTIMEDIA")));
+            var consoleView = new CheckBox { Content = "Dial" };
+            consoleView.SetBinding(ToggleButton.IsCheckedProperty, new Binding("ConsolViewChecked") { Source = vm });
+            vm.PropertyChanged += (sender, e) => { if (vm.ConsolViewChecked) view.ShowPanels(); else view.HidePanels(); };
+            var host = new DockPanel();
+            var assignments = new StackPanel { Name = "pnlButtonAssignments", Visibility = Visibility.Collapsed };
+            assignments.Children.Add(new ListBox { Name = "ButtonAssignmentFunctions" });
+            host.Children.Add(new StackPanel { Children = { consoleView, new ListBox { Name = "lstButtonList" }, assignments } });
+            host.Children.Add(content);
+            return host;
         }
     }
 }

@@ -1,4 +1,5 @@
 using Ixtelin.Synapse3.Common;
+using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ViewModel;
 using System;
@@ -484,7 +485,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
                 if (LeftPanelButtonList != null)
                     LeftPanelButtonList.ScrollIntoView(btnModel);
 
-                if (btnModel.IsDisabled && btnModel.ButtonKey == "Key_Left_ALt")
+                if (btnModel.IsDisabled && btnModel.ButtonKey == "Key_Left_ALT")
                 {
                     if (((JamieChromaVM)this.DataContext).GetJamieChroma.IsButtonActionVisible)
                     {
@@ -513,7 +514,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
 
         public void SetIsFromMacro(bool isFromMacro, object datacontext)
         {
-            ((JamieChromaVM)datacontext).GetJamieChroma.IsFromMacro = true;
+            ((JamieChromaVM)datacontext).GetJamieChroma.IsFromMacro = isFromMacro;
         }
 
         public void SetMacroName(string macroName)

@@ -51,8 +51,8 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
 
         public ICustomizeView GetCustomizeView()
         {
-            // Null means this plugin has no customize view.
-            return null;
+            // The panel is the customize view the host drives.
+            return _Panel;
         }
     }
 }

@@ -4,10 +4,16 @@ namespace Contract.Common
     public class Device
     {
         public string Name { get; set; }
+
+        public int Product_ID { get; set; }
+
+        public int Edition_ID { get; set; }
     }
 
     public class Profile
     {
         public string Name { get; set; }
+
+        public System.Guid ProfileId { get; set; }
     }
 }

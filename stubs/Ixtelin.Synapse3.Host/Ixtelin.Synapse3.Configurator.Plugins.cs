@@ -16,8 +16,24 @@ namespace Ixtelin.Synapse3.Configurator.Plugins
         ICustomizeView GetCustomizeView();
     }
 
+    /// <summary>The calls the host makes on a device's customize view.</summary>
     public interface ICustomizeView
     {
+        void AssignmentBinding();
+        void SetIsFromMacro(bool isFromMacro, object datacontext);
+        void SetMacroName(string macroName);
+        UserControl GetUserContrl();
+        void ClearProfileList();
+        void SetSelectedProfile(Contract.Common.Profile objProfile, object datacontext);
+        void SetDataContext(object objDataContext);
+        Contract.Common.Profile GetSelectedProfile();
+        object GetDeviceObject();
+        void AddProfileInProfileList(Contract.Common.Profile objProfile, object datacontext);
+        bool GetIsFromMacro(object datacontext);
+        string GetButtonActionName(object datacontext);
+        object GetSetButtonGroup(object datacontext);
+        void SetIsDual(bool isDual, object datacontext);
+        void SetProfileOnProfileChangeMapping(System.Guid profileID, object datacontext);
     }
 
     public abstract class PluginBase

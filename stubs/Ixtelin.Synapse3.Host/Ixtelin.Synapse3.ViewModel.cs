@@ -1,0 +1,34 @@
+// Stand-in for the configurator host: the view models it hands to device customize views.
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using Ixtelin.Synapse3.Model;
+
+namespace Ixtelin.Synapse3.ViewModel
+{
+    public class JamieChromaVM : INotifyPropertyChanged
+    {
+        private bool consolViewChecked;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public JamieChromaModel GetJamieChroma { get; set; } = new JamieChromaModel();
+
+        public JamieChromaProfile SelectedProfile { get; set; }
+
+        /// <summary>The device's profile list, as the view model shows it.</summary>
+        public ObservableCollection<JamieChromaProfile> GetProfileList => GetJamieChroma.GetProfileList;
+
+        public GameModeVM GameModeVm { get; set; } = new GameModeVM();
+
+        public bool ConsolViewChecked
+        {
+            get { return consolViewChecked; }
+            set { consolViewChecked = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ConsolViewChecked))); }
+        }
+    }
+
+    public class GameModeVM
+    {
+        public GamingModeModel GamingModeModel { get; set; } = new GamingModeModel();
+    }
+}
