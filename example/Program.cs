@@ -44,6 +44,7 @@ namespace Example
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "007": return StartJamieChroma();
+                case "008": return StartMouse();
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }
@@ -110,6 +111,17 @@ namespace Example
             host.Children.Add(new StackPanel { Children = { consoleView, new ListBox { Name = "lstButtonList" }, assignments } });
             host.Children.Add(content);
             return host;
+        }
+
+        /// <summary>Part 008: the mouse top view; the host answers its unsaved-changes question.</summary>
+        private static UIElement StartMouse()
+        {
+            var plugin = new Ixtelin.Synapse3.Mouse.RzMouseView();
+            ((Ixtelin.Synapse3.Mouse.MouseTopViewControl)plugin.GetUiContent()).CheckDirtyChanges += () => false;
+            return StartCustomizeView(plugin, new Ixtelin.Synapse3.Advanced.ViewModel.MouseVM(),
+                Group("TOP VIEW", Button("LeftClick", "Left Click"), Button("RightClick", "Right Click"), Button("ScrollClick", "Scroll Click"),
+                    Button("ScrollUp", "Scroll Up"), Button("ScrollDown", "Scroll Down"),
+                    Button("MouseButton4", "Mouse Button 4"), Button("MouseButton5", "Mouse Button 5")));
         }
     }
 }

@@ -30,8 +30,8 @@ namespace Ixtelin.Synapse3.Mouse
 
     public ICustomizeView GetCustomizeView()
     {
-      // This plugin has no customize view, so the result is always null.
-      return null;
+      // The panel is the customize view the host drives.
+      return _Panel;
     }
 
     public Dispatcher GetDispatcher()
