@@ -5,9 +5,9 @@ namespace Contract.Common
     {
         public string Name { get; set; }
 
-        public int Product_ID { get; set; }
+        public uint Product_ID { get; set; }
 
-        public int Edition_ID { get; set; }
+        public uint Edition_ID { get; set; }
     }
 
     public class Profile

@@ -53,7 +53,7 @@ namespace Ixtelin.Synapse3.Common
 
         public static string GetLocalizedValue(this Enum value) { return value.GetStringValue(); }
 
-        public static Color ConvertStringToColor(string color)
+        public static Color ConvertStringToColor(this string color)
         {
             return (Color)ColorConverter.ConvertFromString(color.StartsWith("#") ? color : "#" + color);
         }
@@ -64,7 +64,7 @@ namespace Ixtelin.Synapse3.Common
             return FindElementByName<FrameworkElement>(parent, name);
         }
 
-        public static T FindElementByName<T>(DependencyObject parent, string name) where T : FrameworkElement
+        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : FrameworkElement, new()
         {
             if (parent == null) return null;
             foreach (var child in LogicalTreeHelper.GetChildren(parent).OfType<DependencyObject>())
@@ -75,7 +75,7 @@ namespace Ixtelin.Synapse3.Common
             return null;
         }
 
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject parent) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject parent) where T : DependencyObject
         {
             for (int i = 0; parent != null && i < VisualTreeHelper.GetChildrenCount(parent); i++)
             {
