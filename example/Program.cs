@@ -77,12 +77,12 @@ namespace Example
             return plugin.GetUiContent();
         }
 
-        private static ButtonGroup Group(string name, params ButtonModel[] buttons)
+        private static ButtonGroup NewButtonGroup(string name, params ButtonModel[] buttons)
         {
             return new ButtonGroup { GroupName = name, ButtonList = new ObservableCollection<ButtonModel>(buttons) };
         }
 
-        private static ButtonModel Button(string key, string value, string assignment = "DEFAULT")
+        private static ButtonModel NewButtonModel(string key, string value, string assignment = "DEFAULT")
         {
             return new ButtonModel { ButtonKey = key, DefaultValue = value, Assignment = assignment, AssignmentValue = value, IsVisible = true };
         }
@@ -97,14 +97,18 @@ namespace Example
             var vm = new Ixtelin.Synapse3.ViewModel.JamieChromaVM();
             var view = (Ixtelin.Synapse3.JamieChromaCustomizeView.JamieChromaCustomizeViewEUR)plugin.GetUiContent();
             var content = StartCustomizeView(plugin, vm,
-                Group("KEYBOARD", Button("Key_Enter", "Enter"), Button("Key_Left_ALT", "Alt"), Button("Key_A", "A"),
-                    Button("Key_Window", "Windows"), Button("Key_Function", "Fn"), Button("MEDIA_PREV", "Previous Track")),
-                Group("MULTIMEDIA", Button(ButtonKeyType.Hot_Key_40.GetStringValue(), "Volume Down", "MULTIMEDIA"),
-                    Button(ButtonKeyType.Hot_Key_41.GetStringValue(), "Mute", "MULTIMEDIA"),
-                    Button(ButtonKeyType.Hot_Key_42.GetStringValue(), "Volume Up", "MULTIMEDIA")));
+                NewButtonGroup("KEYBOARD", NewButtonModel("Key_Enter", "Enter"), NewButtonModel("Key_Left_ALT", "Alt"), NewButtonModel("Key_A", "A"),
+                    NewButtonModel("Key_Window", "Windows"), NewButtonModel("Key_Function", "Fn"), NewButtonModel("MEDIA_PREV", "Previous Track")),
+                NewButtonGroup("MULTIMEDIA", NewButtonModel(ButtonKeyType.Hot_Key_40.GetStringValue(), "Volume Down", "MULTIMEDIA"),
+                    NewButtonModel(ButtonKeyType.Hot_Key_41.GetStringValue(), "Mute", "MULTIMEDIA"),
+                    NewButtonModel(ButtonKeyType.Hot_Key_42.GetStringValue(), "Volume Up", "MULTIMEDIA")));
             var consoleView = new CheckBox { Content = "Dial" };
             consoleView.SetBinding(ToggleButton.IsCheckedProperty, new Binding("ConsolViewChecked") { Source = vm });
-            vm.PropertyChanged += (sender, e) => { if (vm.ConsolViewChecked) view.ShowPanels(); else view.HidePanels(); };
+            vm.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName != nameof(vm.ConsolViewChecked)) return;
+                if (vm.ConsolViewChecked) view.ShowPanels(); else view.HidePanels();
+            };
             var host = new DockPanel();
             var assignments = new StackPanel { Name = "pnlButtonAssignments", Visibility = Visibility.Collapsed };
             assignments.Children.Add(new ListBox { Name = "ButtonAssignmentFunctions" });
@@ -119,9 +123,9 @@ namespace Example
             var plugin = new Ixtelin.Synapse3.Mouse.RzMouseView();
             ((Ixtelin.Synapse3.Mouse.MouseTopViewControl)plugin.GetUiContent()).CheckDirtyChanges += () => false;
             return StartCustomizeView(plugin, new Ixtelin.Synapse3.Advanced.ViewModel.MouseVM(),
-                Group("TOP VIEW", Button("LeftClick", "Left Click"), Button("RightClick", "Right Click"), Button("ScrollClick", "Scroll Click"),
-                    Button("ScrollUp", "Scroll Up"), Button("ScrollDown", "Scroll Down"),
-                    Button("MouseButton4", "Mouse Button 4"), Button("MouseButton5", "Mouse Button 5")));
+                NewButtonGroup("TOP VIEW", NewButtonModel("LeftClick", "Left Click"), NewButtonModel("RightClick", "Right Click"), NewButtonModel("ScrollClick", "Scroll Click"),
+                    NewButtonModel("ScrollUp", "Scroll Up"), NewButtonModel("ScrollDown", "Scroll Down"),
+                    NewButtonModel("MouseButton4", "Mouse Button 4"), NewButtonModel("MouseButton5", "Mouse Button 5")));
         }
     }
 }
