@@ -1,6 +1,11 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using Contract.Common;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.Common;
@@ -40,15 +45,17 @@ namespace Example
             var model = new PluginModel { Name = "Part " + part };
             switch (part)
             {
+                case "001": return StartPlugin(new Ixtelin.Rhonda.UI.RzRhondaUI(), model);
                 case "002": return StartPlugin(new Ixtelin.Elsa.UI.DeviceUI(), model);
                 case "003": return StartPlugin(new Ixtelin.Chelsea.UI.RzChelseaUI(), model);
-                case "009": return StartPlugin(new Ixtelin.Camera.UI.RzCameraUI(), model);
-                case "001": return StartPlugin(new Ixtelin.Rhonda.UI.RzRhondaUI(), model);
                 case "004": return StartPlugin(new Ixtelin.NoaT3.UI.RzNoaT3UI(), model);
-                case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
-                case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
                 case "005": return StartPlugin(Array.IndexOf(Environment.GetCommandLineArgs(), "macro") >= 0 ? new Ixtelin.Keyboard.UI.RzKeyboardUI("macro") : new Ixtelin.Keyboard.UI.RzKeyboardUI(), model);
                 case "006": return StartPlugin(new Ixtelin.KrystalT2.UI.RzKrystalT2UI(), model);
+                case "007": return StartJamieChroma();
+                case "008": return StartMouse();
+                case "009": return StartPlugin(new Ixtelin.Camera.UI.RzCameraUI(), model);
+                case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
                 case "014": return StartElsa();
                 case "015": return StartJanet();
                 default: throw new ArgumentException("Unknown part: " + part);
@@ -90,6 +97,79 @@ namespace Example
             plugin.GetSetPluginModel = model;
             plugin.OnPluginStart();
             return plugin.GetUiContent();
+        }
+
+        /// <summary>
+        /// Starts a device's customize view as the host does: hands it the view model and a selected
+        /// profile holding the device's button groups, then binds the assignments.
+        /// </summary>
+        private static UIElement StartCustomizeView(IRzConfiguratorPlugin plugin, object viewModel, params ButtonGroup[] groups)
+        {
+            // The plug-ins answer GetCustomizeView with null: the host drives the panel GetUiContent returns.
+            ICustomizeView view = (ICustomizeView)plugin.GetUiContent();
+            var profile = new Profile { Name = "Default", ProfileId = Guid.NewGuid() };
+            view.SetDataContext(viewModel);
+            view.ClearProfileList();
+            view.AddProfileInProfileList(profile, viewModel);
+            view.SetSelectedProfile(profile, viewModel);
+            view.SetIsDual(false, viewModel);
+            view.SetIsFromMacro(false, viewModel);
+            foreach (var group in groups)
+                ((ObservableCollection<ButtonGroup>)view.GetSetButtonGroup(viewModel)).Add(group);
+            plugin.OnPluginStart();
+            view.AssignmentBinding();
+            return plugin.GetUiContent();
+        }
+
+        private static ButtonGroup NewButtonGroup(string name, params ButtonModel[] buttons)
+        {
+            return new ButtonGroup { GroupName = name, ButtonList = new ObservableCollection<ButtonModel>(buttons) };
+        }
+
+        private static ButtonModel NewButtonModel(string key, string value, string assignment = "DEFAULT")
+        {
+            return new ButtonModel { ButtonKey = key, DefaultValue = value, Assignment = assignment, AssignmentValue = value, IsVisible = true };
+        }
+
+        /// <summary>
+        /// Part 007: the keyboard view, beside the host's assignment panels it looks up by name, with
+        /// the host's dial ("console view") switch driving ShowPanels/HidePanels.
+        /// </summary>
+        private static UIElement StartJamieChroma()
+        {
+            var plugin = new Ixtelin.Synapse3.JamieChromaCustomizeView.RzJamieChromaTopView();
+            var vm = new Ixtelin.Synapse3.ViewModel.JamieChromaVM();
+            var view = (Ixtelin.Synapse3.JamieChromaCustomizeView.JamieChromaCustomizeViewEUR)plugin.GetUiContent();
+            var content = StartCustomizeView(plugin, vm,
+                NewButtonGroup("KEYBOARD", NewButtonModel("Key_Enter", "Enter"), NewButtonModel("Key_Left_ALT", "Alt"), NewButtonModel("Key_A", "A"),
+                    NewButtonModel("Key_Window", "Windows"), NewButtonModel("Key_Function", "Fn"), NewButtonModel("MEDIA_PREV", "Previous Track")),
+                NewButtonGroup("MULTIMEDIA", NewButtonModel(ButtonKeyType.Hot_Key_40.GetStringValue(), "Volume Down", "MULTIMEDIA"),
+                    NewButtonModel(ButtonKeyType.Hot_Key_41.GetStringValue(), "Mute", "MULTIMEDIA"),
+                    NewButtonModel(ButtonKeyType.Hot_Key_42.GetStringValue(), "Volume Up", "MULTIMEDIA")));
+            var consoleView = new CheckBox { Content = "Dial" };
+            consoleView.SetBinding(ToggleButton.IsCheckedProperty, new Binding("ConsolViewChecked") { Source = vm });
+            vm.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName != nameof(vm.ConsolViewChecked)) return;
+                if (vm.ConsolViewChecked) view.ShowPanels(); else view.HidePanels();
+            };
+            var host = new DockPanel();
+            var assignments = new StackPanel { Name = "pnlButtonAssignments", Visibility = Visibility.Collapsed };
+            assignments.Children.Add(new ListBox { Name = "ButtonAssignmentFunctions" });
+            host.Children.Add(new StackPanel { Children = { consoleView, new ListBox { Name = "lstButtonList" }, assignments } });
+            host.Children.Add(content);
+            return host;
+        }
+
+        /// <summary>Part 008: the mouse top view; the host answers its unsaved-changes question.</summary>
+        private static UIElement StartMouse()
+        {
+            var plugin = new Ixtelin.Synapse3.Mouse.RzMouseView();
+            ((Ixtelin.Synapse3.Mouse.MouseTopViewControl)plugin.GetUiContent()).CheckDirtyChanges += () => false;
+            return StartCustomizeView(plugin, new Ixtelin.Synapse3.Advanced.ViewModel.MouseVM(),
+                NewButtonGroup("TOP VIEW", NewButtonModel("LeftClick", "Left Click"), NewButtonModel("RightClick", "Right Click"), NewButtonModel("ScrollClick", "Scroll Click"),
+                    NewButtonModel("ScrollUp", "Scroll Up"), NewButtonModel("ScrollDown", "Scroll Down"),
+                    NewButtonModel("MouseButton4", "Mouse Button 4"), NewButtonModel("MouseButton5", "Mouse Button 5")));
         }
     }
 }

@@ -16,4 +16,14 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 
         public RhondaProfile SelectedProfile { get; set; }
     }
+
+    public class MouseVM
+    {
+        public MouseModel GetMouse { get; set; } = new MouseModel();
+
+        public MouseProfile SelectedProfile { get; set; }
+
+        /// <summary>The device's profile list, as the view model shows it.</summary>
+        public ObservableCollection<MouseProfile> GetProfileList => GetMouse.GetProfileList;
+    }
 }
