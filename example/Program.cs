@@ -8,7 +8,6 @@ using Contract.Common;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
-using Ixtelin.Synapse3.Common;
 using Contract.LightingEffectsLib;
 
 namespace Example
