@@ -108,7 +108,7 @@ namespace Ixtelin.Camera.UI
         #region Private Methods
         private void UtilityFunctions_LanguageChanged()
         {
-            objCameraVM?.LanguageChanged();
+            objCameraVM.LanguageChanged();
         }
 
         private void MainControl_Loaded(object sender, RoutedEventArgs e)
@@ -212,7 +212,7 @@ namespace Ixtelin.Camera.UI
         }
         private void OnTabItemChanged(object sender, NavigationCancelledArgs args)
         {
-            DeviceInfo deviceInfo = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.ConvertDevice();
+            DeviceInfo deviceInfo = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
             RzLogger.WriteLine($"OnTabItemChanged event: {args.TabName} switched from { deviceInfo.Product_ID}");
             // The panel keeps its view model only when the target tab is empty, or is this
             // camera's tab on the same product ID. Any other tab, including the camera tab of a
