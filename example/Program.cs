@@ -38,6 +38,7 @@ namespace Example
             switch (part)
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "013": return StartGlitterWireless(Environment.GetCommandLineArgs());
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }
@@ -47,6 +48,40 @@ namespace Example
             plugin.GetSetPluginModel = model;
             plugin.OnPluginStart();
             return plugin.GetUiContent();
+        }
+
+        /// <summary>
+        /// Part 013, as Chroma Studio shows a device on a box port: the view gets the device and the
+        /// port, sits on a canvas at a place, and reads the studio's view model. The second argument
+        /// picks the port's layout: "strip" (default), "fan", or "2" to "4" for a strip bent into
+        /// that many segments.
+        /// </summary>
+        private static UIElement StartGlitterWireless(string[] commandLine)
+        {
+            string layout = commandLine.Length > 2 ? commandLine[2] : "strip";
+            int segments;
+            int.TryParse(layout, out segments);
+            int[] segmentLEDs = { 8, 5, 6, 4 };
+            var strip = new Contract.ChromaBoxLib.PortSetting();
+            for (int id = 1; id <= Math.Max(segments, 1); id++)
+            {
+                strip.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = id, LedCount = segments > 1 ? segmentLEDs[id - 1] : 10 });
+            }
+            var fan = new Contract.ChromaBoxLib.PortSetting();
+            fan.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = 1, LedCount = 12 });
+            var port = new Contract.ChromaBoxLib.Port { PortID = 1, Layout = layout == "fan" ? "Fan" : "LEDStrip" };
+            port.PortSettings["LEDStrip"] = strip;
+            port.PortSettings["Fan"] = fan;
+
+            var deviceInfo = new Ixtelin.Synapse3.Common.DeviceInfo { Name = "Glitter Wireless", Product_ID = 1301, Edition_ID = 0 };
+            var view = new Ixtelin.Synapse3.ChromaStudio.GlitterWireless.GlitterWireless(deviceInfo)
+            {
+                DataContext = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM()
+            };
+            view.IntializeDevice(0, port);
+            Canvas.SetLeft(view, 200);
+            Canvas.SetTop(view, 200);
+            return new Canvas { Children = { view } };
         }
     }
 }

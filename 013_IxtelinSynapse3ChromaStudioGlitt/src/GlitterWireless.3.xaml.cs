@@ -156,6 +156,193 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 			}
 		}
 
+		private void AssignDependecyPropertiesForRectangleValues(int row, int column, Canvas normalLed, int tagCounter)
+		{
+			// As AssignDependecyPropertiesValues, but the rectangle's segments lie on several rows,
+			// so the row is given as well as the column.
+			foreach (Path chPath in normalLed.FindVisualChildren<Path>().Where(c => Convert.ToInt32(c.GetValue(LED.TagNumber)) != -1))
+			{
+				chPath.SetValue(LED.Row, row);
+				chPath.SetValue(LED.Column, column);
+				chPath.SetValue(LED.TagNumber, tagCounter);
+			}
+		}
+
+		private void InitializeRectangleDevice(int counter, Contract.ChromaBoxLib.Port ledStrip)
+		{
+			// Segments are matched by LedID as GetRect matches them; a missing segment counts 0 LEDs.
+			firstLEDCount = ledStrip.PortSettings["LEDStrip"].LedSettings.Where(x => x.LedID == 1).FirstOrDefault()?.LedCount ?? 0;
+			secondLEDCount = ledStrip.PortSettings["LEDStrip"].LedSettings.Where(x => x.LedID == 2).FirstOrDefault()?.LedCount ?? 0;
+			thirdLEDCount = ledStrip.PortSettings["LEDStrip"].LedSettings.Where(x => x.LedID == 3).FirstOrDefault()?.LedCount ?? 0;
+			fourthLEDCount = ledStrip.PortSettings["LEDStrip"].LedSettings.Where(x => x.LedID == 4).FirstOrDefault()?.LedCount ?? 0;
+			// The strip number is read by the first-strip builder, so it is set before drawing.
+			this.SetValue(LED.StripNumber, counter + 1);
+
+			// The first layout is drawn at 0 degrees where the host placed the control; there is no
+			// earlier layout whose position should be kept.
+			ShowRotatedRect_0(false);
+
+			// The grid coordinates are the same at every angle, so they are collected once, in tag
+			// order, for GetAllLEDs.
+			glitterRectLEDS.Clear();
+			foreach (Path objPath in allDeviceLED_LEDProperty.OrderBy(p => Convert.ToInt32(p.GetValue(LED.TagNumber))))
+			{
+				glitterRectLEDS.Add(new Tuple<int, int>(Convert.ToInt32(objPath.GetValue(LED.Row)), Convert.ToInt32(objPath.GetValue(LED.Column))));
+			}
+			// The builders leave LEDCount at the last segment's count; the device's count is the
+			// whole rectangle.
+			LEDCount = glitterRectLEDS.Count;
+			this.SetValue(LED.LEDCount, this.LEDCount);
+		}
+
+		private void InitializeFanDevice(int counter, Contract.ChromaBoxLib.Port ledStrip)
+		{
+			LEDCount = ledStrip.PortSettings["Fan"].LedSettings[0].LedCount;
+			this.SetValue(LED.LEDCount, this.LEDCount);
+			this.SetValue(LED.StripNumber, counter + 1);
+
+			// The fan's LEDs are numbered as on a straight strip, row 0 and columns 1 to LEDCount,
+			// clockwise round the ring from the top.
+			List<Tuple<int, int>> fanLEDs = new List<Tuple<int, int>>();
+			for (int i = 1; i <= LEDCount; i++)
+			{
+				fanLEDs.Add(new Tuple<int, int>(0, i));
+			}
+			glitterFanLEDS[LEDCount] = fanLEDs;
+			// Each turned list holds the same LEDs in the order of the ring's places, from the top.
+			// A quarter turn clockwise moves every LED a quarter of the ring on, so the list starts
+			// with the LEDs that were a quarter of the ring before the top. For example, with 8 LEDs
+			// the 90 degree list starts with columns 7 and 8.
+			int quarterTurn = LEDCount / 4;
+			glitterFanLEDS_90[LEDCount] = fanLEDs.Skip(LEDCount - quarterTurn).Concat(fanLEDs.Take(LEDCount - quarterTurn)).ToList();
+			glitterFanLEDS_180[LEDCount] = fanLEDs.Skip(LEDCount - LEDCount / 2).Concat(fanLEDs.Take(LEDCount - LEDCount / 2)).ToList();
+			glitterFanLEDS_270[LEDCount] = fanLEDs.Skip(LEDCount - LEDCount * 3 / 4).Concat(fanLEDs.Take(LEDCount - LEDCount * 3 / 4)).ToList();
+
+			// Drawn unturned, as the strip and the rectangle are.
+			ShowRotatedFan_0();
+		}
+
+		// A fan turns in place inside its square, so unlike the strips it keeps its position and
+		// the position flags the callers pass change nothing.
+		private void ShowRotatedFan_0()
+		{
+			AddFanRing(glitterFanLEDS[LEDCount]);
+		}
+
+		private void ShowRotatedFan_90()
+		{
+			AddFanRing(glitterFanLEDS_90[LEDCount]);
+		}
+
+		private void ShowRotatedFan_180(bool setLeft = true)
+		{
+			AddFanRing(glitterFanLEDS_180[LEDCount]);
+		}
+
+		private void ShowRotatedFan_270(bool setTop = true)
+		{
+			AddFanRing(glitterFanLEDS_270[LEDCount]);
+		}
+
+		/// <summary>
+		/// Draws the fan as a ring of LEDs in a square canvas, one for each entry of fanLEDs,
+		/// clockwise from the top. Each LED is a fill path, which effects and the preview colour,
+		/// under a transparent LED path used for selection; both carry the LED's row, column and
+		/// tag. The first-LED canvas, with the strip number and the rotate button, sits in the
+		/// middle. The ring's canvas marks itself as the parent canvas, so its LEDs are measured
+		/// from its own corner, which is the control's.
+		/// </summary>
+		private void AddFanRing(List<Tuple<int, int>> fanLEDs)
+		{
+			// Each LED takes one LED width of the ring's length. The ring is at least three LEDs
+			// across so that the first-LED canvas fits inside it.
+			double radius = Math.Max(fanLEDs.Count * LED_WIDTH / (2 * Math.PI), LED_WIDTH * 1.5);
+			double fanSize = 2 * radius + LED_WIDTH;
+			Canvas fanCanvas = new Canvas() { Width = fanSize, Height = fanSize };
+			fanCanvas.SetValue(LED.IsParentCanvas, true);
+			int tagCounter = 0;
+			for (int i = 0; i < fanLEDs.Count; i++)
+			{
+				double angle = 2 * Math.PI * i / fanLEDs.Count - Math.PI / 2;
+				double left = radius + radius * Math.Cos(angle);
+				double top = radius + radius * Math.Sin(angle);
+				tagCounter++;
+
+				Path fillPath = new Path()
+				{
+					Data = new EllipseGeometry(new Point(LED_WIDTH / 2, LED_WIDTH / 2), LED_WIDTH / 2 - 4, LED_WIDTH / 2 - 4),
+					Fill = new SolidColorBrush(UtilityFunctions.ConvertStringToColor("#474747"))
+				};
+				Path ledPath = new Path()
+				{
+					Data = new EllipseGeometry(new Point(LED_WIDTH / 2, LED_WIDTH / 2), LED_WIDTH / 2, LED_WIDTH / 2),
+					Fill = Brushes.Transparent,
+					Width = LED_WIDTH,
+					Height = LED_WIDTH
+				};
+				ledPath.SetValue(LED.IsLEDProperty, true);
+				foreach (Path chPath in new Path[] { fillPath, ledPath })
+				{
+					Canvas.SetLeft(chPath, left);
+					Canvas.SetTop(chPath, top);
+					chPath.SetValue(LED.Row, fanLEDs[i].Item1);
+					chPath.SetValue(LED.Column, fanLEDs[i].Item2);
+					chPath.SetValue(LED.TagNumber, tagCounter);
+					fanCanvas.Children.Add(chPath);
+				}
+			}
+
+			Canvas firstLED = (Canvas)this.TryFindResource("LED_STRIP_FIRST_" + this.rotatedAngle.ToString());
+			firstLED.Name = "LED_STRIP_FIRST_" + this.rotatedAngle.ToString();
+			TextBlock stripNo = UtilityFunctions.FindChild(firstLED, "STRIP_NUMBER_" + this.rotatedAngle.ToString()) as TextBlock;
+			if (stripNo != null)
+			{
+				stripNo.Text = this.GetValue(LED.StripNumber)?.ToString();
+			}
+			Button chbtn = (Button)this.TryFindResource("btnChromaRotate");
+			// The shared rotate button is detached from its previous canvas before it is added here.
+			if (chbtn.Parent != null)
+			{
+				(chbtn.Parent as Canvas).Children.Remove(chbtn);
+			}
+			chbtn.Name = "btnChromaRotate";
+			chbtn.SetValue(Panel.ZIndexProperty, 10);
+			chbtn.SetValue(Canvas.LeftProperty, 10d);
+			chbtn.SetValue(Canvas.TopProperty, 10d);
+			firstLED.Children.Add(chbtn);
+			Canvas.SetLeft(firstLED, (fanSize - firstLED.Width) / 2);
+			Canvas.SetTop(firstLED, (fanSize - firstLED.Height) / 2);
+			fanCanvas.Children.Add(firstLED);
+
+			// The ring sits in a panel like the strips, so re-initialising and rotating remove it
+			// with them.
+			WrapPanel chwpFan = new WrapPanel()
+			{
+				Name = "mainWrapperForFan",
+				Width = fanSize,
+				Height = fanSize
+			};
+			chwpFan.SetValue(Panel.ZIndexProperty, 0);
+			chwpFan.HorizontalAlignment = HorizontalAlignment.Left;
+			chwpFan.VerticalAlignment = VerticalAlignment.Top;
+			chwpFan.Children.Add(fanCanvas);
+
+			// The new ring takes over selection and effects from the LEDs it replaces.
+			AssigningProperties(chwpFan);
+			RemoveExistingStrips();
+			Product_Glitter.Children.Add(chwpFan);
+			backgroundPath.Width = fanSize;
+			backgroundPath.Height = fanSize;
+			Product_Glitter.Width = fanSize;
+			Product_Glitter.Height = fanSize;
+			this.Width = fanSize;
+			this.Height = fanSize;
+
+			//Add Group : All LED's Path
+			allDeviceLED_LEDProperty = Product_Glitter.FindVisualChildren<Path>()
+				.Where(c => Convert.ToBoolean(c.GetValue(LED.IsLEDProperty)) && Convert.ToInt16(c.GetValue(LED.TagNumber)) != -1);
+		}
+
 		public void AssignEffectToLED(KeyValuePair<Device, List<Contract.LightingEffectsLib.DeviceCell>> objSingleDevice, Contract.LightingEffectsLib.EffectRegion objRegion, EffectType objEffectType, Color defaultColor, object effectToBeApplied)
 		{
 			if (

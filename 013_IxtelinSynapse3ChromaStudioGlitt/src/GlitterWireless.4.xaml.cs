@@ -30,7 +30,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
         /// </summary>
         public PresetGroup getQuickSelection(DeviceInfo objDeviceInfo, List<int> ConnectedStrips)
         {
-            if (objDeviceInfo.Product_ID != objDeviceInfo.Product_ID)
+            if (objDeviceInfo.Product_ID != objDevice.Product_ID)
             { return null; }
             DeviceInfo objDevice1 = UtilityFunctions.ConvertToDeviceInfo(objDevice);
             objDevice.Name = (Application.Current.TryFindResource(string.Format("{0}_{1}", objDeviceInfo.Product_ID, objDeviceInfo.Edition_ID)) != null) ? (Application.Current.TryFindResource(string.Format("{0}_{1}", objDeviceInfo.Product_ID, objDeviceInfo.Edition_ID))).ToString().ToUpper() : null;
@@ -178,7 +178,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             { ShowRoatatedStripOnRotate_270();}
             // Runs after the new layout is in place, so the hover style is applied to the rebuilt
             // LED shapes.
-            toggleHoverStyle();
+            toggleHoverStyle(true);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
     using Contract.LightingEffectsLib;
 	using Ixtelin.Synapse3.CS.Common;
 
-    public partial class GlitterWireless : UserControl, ControlInterface.ControlInterface, IRotateDevice, IAntiClockRotateDevice
+    public partial class GlitterWireless : UserControl, Ixtelin.Synapse3.ChromaStudio.ControlInterface.ControlInterface, IRotateDevice, IAntiClockRotateDevice
     {
         #region Rotation
         private void ShowRoatatedStripOnRotate_270()
@@ -222,9 +222,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             else if (ledStrip.Layout == "LEDStrip" && ledStrip.PortSettings["LEDStrip"].LedSettings.Count > 1)
             {
                 if (!isFromAntiClock)
-                    ShowRotatedRect_0(true);
+                    ShowRotatedRect_0(setTop);
                 else
-                    ShowRotatedRectAntiClock_0(true);
+                    ShowRotatedRectAntiClock_0(setTop);
                 // The flag is cleared here too, because the early return skips the reset further
                 // down.
                 isFromAntiClock = false;
@@ -401,7 +401,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
                         // Only LEDs whose effect compares equal to the clicked LED's effect are
                         // selected. Other LEDs keep their selection state and only have their
                         // z-index lowered if they are mapped.
-                        if (((EffectPropertiesBase.EffectPropertiesBase)c.GetValue(Ixtelin.Synapse3.CustomProperties.LED.CurrentEffect)).Compare(selectedLED.GetValue(Ixtelin.Synapse3.CustomProperties.LED.CurrentEffect), false))
+                        if (((Ixtelin.Synapse3.EffectPropertiesBase.EffectPropertiesBase)c.GetValue(Ixtelin.Synapse3.CustomProperties.LED.CurrentEffect)).Compare(selectedLED.GetValue(Ixtelin.Synapse3.CustomProperties.LED.CurrentEffect), false))
                         {
                             c.SetValue(Ixtelin.Synapse3.CustomProperties.LED.IsSelectedProperty, true);
                             Panel.SetZIndex(c, 2);

@@ -29,6 +29,39 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 
         private static CancellationTokenSource _cancellationToken = new CancellationTokenSource();
 
+        private DeviceInfo objDevice;
+
+        private LightingsHub _lighitngClient;
+
+        /// <summary>The port the device is drawn for; its layout decides strip, fan or rectangle.</summary>
+        private Port ledStrip;
+
+        /// <summary>
+        /// The LEDs of the straight strip or the fan. The rectangle builders set it to the count of
+        /// the segment they are drawing.
+        /// </summary>
+        private int LEDCount;
+
+        private int firstLEDCount;
+
+        private int secondLEDCount;
+
+        private int thirdLEDCount;
+
+        private int fourthLEDCount;
+
+        /// <summary>The layout's turn in degrees: 0, 90, 180 or 270.</summary>
+        private uint rotatedAngle;
+
+        /// <summary>Set while a turn is anticlockwise, so the layout keeps its place from the other side.</summary>
+        private bool isFromAntiClock;
+
+        /// <summary>The side of one LED piece, in pixels.</summary>
+        private const int LED_WIDTH = 40;
+
+        /// <summary>The LED paths of the current layout; a query, so it follows the canvas.</summary>
+        private System.Collections.Generic.IEnumerable<System.Windows.Shapes.Path> allDeviceLED_LEDProperty;
+
 
         #endregion
 

@@ -4,6 +4,16 @@ namespace Contract.Common
     public class Device
     {
         public string Name { get; set; }
+
+        public uint Product_ID { get; set; }
+
+        public uint Edition_ID { get; set; }
+
+        public uint Type { get; set; }
+
+        public long Handle { get; set; }
+
+        public uint RegionId { get; set; }
     }
 
     public class Profile
