@@ -271,7 +271,8 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 				Path fillPath = new Path()
 				{
 					Data = new EllipseGeometry(new Point(LED_WIDTH / 2, LED_WIDTH / 2), LED_WIDTH / 2 - 4, LED_WIDTH / 2 - 4),
-					Fill = new SolidColorBrush(UtilityFunctions.ConvertStringToColor("#474747"))
+					Fill = new SolidColorBrush(UtilityFunctions.ConvertStringToColor("#474747")),
+					Stroke = new SolidColorBrush(UtilityFunctions.ConvertStringToColor("#333333"))
 				};
 				Path ledPath = new Path()
 				{

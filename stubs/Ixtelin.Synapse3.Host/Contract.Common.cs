@@ -9,11 +9,13 @@ namespace Contract.Common
 
         public uint Edition_ID { get; set; }
 
+        public uint RegionId { get; set; }
+
         public uint Type { get; set; }
 
         public long Handle { get; set; }
 
-        public uint RegionId { get; set; }
+        public uint Layout { get; set; }
     }
 
     public class Profile

@@ -1,34 +1,40 @@
-// Stand-in for the configurator host: the lighting service's client and the types it shares with the views.
+// Stand-in for the configurator host: the lighting-effects service contract (frames, cells, effect regions, placement).
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Ixtelin.Synapse3.Common;
 
 namespace Contract.LightingEffectsLib
 {
-    /// <summary>The lighting service's client. Here no device is attached, so a frame holds no lit pixels.</summary>
+    /// <summary>The client of the lighting-effects service; the stand-in reports no pixels.</summary>
     public class LightingsHub
     {
         private static readonly LightingsHub instance = new LightingsHub();
 
         public static LightingsHub Instance() { return instance; }
 
-        public Task<List<FramePixel>> GetFrame(DeviceInfo device)
+        public Task<List<FramePixel>> GetFrame(Contract.Common.Device device)
         {
             return Task.FromResult(new List<FramePixel>());
         }
     }
 
-    /// <summary>The colour of one LED in a live frame.</summary>
+    public class ChromaColor
+    {
+        public byte Alpha { get; set; }
+        public byte Red { get; set; }
+        public byte Green { get; set; }
+        public byte Blue { get; set; }
+        public bool IsBlank { get; set; }
+    }
+
+    /// <summary>The colour of one cell of a live frame.</summary>
     public class FramePixel
     {
         public ChromaColor Color { get; set; }
-
         public int Row { get; set; }
-
         public int Col { get; set; }
     }
 
-    /// <summary>Pixels are the same LED when row and column match.</summary>
+    /// <summary>Frame pixels are equal when they sit in the same cell.</summary>
     public class FramePixelComparer : IEqualityComparer<FramePixel>
     {
         public bool Equals(FramePixel x, FramePixel y)
@@ -38,41 +44,30 @@ namespace Contract.LightingEffectsLib
 
         public int GetHashCode(FramePixel obj)
         {
-            return (obj.Row * 397) ^ obj.Col;
+            return obj.Row * 397 ^ obj.Col;
         }
-    }
-
-    public class ChromaColor
-    {
-        public byte Alpha { get; set; }
-
-        public byte Red { get; set; }
-
-        public byte Green { get; set; }
-
-        public byte Blue { get; set; }
-
-        public bool IsBlank { get; set; }
-    }
-
-    /// <summary>A device's saved place on the Chroma Studio canvas, in LED widths, and its angle.</summary>
-    public class DevPos
-    {
-        public int X { get; set; }
-
-        public int Y { get; set; }
-
-        public uint Angle { get; set; }
     }
 
     public class DeviceCell
     {
+        public int Row { get; set; }
+        public int Col { get; set; }
     }
 
     public class EffectRegion
     {
         public List<ChromaColor> Colors { get; set; } = new List<ChromaColor>();
-
         public bool RandomColor { get; set; }
+    }
+
+    /// <summary>A device's place on the studio grid (in 40-unit cells) and its angle.</summary>
+    public class DevPos
+    {
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int Z { get; set; }
+        public uint Angle { get; set; }
+        public int ParentProductID { get; set; }
+        public int LocationID { get; set; }
     }
 }

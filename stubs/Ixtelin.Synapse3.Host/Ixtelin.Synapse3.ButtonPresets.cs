@@ -1,17 +1,42 @@
-// Stand-in for the configurator host: the quick-select presets of Chroma Studio.
-using System.Collections.Generic;
-using Ixtelin.Synapse3.Common;
-
+// Stand-in for the configurator host: the region names quick-select presets are named after.
 namespace Ixtelin.Synapse3.ButtonPresets
 {
-    public class Presets
+    public enum KeyboardRegionsTypes
     {
-        public string Name { get; set; }
+        All,
+        FunctionKeys,
+        NavigationKeys,
+        AlphaKeys,
+        LightBar,
+        TopKeys,
+        NumberKeys
+    }
 
-        public bool IsSelected { get; set; }
+    public enum MouseRegionsTypes
+    {
+        LOGO = Logo,
+        WholeBoard = -1,
+        All,
+        Default,
+        Logo
+    }
 
-        public List<DeviceLED> LEDs { get; set; } = new List<DeviceLED>();
+    public enum ElsaRegionTypes
+    {
+        Pump,
+        Fan,
+        Advanced,
+        AdvancedFans
+    }
 
-        public int StripNumber { get; set; }
+    /// <summary>The strips of a Chroma box, by port.</summary>
+    public enum LEDStripTypes
+    {
+        LEDStrip_0,
+        LEDStrip_1,
+        LEDStrip_2,
+        LEDStrip_3,
+        LEDStrip_4,
+        LEDStrip_5
     }
 }

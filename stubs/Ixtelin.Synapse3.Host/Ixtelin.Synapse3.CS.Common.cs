@@ -3,16 +3,24 @@ namespace Ixtelin.Synapse3.CS.Common
 {
     public static class ChromaSettings
     {
-        /// <summary>True while the live preview, not the applied effect, colours the LEDs.</summary>
         public static bool IsPreviewEnabled { get; set; }
     }
 
     public enum EffectType
     {
-        NONE,
-        STATIC,
-        WAVE,
-        RAINBOW,
-        SPECTRUM_CYCLING
+        None,
+        Static,
+        Wave,
+        Ripple,
+        Reactive,
+        WAVE = Wave,
+        RAINBOW = 6,
+        SPECTRUM_CYCLING,
+        Starlight
+    }
+
+    public enum ControlType
+    {
+        None
     }
 }

@@ -21,18 +21,28 @@ namespace Ixtelin.Synapse3.Common
 
     public class DeviceInfo : Contract.Common.Device
     {
+        public DeviceInfo() { }
+
+        public DeviceInfo(DeviceInfo device)
+        {
+            Name = device.Name;
+            Product_ID = device.Product_ID;
+            Edition_ID = device.Edition_ID;
+            RegionId = device.RegionId;
+            Type = device.Type;
+            Handle = device.Handle;
+            Layout = device.Layout;
+        }
+
         public List<DeviceLED> LEDs { get; set; } = new List<DeviceLED>();
     }
 
-    /// <summary>One LED of a device by row and column, with its effect and state.</summary>
+    /// <summary>One LED cell of a device: its row and column, and the colour or effect it carries.</summary>
     public class DeviceLED
     {
-        public DeviceLED(int row, int column, object effect)
-        {
-            Row = row;
-            Column = column;
-            Effect = effect;
-        }
+        public DeviceLED(int row, int column, Color color) { Row = row; Column = column; Color = color; }
+
+        public DeviceLED(int row, int column, object effect) { Row = row; Column = column; Effect = effect; }
 
         public DeviceLED(int row, int column, object effect, bool isSelected, bool isMapped) : this(row, column, effect)
         {
@@ -44,29 +54,13 @@ namespace Ixtelin.Synapse3.Common
 
         public int Column { get; set; }
 
+        public Color Color { get; set; }
+
         public object Effect { get; set; }
 
         public bool IsSelected { get; set; }
 
         public bool IsMapped { get; set; }
-    }
-
-    /// <summary>Regions named in quick-select presets.</summary>
-    public enum MouseRegionsTypes
-    {
-        LOGO,
-        WholeBoard
-    }
-
-    /// <summary>The strips of a Chroma box, by port.</summary>
-    public enum LEDStripTypes
-    {
-        LEDStrip_0,
-        LEDStrip_1,
-        LEDStrip_2,
-        LEDStrip_3,
-        LEDStrip_4,
-        LEDStrip_5
     }
 
     public delegate void LanguageChangeHandler();
@@ -87,38 +81,57 @@ namespace Ixtelin.Synapse3.Common
             UserNavigationHistory.GetInstance().History.Add(model);
         }
 
-        /// <summary>A new DeviceInfo with the device's ids and no LEDs yet.</summary>
         public static DeviceInfo ConvertToDeviceInfo(this Contract.Common.Device device)
         {
-            return new DeviceInfo
-            {
-                Name = device.Name,
-                Product_ID = device.Product_ID,
-                Edition_ID = device.Edition_ID,
-                Type = device.Type,
-                Handle = device.Handle,
-                RegionId = device.RegionId
-            };
+            return new DeviceInfo(device.ConvertDevice()) { LEDs = new List<DeviceLED>() };
         }
 
-        /// <summary>Every element of type T below parent in the visual tree, depth first.</summary>
         public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject parent) where T : DependencyObject
         {
-            if (parent == null)
-            {
-                yield break;
-            }
+            if (parent == null) yield break;
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
             {
                 DependencyObject child = VisualTreeHelper.GetChild(parent, i);
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T below in FindVisualChildren<T>(child))
-                {
-                    yield return below;
-                }
+                if (child is T found) yield return found;
+                foreach (T descendant in FindVisualChildren<T>(child)) yield return descendant;
+            }
+        }
+
+        public static T FindChild<T>(DependencyObject parent, string childName) where T : DependencyObject
+        {
+            foreach (T child in FindVisualChildren<T>(parent))
+            {
+                if ((child as FrameworkElement)?.Name == childName) return child;
+            }
+            return null;
+        }
+
+        public static T FindParent<T>(DependencyObject child) where T : DependencyObject
+        {
+            DependencyObject parent = VisualTreeHelper.GetParent(child);
+            while (parent != null && !(parent is T)) parent = VisualTreeHelper.GetParent(parent);
+            return parent as T;
+        }
+
+        public static Color ConvertStringToColor(this string color)
+        {
+            return (Color)ColorConverter.ConvertFromString(color);
+        }
+
+        /// <summary>The display text of a region or type name; the stand-in has no translations.</summary>
+        public static string GetLocalizedValue(this Enum value)
+        {
+            return value.ToString();
+        }
+
+        /// <summary>The layout family a keyboard layout is drawn with (1, 6 or 12), grouped as the keyboard views group their captions.</summary>
+        public static int GetCommonLayout(this uint layout)
+        {
+            switch (layout)
+            {
+                case 3: case 4: case 6: case 7: case 10: case 15: case 16: case 17: case 18: return 6;
+                case 12: return 12;
+                default: return 1;
             }
         }
 
@@ -126,30 +139,6 @@ namespace Ixtelin.Synapse3.Common
         public static DependencyObject FindChild(DependencyObject parent, string childName)
         {
             return FindChild<FrameworkElement>(parent, childName);
-        }
-
-        /// <summary>The first T below parent in the visual tree whose Name is childName, or null.</summary>
-        public static T FindChild<T>(this DependencyObject parent, string childName) where T : DependencyObject
-        {
-            foreach (T child in FindVisualChildren<T>(parent))
-            {
-                if ((child as FrameworkElement)?.Name == childName)
-                {
-                    return child;
-                }
-            }
-            return null;
-        }
-
-        public static Color ConvertStringToColor(string color)
-        {
-            return (Color)ColorConverter.ConvertFromString(color);
-        }
-
-        /// <summary>The text shown for an enum value.</summary>
-        public static string GetLocalizedValue(this Enum value)
-        {
-            return value.ToString();
         }
     }
 

@@ -1,12 +1,11 @@
-// Stand-in for the configurator host: the base of every effect's properties.
+// Stand-in for the configurator host: the base of the effect settings applied to LEDs.
 namespace Ixtelin.Synapse3.EffectPropertiesBase
 {
     public class EffectPropertiesBase
     {
-        /// <summary>True when other is the same effect.</summary>
-        public bool Compare(object other, bool compareAll)
+        public virtual bool Compare(object effect, bool compareColors = true)
         {
-            return Equals(other);
+            return Equals(effect);
         }
     }
 }

@@ -3,7 +3,7 @@ namespace Ixtelin.Synapse3.PreviewEffectUtilities
 {
     public static class PreviewDelegate
     {
-        /// <summary>Milliseconds between two preview frames.</summary>
-        public static int FrameTime = 50;
+        /// <summary>Milliseconds between two live preview frames.</summary>
+        public static int FrameTime { get; set; } = 100;
     }
 }
