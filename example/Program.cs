@@ -52,7 +52,7 @@ namespace Example
 
         /// <summary>
         /// Part 013, as Chroma Studio shows a device on a box port: the view gets the device and the
-        /// port, sits on a canvas at a place, and reads the studio's view model. The second argument
+        /// port, is placed on the studio canvas, and reads the studio's view model. The second argument
         /// picks the port's layout: "strip" (default), "fan", or "2" to "4" for a strip bent into
         /// that many segments.
         /// </summary>
@@ -60,8 +60,9 @@ namespace Example
         {
             string layout = commandLine.Length > 2 ? commandLine[2] : "strip";
             int segments;
-            int.TryParse(layout, out segments);
             int[] segmentLEDs = { 8, 5, 6, 4 };
+            int.TryParse(layout, out segments);
+            segments = Math.Min(segments, segmentLEDs.Length);
             var strip = new Contract.ChromaBoxLib.PortSetting();
             for (int id = 1; id <= Math.Max(segments, 1); id++)
             {
@@ -79,9 +80,10 @@ namespace Example
                 DataContext = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM()
             };
             view.IntializeDevice(0, port);
-            Canvas.SetLeft(view, 200);
-            Canvas.SetTop(view, 200);
-            return new Canvas { Children = { view } };
+            var canvas = new Canvas();
+            canvas.Children.Add(view);
+            view.SetPositioning(new Contract.LightingEffectsLib.DevPos { X = 5, Y = 5 });
+            return canvas;
         }
     }
 }
