@@ -55,6 +55,7 @@ namespace Example
                 case "009": return StartPlugin(new Ixtelin.Camera.UI.RzCameraUI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
+                case "013": return StartGlitterWireless(Environment.GetCommandLineArgs());
                 case "014": return StartElsa();
                 case "015": return StartJanet();
                 default: throw new ArgumentException("Unknown part: " + part);
@@ -169,6 +170,42 @@ namespace Example
                 NewButtonGroup("TOP VIEW", NewButtonModel("LeftClick", "Left Click"), NewButtonModel("RightClick", "Right Click"), NewButtonModel("ScrollClick", "Scroll Click"),
                     NewButtonModel("ScrollUp", "Scroll Up"), NewButtonModel("ScrollDown", "Scroll Down"),
                     NewButtonModel("MouseButton4", "Mouse Button 4"), NewButtonModel("MouseButton5", "Mouse Button 5")));
+        }
+
+        /// <summary>
+        /// Part 013, as Chroma Studio shows a device on a box port: the view gets the device and the
+        /// port, is placed on the studio canvas, and reads the studio's view model. The second argument
+        /// picks the port's layout: "strip" (default), "fan", or "2" to "4" for a strip bent into
+        /// that many segments.
+        /// </summary>
+        private static UIElement StartGlitterWireless(string[] commandLine)
+        {
+            string layout = commandLine.Length > 2 ? commandLine[2] : "strip";
+            int segments;
+            int[] segmentLEDs = { 8, 5, 6, 4 };
+            int.TryParse(layout, out segments);
+            segments = Math.Min(segments, segmentLEDs.Length);
+            var strip = new Contract.ChromaBoxLib.PortSetting();
+            for (int id = 1; id <= Math.Max(segments, 1); id++)
+            {
+                strip.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = id, LedCount = segments > 1 ? segmentLEDs[id - 1] : 10 });
+            }
+            var fan = new Contract.ChromaBoxLib.PortSetting();
+            fan.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = 1, LedCount = 12 });
+            var port = new Contract.ChromaBoxLib.Port { PortID = 1, Layout = layout == "fan" ? "Fan" : "LEDStrip" };
+            port.PortSettings["LEDStrip"] = strip;
+            port.PortSettings["Fan"] = fan;
+
+            var deviceInfo = new Ixtelin.Synapse3.Common.DeviceInfo { Name = "Glitter Wireless", Product_ID = 1301, Edition_ID = 0 };
+            var view = new Ixtelin.Synapse3.ChromaStudio.GlitterWireless.GlitterWireless(deviceInfo)
+            {
+                DataContext = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM()
+            };
+            view.IntializeDevice(0, port);
+            var canvas = new Canvas();
+            canvas.Children.Add(view);
+            view.SetPositioning(new Contract.LightingEffectsLib.DevPos { X = 5, Y = 5 });
+            return canvas;
         }
     }
 }

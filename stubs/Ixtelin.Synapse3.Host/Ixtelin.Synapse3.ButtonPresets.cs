@@ -14,6 +14,8 @@ namespace Ixtelin.Synapse3.ButtonPresets
 
     public enum MouseRegionsTypes
     {
+        LOGO = Logo,
+        WholeBoard = -1,
         All,
         Default,
         Logo
@@ -25,5 +27,16 @@ namespace Ixtelin.Synapse3.ButtonPresets
         Fan,
         Advanced,
         AdvancedFans
+    }
+
+    /// <summary>The strips of a Chroma box, by port.</summary>
+    public enum LEDStripTypes
+    {
+        LEDStrip_0,
+        LEDStrip_1,
+        LEDStrip_2,
+        LEDStrip_3,
+        LEDStrip_4,
+        LEDStrip_5
     }
 }

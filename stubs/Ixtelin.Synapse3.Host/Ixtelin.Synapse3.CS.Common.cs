@@ -13,6 +13,9 @@ namespace Ixtelin.Synapse3.CS.Common
         Wave,
         Ripple,
         Reactive,
+        WAVE = Wave,
+        RAINBOW = 6,
+        SPECTRUM_CYCLING,
         Starlight
     }
 

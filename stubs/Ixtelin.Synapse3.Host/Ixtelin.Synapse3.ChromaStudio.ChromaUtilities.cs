@@ -14,5 +14,10 @@ namespace Ixtelin.Synapse3.ChromaStudio.ChromaUtilities
         {
             return properties;
         }
+
+        public static System.Windows.Input.Cursor GetRotateCursorRGBStrip(double dpiPixelSize)
+        {
+            return System.Windows.Input.Cursors.Hand;
+        }
     }
 }

@@ -53,6 +53,13 @@ namespace Ixtelin.Synapse3.ChromaStudio.ControlInterface
         uint GetNextAngle();
     }
 
+    /// <summary>A device view the studio can also turn anticlockwise.</summary>
+    public interface IAntiClockRotateDevice
+    {
+        uint GetNextAngleAntiClock();
+        void AntiClockRotate();
+    }
+
     /// <summary>A device view that other devices can be placed on.</summary>
     public interface IControlInterface2
     {

@@ -7,5 +7,8 @@ namespace Ixtelin.Synapse3.ChromaStudioViewModel
     public class ChromaStudioVM
     {
         public ObservableCollection<DeviceInfo> ChromaConnectedDevices { get; } = new ObservableCollection<DeviceInfo>();
+
+        /// <summary>The screen's pixels per device-independent pixel, for sizing cursors.</summary>
+        public double DpiPixelSize { get; set; } = 1.0;
     }
 }

@@ -80,5 +80,13 @@ namespace Ixtelin.Synapse3.CustomProperties
         public static readonly DependencyProperty StripNumber = DependencyProperty.RegisterAttached("StripNumber", typeof(object), typeof(LED), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
         public static object GetStripNumber(DependencyObject element) { return (object)element.GetValue(StripNumber); }
         public static void SetStripNumber(DependencyObject element, object value) { element.SetValue(StripNumber, value); }
+
+        public static readonly DependencyProperty IsParentCanvas = DependencyProperty.RegisterAttached("IsParentCanvas", typeof(bool), typeof(LED), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.None));
+        public static bool GetIsParentCanvas(DependencyObject element) { return (bool)element.GetValue(IsParentCanvas); }
+        public static void SetIsParentCanvas(DependencyObject element, bool value) { element.SetValue(IsParentCanvas, value); }
+
+        public static readonly DependencyProperty LEDCount = DependencyProperty.RegisterAttached("LEDCount", typeof(int), typeof(LED), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.None));
+        public static int GetLEDCount(DependencyObject element) { return (int)element.GetValue(LEDCount); }
+        public static void SetLEDCount(DependencyObject element, int value) { element.SetValue(LEDCount, value); }
     }
 }
