@@ -39,7 +39,7 @@ namespace Ixtelin.MayaMiniAnalog.UI {
     using Ixtelin.Synapse3.ProfileControl;
     using Ixtelin.Synapse3.SaveRemappedButton;
     using Ixtelin.Synapse3.ViewModel;
-    using Synapse3.Macros.Common.Utilities;
+    using global::Synapse3.Macros.Common.Utilities;
     using System.Windows.Markup;
     using System.Windows.Shapes;
     

@@ -8,7 +8,7 @@ namespace Ixtelin.MayaMiniAnalog.UI {
     using Ixtelin.Synapse3.Model;
     using Ixtelin.Synapse3.SwitchProfile;
     using Ixtelin.Synapse3.ViewModel;
-    using Synapse3.Macros.Common.Utilities;
+    using global::Synapse3.Macros.Common.Utilities;
     using System;
     using System.Collections.Generic;
     using System.Linq;

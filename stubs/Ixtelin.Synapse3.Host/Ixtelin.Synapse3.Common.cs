@@ -1,6 +1,7 @@
 // Stand-in for the configurator host: its shared settings, helpers and navigation history.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Ixtelin.Synapse3.Common
 {
@@ -65,5 +66,33 @@ namespace Ixtelin.Synapse3.Common
         public bool IsHistoryUpdate { get; set; }
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
+    }
+
+    public interface IMappingClient
+    {
+        Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(uint handle);
+        bool Set(Contract.MappingsLib.Mappings mappings);
+    }
+
+    public class MappingClient : IMappingClient
+    {
+        public Contract.MappingsLib.Mappings GetByDeviceHandle(uint handle) { return new Contract.MappingsLib.Mappings(); }
+
+        public Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(uint handle) { return Task.FromResult(new Contract.MappingsLib.Mappings()); }
+
+        public bool Set(Contract.MappingsLib.Mappings mappings) { return true; }
+    }
+
+    /// <summary>A screen that can hand its key data to the macro editor.</summary>
+    public interface IMacro
+    {
+    }
+
+    public enum SynapseUiTheme { Dark, Light }
+
+    /// <summary>Reads the analog travel of the device's keys.</summary>
+    public class CMapCtrlRecorder : IDisposable
+    {
+        public void Dispose() { }
     }
 }

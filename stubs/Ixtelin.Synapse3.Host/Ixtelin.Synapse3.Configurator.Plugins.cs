@@ -41,5 +41,7 @@ namespace Ixtelin.Synapse3.Configurator.Plugins
         public virtual void OnPluginStop() { }
 
         public virtual void OnPluginStateChanged(bool isMaximized, TabControl objtab) { }
+
+        public virtual ICustomizeView GetCustomizeView() { return null; }
     }
 }

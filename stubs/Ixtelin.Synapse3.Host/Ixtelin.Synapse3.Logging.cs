@@ -7,4 +7,8 @@ namespace Ixtelin.Synapse3.Logging
 
         public static void WriteLogs(string message) { System.Diagnostics.Trace.WriteLine(message); }
     }
+
+    public static class Logger
+    {
+    }
 }

@@ -1,0 +1,5 @@
+// Stand-in for the configurator host: TODO.
+namespace Ixtelin.Synapse3.CommonViews.Helper
+{
+    public class ZzPlaceholder { }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the configurator host: the mapping-state service client.
+namespace Contract.MappingState
+{
+    public class MappingStateClient
+    {
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the configurator host: TODO.
+namespace RSy3_MapCtrlRecorder
+{
+    public class ZzPlaceholder { }
+}

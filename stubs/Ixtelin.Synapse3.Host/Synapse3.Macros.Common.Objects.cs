@@ -1,0 +1,5 @@
+// Stand-in for the configurator host: TODO.
+namespace Synapse3.Macros.Common.Objects
+{
+    public class ZzPlaceholder { }
+}

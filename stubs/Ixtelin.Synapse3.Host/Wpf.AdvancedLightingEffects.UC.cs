@@ -1,0 +1,5 @@
+// Stand-in for the configurator host: TODO.
+namespace Wpf.AdvancedLightingEffects.UC
+{
+    public class ZzPlaceholder { }
+}
