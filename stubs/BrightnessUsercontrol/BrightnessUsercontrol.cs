@@ -5,5 +5,12 @@ namespace BrightnessUsercontrol
 {
     public class BrightnessControl : UserControl
     {
+        public Contract.Common.Profile GetSetProfile { get; set; }
+
+        public void SetAndLoadDevice(Contract.Common.Device device) { }
+
+        public void OnLoad() { }
+
+        public void Unload() { }
     }
 }

@@ -5,5 +5,10 @@ namespace Ixtelin.Synapse3.CombinedLightingEffects
 {
     public class CombinedLightingEffects : UserControl
     {
+        public void OnLoad() { }
+
+        public void Unload() { }
+
+        public void UtilityFunctions_LanguageChanged() { }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the configurator host: the default mappings the service holds per device.
+using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Contract.MappingsLib;
 
 namespace Contract.DefaultMappingsLib
@@ -9,7 +11,10 @@ namespace Contract.DefaultMappingsLib
         public List<Mapping> MappingList { get; set; } = new List<Mapping>();
     }
 
-    public class DefaultMappingClient
+    public class DefaultMappingClient : IDisposable
     {
+        public Task<DefaultMappings> GetByDeviceHandle(uint handle) { return Task.FromResult(new DefaultMappings()); }
+
+        public void Dispose() { }
     }
 }

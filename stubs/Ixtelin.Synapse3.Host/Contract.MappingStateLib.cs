@@ -1,5 +1,8 @@
-// Stand-in for the configurator host: TODO.
+// Stand-in for the configurator host: the mapping-state contract.
 namespace Contract.MappingStateLib
 {
-    public class ZzPlaceholder { }
+    public class MappingState
+    {
+        public uint State { get; set; }
+    }
 }

@@ -5,22 +5,148 @@ using System.Threading.Tasks;
 
 namespace Contract.MappingsLib
 {
-    public enum ExtendedKey { NONE = 0, None = NONE, EXTENDED }
-
-    public enum Modifier { NONE = 0 }
-
-    public enum InputType { KEY }
-
-    public enum MappingGroup { AnalogMode }
-
-    public enum ControllerAssignment { NONE = 0 }
-
-    public enum AnalogSensitivityType { DEFAULT }
-
     public class KeyInput
     {
         public ushort HID_Id { get; set; }
         public ushort HID_Page { get; set; }
+        public List<AnalogActuationPoint> Actuations { get; set; } = new List<AnalogActuationPoint>();
+        public List<AnalogActuationReleasePoint> ActuationReleases { get; set; } = new List<AnalogActuationReleasePoint>();
+    }
+
+    public class AnalogActuationPoint
+    {
+        public uint Level { get; set; }
+        public uint State { get; set; }
+        public uint Value { get; set; }
+    }
+
+    public class AnalogActuationReleasePoint
+    {
+        public uint Level { get; set; }
+        public uint State { get; set; }
+        public uint Value { get; set; }
+    }
+
+    public class TurboMode
+    {
+        public bool IsTurbo { get; set; }
+        public uint KeysPerSecond { get; set; }
+    }
+
+    public class KeyAssignment
+    {
+        public ushort Scancode { get; set; }
+        public ushort VirtualKey { get; set; }
+        public ExtendedKey ExtendedKey { get; set; }
+        public Modifier Modifier { get; set; }
+    }
+
+    public class KeyGroup
+    {
+        public KeyAssignment KeyAssignment { get; set; } = new KeyAssignment();
+        public TurboMode TurboMode { get; set; } = new TurboMode();
+    }
+
+    public class JoystickAxisAssignment
+    {
+        public JoysticAxis JoysticAxis { get; set; }
+        public JoysticAxis JoysticAxis2 { get; set; }
+        public JoysticAxis JoysticAxis3 { get; set; }
+        public JoysticMovement JoysticMovement { get; set; }
+        public JoysticMovement JoysticMovement2 { get; set; }
+        public JoysticMovement JoysticMovement3 { get; set; }
+    }
+
+    public class JoystickGroup
+    {
+        public JoystickAxisAssignment JoystickAxisAssignment { get; set; } = new JoystickAxisAssignment();
+        public JoystickButtonAssignment JoystickButtonAssignment { get; set; }
+        public JoystickMode JoystickMode { get; set; }
+    }
+
+    public class WindowsShortcutGroup
+    {
+        public WindowsShortcutAssignment WindowsShortcutAssignment { get; set; }
+    }
+
+    public class MouseGroup
+    {
+        public MouseAssignment MouseAssignment { get; set; }
+        public TurboMode TurboMode { get; set; } = new TurboMode();
+    }
+
+    public class MultimediaGroup
+    {
+        public MultimediaAssignment MultimediaAssignment { get; set; }
+    }
+
+    public class Windows8CharmsGroup
+    {
+        public Windows8CharmsAssignment Windows8CharmsAssignment { get; set; }
+    }
+
+    public class SensitivityGroup
+    {
+        public SensitivityAssignment SensitivityAssignment { get; set; }
+        public bool Independent { get; set; }
+        public uint X { get; set; }
+        public uint Y { get; set; }
+    }
+
+    public class MacroGroup
+    {
+        public Guid Id { get; set; }
+        public MacroPlaybackOption MacroPlaybackOption { get; set; }
+        public uint RepeatCount { get; set; }
+    }
+
+    public class ProfileNavigationGroup
+    {
+        public ProfileNavigationAssignment ProfileNavigationAssignment { get; set; }
+    }
+
+    public class LaunchGroup
+    {
+        public Guid Id { get; set; }
+        public string Path { get; set; }
+        public string Url { get; set; }
+    }
+
+    public class LightingGroup
+    {
+        public uint LightingAssignment { get; set; }
+    }
+
+    public class TextBlockGroup
+    {
+        public Guid Id { get; set; }
+        public string Text { get; set; }
+    }
+
+    public class ProfileGroup
+    {
+        public string Name { get; set; }
+    }
+
+    public class KeymapGroup
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public Ixtelin.Synapse3.Common.KeymapAssignmentType KeymapAssignmentType { get; set; }
+        public Guid LightpackGuid { get; set; }
+    }
+
+    public class InterDeviceGroup
+    {
+        public uint PID { get; set; }
+        public uint EID { get; set; }
+        public Guid Guid { get; set; }
+        public Guid LightpackGuid { get; set; }
+        public InterDeviceType InterDeviceType { get; set; }
+        public KeymapGroup KeymapGroup { get; set; }
+        public ProfileGroup ProfileGroup { get; set; }
+        public ProfileNavigationGroup ProfileNavigationGroup { get; set; }
+        public SensitivityGroup SensitivityGroup { get; set; }
     }
 
     public class AnalogMode
@@ -66,6 +192,35 @@ namespace Contract.MappingsLib
         public bool IsDefault { get; set; }
         public uint Level { get; set; }
         public List<Mapping> ActuationMappingList { get; set; } = new List<Mapping>();
+        public int ActuationXValue { get; set; }
+        public bool CloneProperties { get; set; }
+        public bool IsInitialized { get; set; }
+        public HardwareKeyType DKMInput { get; set; }
+        public MouseAssignment MouseInput { get; set; }
+        public int HIDInput { get; set; }
+        public int PageInput { get; set; }
+        public KeyGroup KeyGroup { get; set; }
+        public JoystickGroup JoystickGroup { get; set; }
+        public WindowsShortcutGroup WindowsShortcutGroup { get; set; }
+        public InterDeviceGroup InterDeviceGroup { get; set; }
+        public MouseGroup MouseGroup { get; set; }
+        public MultimediaGroup MultimediaGroup { get; set; }
+        public Windows8CharmsGroup Windows8CharmsGroup { get; set; }
+        public SensitivityGroup SensitivityGroup { get; set; }
+        public MacroGroup MacroGroup { get; set; }
+        public ProfileNavigationGroup ProfileNavigationGroup { get; set; }
+        public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; }
+        public LaunchGroup LaunchGroup { get; set; }
+        public LightingGroup LightingGroup { get; set; }
+        public TextBlockGroup TextBlockGroup { get; set; }
+        public ProfileGroup ProfileGroup { get; set; }
+        public KeymapGroup KeymapGroup { get; set; }
+
+        public bool IsValid() { return true; }
+
+        public bool IsNotNull() { return true; }
+
+        public bool IsSameKey(Mapping mapping) { return mapping != null && KeyInputAnalog.HID_Id == mapping.KeyInputAnalog.HID_Id && KeyInputAnalog.HID_Page == mapping.KeyInputAnalog.HID_Page; }
 
         public Mapping Copy() { return new Mapping(this) { ActuationMappingList = new List<Mapping>(ActuationMappingList) }; }
     }
@@ -76,4 +231,619 @@ namespace Contract.MappingsLib
         public Contract.Common.Profile Profile { get; set; }
         public List<Mapping> MappingList { get; set; } = new List<Mapping>();
     }
+
+    public enum HardwareKeyType
+    {
+        BUTTON_1,
+        BUTTON_2,
+        BUTTON_3,
+        BUTTON_4,
+        BUTTON_5,
+        BUTTON_7,
+        COMBINED_LEFT_KEY,
+        COMBINED_RIGHT_KEY,
+        CombinedDpiKey,
+        CombinedScrollWheel,
+        Dial_Clockwise,
+        Dial_CounterClockwise,
+        DpiKey2,
+        Joystick_Hold,
+        Joystick_Option_A,
+        Joystick_Option_B,
+        Joystick_Push,
+        LeftButtonPress,
+        MAYHEM_DIAL_CLOCKWISE,
+        MAYHEM_DIAL_COUNTER_CLOCKWISE,
+        MAYHEM_DIAL_LEFT,
+        MAYHEM_DIAL_RIGHT,
+        PostAngleMMRight,
+        PreAngleMMLeft,
+        RightButtonPress,
+        ScrollClickLeftMM,
+        ScrollClickRightMM,
+        ThumbKey4,
+        ThumbKey5
+    }
+
+    public enum JoysticMovement
+    {
+        None,
+        Forward,
+        Backward,
+        Invalid
+    }
+
+    public enum JoysticAxis
+    {
+        None,
+        X,
+        Y,
+        Z,
+        rX,
+        rY,
+        rZ,
+        Invalid
+    }
+
+    public enum WindowsShortcutAssignmentType
+    {
+        AccessBrowserBackButton,
+        AccessBrowserForwardButton,
+        AlwaysOnTop,
+        AppsKeyMenu,
+        BrowserHome,
+        BrowserRefresh,
+        BrowserSearch,
+        Calculator,
+        CalculatorApplication,
+        CapsLock,
+        ClearFocus,
+        ClipboardHistory,
+        CloseMenusOrDialog,
+        ClosedCurrentWindow,
+        ControlPanel,
+        Copy,
+        CopyHotkey,
+        Cortana,
+        Cut,
+        CutHotkey,
+        CycleThroughAllOpenWindows,
+        DecreaseBrightness,
+        DesktopNavigation,
+        DesktopSwitch,
+        DisplaySwitch,
+        DisplaySwitchingMenu,
+        DuplicateDesktop,
+        Emoji,
+        ExtendDesktop,
+        ExternalDisplayOnly,
+        FileExplorer,
+        Find,
+        GameBar,
+        Granularundo,
+        Help,
+        IncreaseBrightness,
+        ItemProperties,
+        LockWindows,
+        Logoff,
+        MagnifyShortcuts,
+        MagnifyZoomIn,
+        MagnifyZoomOut,
+        Minimize,
+        MinimizeAll,
+        MouseKeys,
+        MoveFocusDown,
+        MoveFocusUp,
+        NarratorToggle,
+        OpenSettings,
+        SynapseToggle
+    }
+
+    public enum MouseAssignment
+    {
+        Back,
+        Back_Button_Press,
+        DPIDown,
+        DPI_Loop,
+        DPI_Up,
+        Double_Click,
+        Forward,
+        Forward_Button_Press,
+        Left,
+        Left_Button,
+        Left_Button_Press,
+        Left_Click,
+        Middle,
+        Middle_Button,
+        MouseAfterMouseScroll,
+        MouseLeftButton,
+        MouseLeftDiagDown,
+        MouseMiddleButton,
+        MouseMisc01Button,
+        MouseMisc02Button,
+        MouseRightButton,
+        MouseRightDiagDown,
+        MouseScrollDown,
+        MouseScrollUp,
+        Mouse_Backward,
+        Mouse_Forward,
+        Right,
+        Right_Button,
+        Right_Button_Press,
+        Right_Click,
+        ScrollDown,
+        ScrollLeft,
+        ScrollRight,
+        ScrollUp,
+        Scroll_Down,
+        Scroll_Left,
+        Scroll_Right,
+        Scroll_Up
+    }
+
+    public enum MultimediaAssignment
+    {
+        Copy,
+        Disable,
+        Eep,
+        Enable,
+        Lauch_Window_Media_Player,
+        Launch_Safari,
+        MEDIA_DOWN,
+        MEDIA_MAIL_LAUNCH,
+        MEDIA_MUTE,
+        MEDIA_NEXT_TRACK,
+        MEDIA_PLAYER_LAUNCH,
+        MEDIA_PLAY_PAUSE,
+        MEDIA_PREVIOUS_TRACK,
+        MEDIA_STOP_PLAY_BACK,
+        MEDIA_UP,
+        MEDIA_WEBSITE_LAUNCH,
+        Mute,
+        Next_Track,
+        Pause,
+        PlayOrPause,
+        Play_Pause,
+        Play_or_Pause_Song,
+        Previous_Track,
+        Save,
+        Show_Media_Player,
+        Sleep_Mac,
+        Stop,
+        TrackNext,
+        TrackPrevious,
+        VolumeDown,
+        Volume_Down,
+        Volume_Mute,
+        Volume_Up,
+        VoulmeUp,
+        Wake_Mac
+    }
+
+    public enum Windows8CharmsAssignment
+    {
+        AppCommands,
+        CloseApp,
+        Connect,
+        Devices,
+        Full_Screen,
+        Hot_Corner_Bottom_Left,
+        Hot_Corner_Bottom_Right,
+        Hot_Corner_Top_Left,
+        Hot_Corner_Top_Right,
+        Lock_Screen,
+        Mandatory_AppClose,
+        OpenWindowsSwitchingMenu,
+        OpenWindowsSwitchingMenuOnLeft,
+        OpenWindowsSwitchingMenuOnRight,
+        PrivateMode,
+        Search,
+        Setting,
+        Settings,
+        Share,
+        Start,
+        StartMenu,
+        SwitchApps,
+        Switch_Apps,
+        WINDOWS8_APP_COMMANDS,
+        WINDOWS8_BACK,
+        WINDOWS8_CONNECT,
+        WINDOWS8_DEVICES,
+        WINDOWS8_GME,
+        WINDOWS8_SEARCH,
+        WINDOWS8_SETTINGS,
+        WINDOWS8_SHARE,
+        WINDOWS8_SNAP_APPS,
+        WINDOWS8_START,
+        WINDOWS8_SWITCH_APPS,
+        WINDOWS8_TAKE_SCREEN_SHOT,
+        WINDOWS8_TOOLTIP
+    }
+
+    public enum SensitivityAssignment
+    {
+        Decrement,
+        DecrementIncrement,
+        Direct,
+        HighSensitivity,
+        HoldToSwitch,
+        Increment,
+        IncrementDecrement,
+        LowSensitivity,
+        NormalSensitivity,
+        Precision,
+        Scroll,
+        Toggle
+    }
+
+    public enum JoystickButtonAssignment
+    {
+        Button1,
+        Button2,
+        Button3,
+        Button4,
+        Button5,
+        Button6,
+        Button7,
+        Button8,
+        Button9,
+        Button10,
+        Button11,
+        Button12,
+        Button13,
+        Button14,
+        Button15,
+        Button16,
+        Up,
+        Down,
+        Left,
+        Right,
+        UpLeft,
+        UpRight,
+        DownLeft,
+        DownRight
+    }
+
+    public enum MouseAssignmentType
+    {
+        Back,
+        DPIDown,
+        DPIUP,
+        DPI_Loop,
+        Forward,
+        LeftClick,
+        Left_Click,
+        Middle,
+        RightClick,
+        Right_Click,
+        ScrollDown,
+        ScrollLeft,
+        ScrollRight,
+        ScrollUp,
+        Scroll_Down,
+        Scroll_Left,
+        Scroll_Right,
+        Scroll_Up,
+        WheelDown,
+        WheelUp
+    }
+
+    public enum MultimediaAssignmentType
+    {
+        AudioEnable_Disable,
+        Eep,
+        Launch_Safari,
+        Mute,
+        Next,
+        Next_Track,
+        Pause,
+        PlayPause,
+        Play_Pause,
+        Previous,
+        Previous_Track,
+        Sleep_Mac,
+        Stop,
+        VolumeDown,
+        VolumeUp,
+        Volume_Decrement,
+        Volume_Increment,
+        Volume_Mute,
+        Wake_Mac
+    }
+
+    public enum InterDeviceType
+    {
+        Activation,
+        ActivationLightpac,
+        Keymap,
+        Keymapping,
+        Lighting,
+        ProfileNavigation,
+        Sensitivity,
+        SwitchProfile
+    }
+
+    public enum ProfileNavigationAssignment
+    {
+        None,
+        DirectionalDown,
+        DirectionalUp,
+        Loop,
+        Next,
+        NextProfile,
+        Previous,
+        PreviousProfile,
+        Reverse
+    }
+
+    public enum MacroPlaybackOption
+    {
+        Continuous,
+        MACRO_PLAYBACK_OPTION_DO_NOT_REPEAT,
+        MACRO_PLAYBACK_OPTION_REPEAT_DEFINED_NO_OF_TIMES,
+        MACRO_PLAYBACK_OPTION_REPEAT_UNTIL_HELD_AGAIN,
+        MACRO_PLAYBACK_OPTION_REPEAT_WHILE_HELD,
+        PlayABC,
+        RepeatCount,
+        RepeatWhileHeld,
+        ToggleOnOff,
+        UntilKeyDown,
+        UntilKeyIsPressedAgain,
+        UntilKeyIsReleased,
+        UntilKeyUp
+    }
+
+    public enum PlayBackOptionsEnum
+    {
+        A_SPECIFIC_N_OF_TIMES,
+        ContinuousOption,
+        DO_NOT_REPEAT,
+        PlayABC,
+        RepeatCountOption,
+        RepeatWhileHeld,
+        RepeatWhileHeldOption,
+        ToggleOnOff,
+        UNTIL_NEXT_PRESS,
+        UntilKeyDownOption,
+        UntilKeyIsPressedAgain,
+        UntilKeyIsReleased,
+        UntilKeyUpOption,
+        WHILE_HELD
+    }
+
+    public enum Windows8CharmsAssignmentType
+    {
+        AppCommands,
+        CloseApp,
+        Connect,
+        Devices,
+        OpenWindowsSwitchingMenu,
+        OpenWindowsSwitchingMenuOnLeft,
+        OpenWindowsSwitchingMenuOnRight,
+        PrivateMode,
+        Search,
+        Settings,
+        Share,
+        StartMenu,
+        SwitchApps
+    }
+
+    public enum JoystickMode
+    {
+        Analog,
+        Button,
+        ButtonMapping,
+        Buttons,
+        Direction,
+        DirectionMapping,
+        Mouse_Mode_Button = Buttons,
+        Mouse_Mode_Directional = Direction
+    }
+
+    public enum HyperShiftAssignmentType
+    {
+        HyperShift,
+        HyperShiftAssignment
+    }
+
+    public enum WindowsShortcutAssignment
+    {
+        Aero_Peek,
+        AlwaysOnTop,
+        AppsKeyMenu,
+        Back,
+        BrowserHome,
+        BrowserSearch,
+        Calculator,
+        CalculatorApplication,
+        CapsLock,
+        ClearFocus,
+        ClipboardHistory,
+        Close,
+        CloseMenusOrDialog,
+        ControlPanel,
+        Copy,
+        CopyHotkey,
+        Cortana,
+        Cut,
+        CutHotkey,
+        CycleThroughAllOpenWindows,
+        DecreaseBrightness,
+        Desktop,
+        DesktopNavigation,
+        DesktopSwitch,
+        DisplaySwitch,
+        DisplaySwitchingMenu,
+        DuplicateDesktop,
+        Emoji,
+        ExtendDesktop,
+        ExternalDisplayOnly,
+        File_Explorer,
+        Find,
+        Forward,
+        Game_Bar,
+        Granularundo,
+        Help,
+        IncreaseBrightness,
+        ItemProperties,
+        LockWindows,
+        Logoff,
+        MagnifyShortcuts,
+        MagnifyZoomIn,
+        MagnifyZoomOut,
+        Mandatory_Windows_Lock,
+        Minimize,
+        Minimize_All,
+        Mouse_Keys,
+        MoveFocusDown,
+        MoveFocusUp,
+        Move_Left,
+        Move_Right,
+        NarratorToggle,
+        Next_PowerShell_Tab,
+        OpenSettings,
+        Open_PowerShell_Prompt,
+        Refresh,
+        Run,
+        Start_Dictation,
+        Switch_Virtual_Side,
+        Switch_Window_Down,
+        Switch_Window_Up,
+        Switch_Windows,
+        SynapseToggle,
+        Task_Manager,
+        Turn_Off_Display,
+        View_As_Cascading_Windows,
+        View_As_Stack,
+        View_As_Tiles,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_APPLICATION_CLOSE,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_COPY,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_CUT,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_GME,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MAXIMIZE_WINDOW,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MINIMIZE_WINDOW,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MODERN_APPLICATION_ALT_WIN_G,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MODERN_APPLICATION_WIN_G,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_PASTE,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_SELECT_ALL,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_SHOW_DESKTOP,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_SWITCH_ALT_TAB,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_TAKE_SCREEN_SHOT,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_TASK_MANAGER,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_UNDO,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS_EXPLORER,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS_RUN
+    }
+
+    public enum ControllerAssignmentType
+    {
+        Invalid
+    }
+
+    public enum DPADAssignmentTypeEnum
+    {
+        Default
+    }
+
+    public enum ExtendedKey
+    {
+        NONE,
+        None = NONE,
+        Default,
+        Extended
+    }
+
+    public enum Modifier
+    {
+        NONE,
+        None = NONE,
+        Extended,
+        Modifier_Fn
+    }
+
+    public enum MappingGroup
+    {
+        AnalogMode,
+        BrightnessDown,
+        BrightnessGroup,
+        BrightnessLighting,
+        BrightnessUp,
+        ChangeLightinggGroup,
+        Controller,
+        DPI,
+        Disable,
+        Disabled,
+        Gamepad,
+        GamingMode,
+        HyperShift,
+        InterDevice,
+        InterDeviceMapping,
+        Interdevice,
+        Invalid,
+        Joystick,
+        Key,
+        KeyboardFunction,
+        Keymap,
+        Launch,
+        Lighting,
+        LightingBrightness,
+        Lightpac,
+        LightpacActivation,
+        Lightpack,
+        Macro,
+        MacroHotKey,
+        MacroMode,
+        Mouse,
+        MouseFunction,
+        MouseGroup,
+        Multimedia,
+        MultimediaFunction,
+        MultimediaGroup,
+        PerformanceMode,
+        PerformanceModeLegacy,
+        Poll_Rate,
+        Profile,
+        ProfileActivation,
+        ProfileControl,
+        ProfileLightpacActivation,
+        ProfileNavigation,
+        Sensitivity,
+        SwitchLightPacGroup,
+        Text,
+        TextBlock,
+        TextBlockMapping,
+        Windows8Charms,
+        Windows8CharmsGroup,
+        WindowsShortcut,
+        WindowsShortcutGroup,
+        WindowsShortcuts
+    }
+
+    public enum ControllerAssignment
+    {
+        None,
+        LeftTrigger,
+        RightTrigger,
+        ThumbDirectionAngle,
+        ThumbDirectionMagnitude,
+        ThumbLeftDirection,
+        ThumbLeftTilt,
+        ThumbRightDirection,
+        ThumbRightTilt,
+        ThumbTiltAngle,
+        ThumbTiltMagnitude
+    }
+
+    public enum AnalogSensitivityType
+    {
+        DEFAULT,
+        Slow
+    }
+
+    public enum InputType
+    {
+        KEY
+    }
+
 }

@@ -10,6 +10,16 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
 
         public int MappingIndex { get; set; }
+
+        public bool IsKeyRecordingSelected() { return false; }
+
+        public string GetKeyboardFunctionAssignmentValue(Ixtelin.Synapse3.Model.ButtonKeyAssignment buttonKeyAssignment) { return string.Empty; }
+
+        public void SetKeyboardFunctionAssignmentValue(Contract.MappingsLib.Mapping mapping, string assignmentText, string buttonKey, int mappingIndex) { }
+
+        public void UpdateKeyboardFunctionMapping(Contract.MappingsLib.Mapping mapping) { }
+
+        public void SetTextBoxKey(string key) { }
     }
 
     /// <summary>An editor of one assignment function.</summary>
@@ -18,6 +28,79 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     public static class ButtonAssignmentFactory
+    {
+        public static BtnAssignmentScreenInterface CreateandReturnObj(string selectedType) { return new DefaultButtonAssignment(); }
+    }
+
+    public class DefaultButtonAssignment : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class HypershiftControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class DisableControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class MouseFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class JoystickControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class ControllerAssignmentUI : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class MultiMedia : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class DialMultiFunctionControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class Windows8Charms : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class WindowsShortCuts : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class KeyboardFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class AssignMacro : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class SwitchProfile : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class SwitchLighting : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class LightingBrightness : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class LaunchProgram : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class TextFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
     }
 }

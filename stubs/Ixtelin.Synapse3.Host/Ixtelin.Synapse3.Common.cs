@@ -1,6 +1,7 @@
 // Stand-in for the configurator host: its shared settings, helpers and navigation history.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Ixtelin.Synapse3.Common
@@ -15,11 +16,35 @@ namespace Ixtelin.Synapse3.Common
 
         public bool WindowsHighContrastTheme { get; set; }
 
-        public Contract.Common.Device CurrentDevice { get; set; } = new DeviceInfo();
+        public DeviceInfo CurrentDevice { get; set; } = new DeviceInfo();
+
+        public System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device> PlugedDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device>();
+
+        public bool IsFirstLoad { get; set; }
+
+        public bool IsHypershiftFirstLoad { get; set; }
+
+        public bool IsHybridStorageFirstLoad { get; set; }
+
+        public bool IsBasicMode { get; set; }
+
+        public string CurrentCulture { get; set; } = "en-US";
+
+        public string ButtonAction { get; set; }
     }
 
     public class DeviceInfo : Contract.Common.Device
     {
+        public DeviceInfo() { }
+
+        public DeviceInfo(Contract.Common.Device device)
+        {
+            Name = device?.Name;
+            Handle = device?.Handle ?? 0;
+            Product_ID = device?.Product_ID ?? 0;
+            Edition_ID = device?.Edition_ID ?? 0;
+            Layout = device?.Layout ?? 0;
+        }
     }
 
     public delegate void LanguageChangeHandler();
@@ -38,6 +63,79 @@ namespace Ixtelin.Synapse3.Common
         public static void TraceAndUpdateUserNavigationHistory(UserNavigationModel model, int isBackForward)
         {
             UserNavigationHistory.GetInstance().History.Add(model);
+        }
+
+        public static event Action<SynapseUiTheme> ThemeChange;
+
+        public static event Action MacroDataLoaded;
+
+        public static List<int> OBMErrorsInfoList = new List<int>();
+
+        public static List<Guid> OBMProcessingProfilesIds = new List<Guid>();
+
+        public static void RaiseMacroDataLoadedEvent() { MacroDataLoaded?.Invoke(); }
+
+        public static string GetStringValue(this Enum value) { return value.ToString(); }
+
+        public static string GetLocalizedValue(this Enum value) { return value?.ToString(); }
+
+        public static bool IsValid(object mapping) { return mapping != null; }
+
+        public static bool IsNotNull(this object value) { return value != null; }
+
+        public static void UpdateSetting() { }
+
+        public static double ConvertToUIActuationPoints(double value) { return value; }
+
+        public static uint ConvertFromUIActuationPoints(double value) { return (uint)value; }
+
+        public static string GetDialType(string buttonKey) { return buttonKey; }
+
+        public static void AddDeviceResources(Contract.Common.Device device) { }
+
+        public static void SetCurrentPluginCallBack(CallBackType callBackType, Func<object, object> callBack) { }
+
+        public static void RemoveCurrentPluginCallBack() { }
+
+        public static bool IsHandleKeyDown(System.Windows.Forms.KeyEventArgs e) { return false; }
+
+        public static bool ValidateKeyUp(System.Windows.Forms.KeyEventArgs e) { return true; }
+
+        public static bool CheckSpecialKeyPress(System.Windows.Forms.Keys keyCode) { return false; }
+
+        public static void UpdateProductNamePosition(bool isButtonListVisible, bool isButtonActionVisible) { }
+
+        public static void ShowHideButtonMapping(System.Windows.FrameworkElement panel, bool show, bool isButtonListVisible, bool isButtonActionVisible, System.Windows.Shapes.Rectangle rectangle, int width = 0)
+        {
+            panel.Visibility = show ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+        }
+
+        public static bool IsTextBoxFocused(this System.Windows.FrameworkElement element) { return false; }
+
+        public static System.Windows.FrameworkElement FindChild(System.Windows.DependencyObject parent, string name)
+        {
+            return (parent as System.Windows.FrameworkElement)?.FindName(name) as System.Windows.FrameworkElement;
+        }
+
+        public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : System.Windows.DependencyObject
+        {
+            return FindVisualChildren<T>(parent).FirstOrDefault();
+        }
+
+        public static IEnumerable<T> FindVisualChildren<T>(object parent) where T : System.Windows.DependencyObject
+        {
+            if (!(parent is System.Windows.DependencyObject element)) { yield break; }
+            for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(element); i++)
+            {
+                var child = System.Windows.Media.VisualTreeHelper.GetChild(element, i);
+                if (child is T found) { yield return found; }
+                foreach (var descendant in FindVisualChildren<T>(child)) { yield return descendant; }
+            }
+        }
+
+        public static T FindElementByName<T>(System.Windows.FrameworkElement parent, string name) where T : System.Windows.FrameworkElement
+        {
+            return parent?.FindName(name) as T;
         }
     }
 
@@ -66,6 +164,8 @@ namespace Ixtelin.Synapse3.Common
         public bool IsHistoryUpdate { get; set; }
 
         public List<UserNavigationModel> History { get; } = new List<UserNavigationModel>();
+
+        public List<UserNavigationModel> UserNavigation { get { return History; } }
     }
 
     public interface IMappingClient
@@ -74,8 +174,10 @@ namespace Ixtelin.Synapse3.Common
         bool Set(Contract.MappingsLib.Mappings mappings);
     }
 
-    public class MappingClient : IMappingClient
+    public class MappingClient : IMappingClient, IDisposable
     {
+        public void Dispose() { }
+
         public Contract.MappingsLib.Mappings GetByDeviceHandle(uint handle) { return new Contract.MappingsLib.Mappings(); }
 
         public Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(uint handle) { return Task.FromResult(new Contract.MappingsLib.Mappings()); }
@@ -93,6 +195,243 @@ namespace Ixtelin.Synapse3.Common
     /// <summary>Reads the analog travel of the device's keys.</summary>
     public class CMapCtrlRecorder : IDisposable
     {
+        public event Action<Contract.Common.Device, Contract.MappingsLib.KeyInput, byte> OnAnalogKey;
+
+        public bool StartAnalogCallback(Contract.Common.Device device, int index) { return true; }
+
+        public void StopAnalogCallback(Contract.Common.Device device) { }
+
         public void Dispose() { }
+    }
+
+    public enum ButtonKeyType
+    {
+        Button6,
+        Button7,
+        CPI,
+        ClickButton,
+        DialClockwise,
+        DialCounterClockwise,
+        DialLeft,
+        DialRight,
+        JOYSTICK,
+        MOVEDOWN,
+        MOVEINLEFT,
+        MOVEINRIGHT,
+        MOVEUP,
+        MouseDPI,
+        MousePreAngleMinus,
+        MousePreAnglePlus,
+        MouseRatchet,
+        ScrollClick,
+        ScrollClickLeft,
+        ScrollClickRight
+    }
+
+    public enum AssignmentType
+    {
+        ControllerAnalog,
+        ControllerAssignment,
+        Default,
+        Disable,
+        GenericProfileFunction,
+        HyperShift,
+        HypershiftModel,
+        InterDevice,
+        JOYSTICK,
+        Joystick,
+        JoystickAnalog,
+        Keyboard,
+        Launch,
+        LaunchPrograms,
+        LightingBrightness,
+        Macro,
+        Mouse,
+        MouseFunction,
+        Multimedia,
+        ProfileLighting,
+        ProfileNavigation,
+        Sensitivity,
+        SwitchLighting,
+        TextFunction,
+        TextKeyMapping,
+        Windows8Charms,
+        WindowsShortcut,
+        WindowsShortcuts
+    }
+
+    public enum SensitivityAssignmentType
+    {
+        Decrement,
+        DecrementIncrement,
+        Direct,
+        ENABLE,
+        ENABLE_YSENSITIVITY,
+        Enabled,
+        HighSensitivity,
+        Hold_To_Swamp_Mode,
+        Increment,
+        IncrementDecrement,
+        LowSensitivity,
+        NextSensitivityLevel,
+        NormalSensitivity,
+        Precision,
+        Scroll,
+        Toggle
+    }
+
+    public enum DisableAssignmentType
+    {
+        Disable,
+        JOYSTICK
+    }
+
+    public enum KeymapAssignmentType
+    {
+        CycleKeymapLoop,
+        CycleKeymapNext,
+        CycleKeymapPrevious,
+        CycleKeymapReverse,
+        Keymap,
+        KeymapActivation,
+        KeymapActivationLightpac,
+        Mute,
+        Play_Pause,
+        Reset_Mappings,
+        Volume_Down,
+        Volume_Up,
+        _Switch
+    }
+
+    public enum InterDevice_ProfileNavigationAssignment
+    {
+        None,
+        Default,
+        Assignment_DeviceSpecificKeyMap,
+        Assignment_DeviceSpecificProfile,
+        Assignment_NextKeyMap,
+        Assignment_NextProfile,
+        Assignment_PreviousKeyMap,
+        Assignment_PreviousProfile,
+        Assignment_Same,
+        Assignment_SameKeyMap,
+        Assignment_SwitchKeyMap,
+        Assignment_SwitchProfile,
+        Cycle_KeyMapping_Loop,
+        Cycle_KeyMapping_Next,
+        Cycle_KeyMapping_Previous,
+        Cycle_KeyMapping_Reverse,
+        Cycle_Key_Mapping,
+        Cycle_Key_Mapping_Reverse,
+        Cycle_Loop,
+        Cycle_Next,
+        Cycle_Previous,
+        Cycle_Profile,
+        Cycle_Profile_Reverse,
+        Cycle_Reverse,
+        DirectionalDown,
+        DirectionalUp,
+        Key_Mapping,
+        Mute,
+        Next_Key_Mapping,
+        Next_Profile,
+        Nextprofile,
+        PlayPause,
+        Previous_Key_Mapping,
+        Previous_Profile,
+        Previousprofile,
+        Specific_Profile,
+        SwitchKeymap,
+        SwitchKeymap_ByName,
+        SwitchKeymap_First,
+        SwitchKeymap_Last,
+        SwitchKeymap_Next,
+        SwitchKeymap_Previous,
+        SwitchProfile,
+        SwitchProfile_ByName,
+        SwitchProfile_First,
+        SwitchProfile_Last,
+        SwitchProfile_Next,
+        SwitchProfile_Previous,
+        Switch_KeyMapping,
+        Switch_Profile,
+        VolumeDown,
+        VolumeUp
+    }
+
+    public enum CallBackType
+    {
+        CheckForDirtyChange
+    }
+
+    public enum WindowsShortcuts
+    {
+        ALT_TAB,
+        CLOSE_APP,
+        COPY,
+        CUT,
+        EXPLORER,
+        GME,
+        LOCK_COMPUTER,
+        MAXIMIZE_WINDOW,
+        MINIMIZE_WINDOW,
+        PASTE,
+        RUN,
+        SELECT_ALL,
+        SHOW_DESKTOP,
+        TAKE_SCREENSHOT,
+        TASK_MANAGER,
+        UNDO,
+        XBOX_GAME_DVR,
+        XBOX_SCREENCAPTURE
+    }
+
+    public enum Windows8Charms
+    {
+        APP_COMMANDS,
+        BACK,
+        CONNECT,
+        DEVICES,
+        GME,
+        SCREENSHOT,
+        SEARCH,
+        SETTINGS,
+        SHARE,
+        SNAP_APPS,
+        START,
+        SWITCH_APPS,
+        TOOLTIP
+    }
+
+    public enum DialFunctions
+    {
+        INTELLIGENT_DPI
+    }
+
+    /// <summary>Base of the host's bindable models.</summary>
+    public class ObservableObjectModel : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+    
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+    }
+
+    public static class InterdeviceHelper
+    {
+        public static List<Ixtelin.Synapse3.Model.ConnectedDevice> GetConnectedDevices() { return new List<Ixtelin.Synapse3.Model.ConnectedDevice>(); }
+    }
+
+    public static class DeviceHelper
+    {
+        public static DeviceDetails GetDeviceInstance(Contract.Common.Device device) { return new DeviceDetails(); }
+    }
+
+    /// <summary>What the host knows of a device model.</summary>
+    public class DeviceDetails
+    {
+        public bool IsOBMSupported { get; set; }
     }
 }

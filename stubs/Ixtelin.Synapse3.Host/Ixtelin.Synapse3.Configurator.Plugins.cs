@@ -18,6 +18,9 @@ namespace Ixtelin.Synapse3.Configurator.Plugins
 
     public interface ICustomizeView
     {
+        object DataContext { get; set; }
+
+        void AssignmentBinding();
     }
 
     public abstract class PluginBase

@@ -1,5 +1,8 @@
-// Stand-in for the configurator host: TODO.
+// Stand-in for the configurator host: the key-group choices of the keyboard-function editor.
 namespace Ixtelin.Synapse3.KeysAssignmentModel
 {
-    public class ZzPlaceholder { }
+    public class KeysInfo
+    {
+        public Contract.DeviceService.KeyboardVkDefines.VKName KeysGroup { get; set; }
+    }
 }

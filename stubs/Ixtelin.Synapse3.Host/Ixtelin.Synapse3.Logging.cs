@@ -6,6 +6,8 @@ namespace Ixtelin.Synapse3.Logging
         public static void WriteLine(string message) { System.Diagnostics.Trace.WriteLine(message); }
 
         public static void WriteLogs(string message) { System.Diagnostics.Trace.WriteLine(message); }
+
+        public static void UIPerformanceTimeLog(string message) { System.Diagnostics.Trace.WriteLine(message); }
     }
 
     public static class Logger

@@ -2,6 +2,8 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows;
+using Ixtelin.Synapse3.Common;
 namespace Ixtelin.Synapse3.Model
 {
     public class PluginModel
@@ -18,6 +20,8 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>A model shown in a button-assignment panel.</summary>
     public interface IBaseModel
     {
+        IBaseModel Copy();
+        void UpdateTranslations();
     }
 
     /// <summary>One key of the device as the customize screen lists it.</summary>
@@ -32,5 +36,384 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>A function a key can be assigned.</summary>
     public class AssignmentFunctions
     {
+        public string FunctionName { get; set; }
+        public bool IsSelected { get; set; }
+    }
+
+    public class InterdeviceModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public InterdeviceModel() { }
+
+        public InterdeviceModel(bool isHyperShift) { }
+
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        public SensitivityModel ObjSensitivityModel { get; set; } = new SensitivityModel();
+        public InterdeviceOptions SelectedOption { get; set; }
+        public List<InterdeviceOptions> Options { get; set; } = new List<InterdeviceOptions>();
+        public Contract.Common.Profile SelectedProfile { get; set; }
+        public ConnectedDevice SelectedDevice { get; set; }
+        public List<ConnectedDevice> ConnectedDevices { get; set; } = new List<ConnectedDevice>();
+        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get; set; }
+        public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = new List<Contract.KeymappingsLib.Keymapping>();
+        public List<Contract.Common.Profile> DeviceProfiles { get; set; } = new List<Contract.Common.Profile>();
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
+        public bool IsSelectedDeviceMapped { get; set; }
+        public bool SwitchLightpacsProfile { get; set; }
+        public bool SwitchLightpacsKeymap { get; set; }
+        public bool ValuesToBeLoaded { get; set; }
+        public bool ShowKeymaps { get; set; }
+        public bool IsCallBackFromEdit { get; set; }
+
+        public IBaseModel Copy() { return (InterdeviceModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedButtonFunction { get; set; }
+        public FunctionDetails SelectedDirectionFunction { get; set; }
+        public Contract.MappingsLib.JoystickMode JoystickModeProp { get; set; }
+        public List<FunctionDetails> JoystickButtonFunctions { get; set; } = new List<FunctionDetails>();
+        public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = new List<FunctionDetails>();
+
+        public IBaseModel Copy() { return (JoystickModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get; set; }
+        public bool IsAnalogMode { get; set; }
+        public Point Point1 { get; set; }
+        public Point Point2 { get; set; }
+        public Point Point3 { get; set; }
+        public Point Point4 { get; set; }
+        public Contract.MappingsLib.AnalogSensitivityType SelectedAnalogSensitivity { get; set; }
+        public List<string> MappedJoystickFunctions { get; set; } = new List<string>();
+        public byte AnimationValue { get; set; }
+
+        public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points) { }
+
+        public bool Compare(ControllerAssignmentModel model) { return true; }
+
+        public IBaseModel Copy() { return (ControllerAssignmentModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public ShortcutDetails SelectedShortcut { get; set; }
+        public List<ShortcutDetails> ShortcutsList { get; set; } = new List<ShortcutDetails>();
+
+        public IBaseModel Copy() { return (WindowsShortcutsModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedFunction { get; set; }
+        public List<FunctionDetails> Functions { get; set; } = new List<FunctionDetails>();
+        public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
+
+        public IBaseModel Copy() { return (MouseFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string SiteAddress { get; set; }
+        public string ProgramPath { get; set; }
+        public string FileName { get; set; }
+        public bool SelectedWebsite { get; set; }
+        public bool SelectedProgram { get; set; }
+
+        public IBaseModel Copy() { return (LaunchProgramsModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class Windows8CharmsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public CharmDetails SelectedCharm { get; set; }
+        public List<CharmDetails> CharmsList { get; set; } = new List<CharmDetails>();
+
+        public IBaseModel Copy() { return (Windows8CharmsModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedFunction { get; set; }
+        public List<FunctionDetails> MultimediaFunctions { get; set; } = new List<FunctionDetails>();
+
+        public IBaseModel Copy() { return (MultimediaModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class SensitivityModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public SensitivityModel() { }
+
+        public SensitivityModel(bool isHyperShift) { }
+
+        public SensitivityTypeDetails SelectedType { get; set; }
+        public List<SensitivityTypeDetails> SensitivityTypes { get; set; } = new List<SensitivityTypeDetails>();
+        public SensitivityStage Stage { get; set; } = new SensitivityStage();
+        public List<SensitivityStage> SensitivityStages { get; set; } = new List<SensitivityStage>();
+
+        public IBaseModel Copy() { return (SensitivityModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public PlaybackOptionDetails SelectedPlybackOption { get; set; }
+        public List<PlaybackOptionDetails> PlaybackOptions { get; set; } = new List<PlaybackOptionDetails>();
+        public Contract.MacroLib.Macro SelectedMacro { get; set; }
+        public List<Contract.MacroLib.Macro> AvailableMacros { get; set; } = new List<Contract.MacroLib.Macro>();
+        public uint RepeatCount { get; set; }
+
+        public IBaseModel Copy() { return (MacrosConfigrationModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        public InterDevice_ProfileNavigationAssignment ProfileNavigationAssignment { get; set; }
+        public List<Contract.Common.Profile> AllProfiles { get; set; } = new List<Contract.Common.Profile>();
+        public Contract.Common.Profile SelectedProfile { get; set; }
+        public List<Contract.LightingEffectsLib.LightingEffects> LightPacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
+        public bool SwitchLightpacsProfile { get; set; }
+        public bool IsCallBackFromEdit { get; set; }
+
+        public IBaseModel Copy() { return (SwitchProfileModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class DefaultModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string DefaultKey { get; set; }
+
+        public void UpdateTranslations(string defaultValue) { }
+
+        public IBaseModel Copy() { return (DefaultModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public LightingAssignmentDetails SelectedLightingAssignment { get; set; }
+        public List<LightingAssignmentDetails> AllLightingAssignments { get; set; } = new List<LightingAssignmentDetails>();
+
+        public IBaseModel Copy() { return (LightingBrightnessModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class KeyboardFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string RebindKeyTo { get; set; }
+        public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
+
+        public IBaseModel Copy() { return (KeyboardFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightpac { get; set; }
+        public List<Contract.LightingEffectsLib.LightingEffects> AllLightpacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
+
+        public IBaseModel Copy() { return (SwitchLightingModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class TextFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string TextValue { get; set; }
+
+        public IBaseModel Copy() { return (TextFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class DialMultiFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedFunction { get; set; }
+        public List<FunctionDetails> DialMultiFunctions { get; set; } = new List<FunctionDetails>();
+        public Dictionary<int, List<IDialMultiFunctionModel>> DialMultiFunctionsDetails { get; set; } = new Dictionary<int, List<IDialMultiFunctionModel>>();
+
+        public IBaseModel Copy() { return (DialMultiFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class HypershiftModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public IBaseModel Copy() { return (HypershiftModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class DisableModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public IBaseModel Copy() { return (DisableModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+    }
+
+    public class TurboModeModel
+    {
+        public bool IsEnabled { get; set; }
+        public uint TurboSpeed { get; set; }
+    }
+
+    public class ButtonGroup
+    {
+        public string GroupName { get; set; }
+        public ObservableCollection<ButtonModel> ButtonList { get; set; } = new ObservableCollection<ButtonModel>();
+    }
+
+    public class MayaMiniAnalogProfile
+    {
+        public Contract.Common.Profile DeviceProfile { get; set; }
+        public string ProfileNameLocal { get; set; }
+        public ObservableCollection<ButtonGroup> GetSetButtonGroup { get; set; } = new ObservableCollection<ButtonGroup>();
+        public bool IsDualMode { get; set; }
+        public bool IsTopViewActive { get; set; }
+
+        public void UpdateTranslations() { }
+    }
+
+    public class MayaMiniAnalogOnBoardMemory
+    {
+        public int Index { get; set; }
+        public bool IsEnabled { get; set; }
+        public MayaMiniAnalogProfile Profile { get; set; }
+    }
+
+    public class InterdeviceOptions
+    {
+        public string Option { get; set; }
+    }
+
+    public class ConnectedDevice
+    {
+        public Contract.Common.Device Device { get; set; }
+        public bool Enabled { get; set; }
+    }
+
+    public interface IDialMultiFunctionModel
+    {
+        string DialType { get; }
+    }
+
+    public class ButtonKeyAssignment
+    {
+        public string ButtonKey { get; set; }
+        public bool IsHyperShift { get; set; }
+    }
+
+    public enum CanSwitchProfilesMessage
+    {
+        Visible,
+        NoProfile,
+        NoLightPac
+    }
+
+    /// <summary>One function an editor offers (mouse, multimedia, joystick, dial).</summary>
+    public class FunctionDetails
+    {
+        public int Id { get; set; }
+        public string Function { get; set; }
+    }
+
+    public class CharmDetails
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+    }
+
+    public class ShortcutDetails
+    {
+        public int Id { get; set; }
+        public string Shourtcut { get; set; }
+    }
+
+    public class PlaybackOptionDetails
+    {
+        public int Id { get; set; }
+        public string Option { get; set; }
+    }
+
+    public class SensitivityTypeDetails
+    {
+        public string Type { get; set; }
+    }
+
+    public class SensitivityStage
+    {
+        public bool IsXYSensitivityEnabled { get; set; }
+        public uint XValue { get; set; }
+        public uint YValue { get; set; }
+    }
+
+    public class LightingAssignmentDetails
+    {
+        public uint Key { get; set; }
+        public string Function { get; set; }
+    }
+
+    /// <summary>A dial function that maps to a mouse function.</summary>
+    public class MouseFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public Contract.MappingsLib.MouseAssignment DialAssignment { get; set; }
+
+        public Contract.MappingsLib.MouseGroup GetGroupType() { return new Contract.MappingsLib.MouseGroup(); }
+    }
+
+    public class MultiMediaFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public Contract.MappingsLib.MultimediaAssignment DialAssignment { get; set; }
+
+        public Contract.MappingsLib.MultimediaGroup GetGroupType() { return new Contract.MappingsLib.MultimediaGroup(); }
+    }
+
+    public class WindowsShortcutFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public Contract.MappingsLib.WindowsShortcutAssignment DialAssignment { get; set; }
+
+        public Contract.MappingsLib.WindowsShortcutGroup GetGroupType() { return new Contract.MappingsLib.WindowsShortcutGroup(); }
+    }
+
+    public class BrightnessFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public uint DialAssignment { get; set; }
+
+        public Contract.MappingsLib.LightingGroup GetGroupType() { return new Contract.MappingsLib.LightingGroup(); }
+    }
+
+    public static class DialMultiFunctionMappings
+    {
+        public static ButtonModel GetDialModel(ButtonModel buttonModel) { return buttonModel; }
     }
 }

@@ -1,7 +1,5 @@
-// Stand-in for the configurator host: the turbo-mode pop-up's model.
+// Stand-in for the configurator host: TODO.
 namespace Ixtelin.Synapse3.TurboModePopUp
 {
-    public class TurboModeModel
-    {
-    }
+    public class ZzPlaceholder { }
 }

@@ -8,5 +8,11 @@ namespace Ixtelin.Synapse3.ProfileControl
         public delegate void ReloadProfilesEvent();
 
         public event ReloadProfilesEvent ReloadProfiles;
+
+        public event System.Func<bool> InvokeProfileActions;
+
+        public void SetProfile(string profileName) { }
+
+        public bool IsProfileWindowFocused() { return false; }
     }
 }
