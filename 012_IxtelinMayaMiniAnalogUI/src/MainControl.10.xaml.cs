@@ -200,7 +200,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     if (controllerParameters.Length >= 1)
                     {
                         objContollerAssignmentModel.SelectedControllerAssignment =
-                            (ControllerAssignment)Enum.Parse(typeof(ControllerAssignment), controllerParameters[0]);
+                            (Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment)Enum.Parse(typeof(Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment), controllerParameters[0]);
                     }
 
                     if (controllerParameters.Length >= 2)

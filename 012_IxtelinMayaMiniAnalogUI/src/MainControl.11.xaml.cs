@@ -182,7 +182,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             }
             else if (value.GetType() == typeof(MacrosConfigrationModel))
             {
-                // Macro_PropertyChanged is subscribed to the new instance after all properties are
+                // The macro handler for this index is subscribed to the new instance after all properties are
                 // copied, so these initial assignments do not raise it. Every call adds a handler
                 // to a new object, and the replaced model keeps its earlier subscription.
                 getSetObjIBaseModel[mappingIndex] = new MacrosConfigrationModel();
@@ -193,7 +193,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 ((MacrosConfigrationModel)getSetObjIBaseModel[mappingIndex]).AvailableMacros = ((MacrosConfigrationModel)value).AvailableMacros;
                 ((MacrosConfigrationModel)getSetObjIBaseModel[mappingIndex]).RepeatCount = ((MacrosConfigrationModel)value).RepeatCount;
 
-                ((MacrosConfigrationModel)getSetObjIBaseModel[mappingIndex]).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Macro_PropertyChanged);
+                ((MacrosConfigrationModel)getSetObjIBaseModel[mappingIndex]).PropertyChanged += IsPrimaryIndex(mappingIndex)
+                    ? new System.ComponentModel.PropertyChangedEventHandler(MacrosConfigurationModel_PropertyChanged)
+                    : new System.ComponentModel.PropertyChangedEventHandler(MacrosConfigurationModel_PropertyChanged1);
             }
             else if (value.GetType() == typeof(LaunchProgramsModel))
             {

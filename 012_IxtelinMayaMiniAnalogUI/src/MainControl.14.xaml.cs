@@ -272,7 +272,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     {
                         // A controller assignment counts as changed only when something other than
                         // Invalid is selected.
-                        if (((ControllerAssignmentModel)getSetObjIBaseModel[i]).SelectedControllerAssignment != ControllerAssignmentType.Invalid)
+                        if ((int)((ControllerAssignmentModel)getSetObjIBaseModel[i]).SelectedControllerAssignment != (int)ControllerAssignmentType.Invalid)
                         {
                             isChange = true;
                         }

@@ -367,7 +367,7 @@ namespace Ixtelin.MayaMiniAnalog.UI {
                 if (assignment == string.Empty) {
                     // A profile switch also needs a navigation action. Profiles existing is not
                     // enough while the action is None.
-                    if (((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).AllProfiles.Count == 0 || ((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).SelectedProfileAction == SwitchProfileModel.ProfileNavigationAssignment.None) {
+                    if (((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).AllProfiles.Count == 0 || ((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).SelectedProfileAction == InterDevice_ProfileNavigationAssignment.None) {
                         DisableCancelSaveButton();
                     } else {
                         EnableCancelSaveButton();

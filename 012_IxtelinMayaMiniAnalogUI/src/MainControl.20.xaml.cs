@@ -168,7 +168,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 // ActuationMappingList, apart from DKM keys, where objMain itself is replaced by
                 // the single level mapping.
                 Mapping objMain = new Mapping(mapping);
-                objMain.InputType = InputType.Range;
+                objMain.InputType = Contract.MappingsLib.InputType.Range;
                 objMain.ActuationMappingList = new List<Mapping>();
 
 
@@ -263,7 +263,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                         ControllerGroup objControllerGroup = new ControllerGroup()
                         {
                             AnalogMode = new AnalogMode() { IsAnalog = ((ControllerAssignmentModel)getSetObjIBaseModel[index]).IsAnalogMode },
-                            ControllerAssignment = ((ControllerAssignmentModel)getSetObjIBaseModel[index]).SelectedControllerAssignment,
+                            ControllerAssignment = (Contract.MappingsLib.ControllerAssignment)((ControllerAssignmentModel)getSetObjIBaseModel[index]).SelectedControllerAssignment,
                             AnalogSensitivityType = ((ControllerAssignmentModel)getSetObjIBaseModel[index]).IsAnalogMode ? ((ControllerAssignmentModel)getSetObjIBaseModel[index]).SelectedAnalogSensitivity : AnalogSensitivityType.Slow,
                             AnalogSensitivityList = new List<AnalogSensitivityAssignment>()
                         };

@@ -603,7 +603,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             // The tab grid is sized to the main panel's height less 48 units.
             TabMainGrid.Height = MainPanel.ActualHeight - 48;
 
-            (this.FindName("MainStack") as StackPanel).Children.Insert(0, this.m_MayaMiniAnalogCustomizeViewControl);
+            (this.FindName("MainStack") as StackPanel).Children.Insert(0, (UIElement)this.m_MayaMiniAnalogCustomizeViewControl);
 
             this.GamingModeControl.UpdateDisableKeys += this.GamingModeControl_UpdateDisableKeys;
             ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged += this.PlugedDevices_CollectionChanged;

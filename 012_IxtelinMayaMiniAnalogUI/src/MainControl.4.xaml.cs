@@ -133,7 +133,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 var keysComboBox = GetButtonAssignmentsControl("ddlKeysGroup", mappingIndex) as ComboBox;
                 // Recording only happens when the selected key group is MACRO_ASGN or no group is
                 // selected.
-                if (keysComboBox != null && keysComboBox.SelectedItem != null && ((KeysInfo)keysComboBox.SelectedItem).KeysGroup != KeyGroup.MACRO_ASGN)
+                if (keysComboBox != null && keysComboBox.SelectedItem != null && ((KeysInfo)keysComboBox.SelectedItem).KeysGroup != Contract.DeviceService.KeyboardVkDefines.VKName.MACRO_ASGN)
                 {
                     return;
                 }

@@ -208,7 +208,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
         /// <param name="mappingIndex">The index number of the button assignment control 
         /// to retrieve on the form. 0 = First button assignmentcontrols;  1 = Second 
         /// set of button assignment controls. </param>
-        public object GetButtonAssignmentsControl(string name, int mappingIndex = 0)
+        public FrameworkElement GetButtonAssignmentsControl(string name, int mappingIndex = 0)
         {
             // Any index other than the primary one resolves to the second panel, so out-of-range
             // indexes never fail here.

@@ -66,7 +66,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             {
                 // A profile action of -1 means no action is chosen; there is nothing valid to
                 // save, so save/cancel is disabled.
-                if ((sender as InterdeviceModel).SelectedProfileAction != -1)
+                if ((int)(sender as InterdeviceModel).SelectedProfileAction != -1)
                 {
                     EnableCancelSaveButton();
                 }

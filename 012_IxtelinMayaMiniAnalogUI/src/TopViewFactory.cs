@@ -15,7 +15,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             // from the converted device.
             if (objView == null)
             {
-                Device dev = UtilityFunctions.ConvertDevice(objdevice);
+                Contract.Common.Device dev = UtilityFunctions.ConvertDevice(objdevice);
                 DeviceInfo devinfo = new DeviceInfo(dev);
 
                 uint ProductID;

@@ -10,11 +10,4 @@ namespace Contract.DefaultMappingsLib
     {
         public List<Mapping> MappingList { get; set; } = new List<Mapping>();
     }
-
-    public class DefaultMappingClient : IDisposable
-    {
-        public Task<DefaultMappings> GetByDeviceHandle(uint handle) { return Task.FromResult(new DefaultMappings()); }
-
-        public void Dispose() { }
-    }
 }

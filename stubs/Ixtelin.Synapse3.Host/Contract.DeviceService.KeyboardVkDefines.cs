@@ -3,6 +3,7 @@ namespace Contract.DeviceService.KeyboardVkDefines
 {
     public enum VKName
     {
-        None
+        None,
+        MACRO_ASGN
     }
 }

@@ -9,13 +9,4 @@ namespace Contract.LightingEffectsLib
         public Guid Guid { get; set; }
         public string Name { get; set; }
     }
-
-    public class LightingEffectsClient : IDisposable
-    {
-        public List<LightingEffects> LoadLightPacsSync() { return new List<LightingEffects>(); }
-
-        public LightingEffects GetActiveLightPacSync() { return new LightingEffects(); }
-
-        public void Dispose() { }
-    }
 }

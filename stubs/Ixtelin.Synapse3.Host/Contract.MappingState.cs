@@ -1,12 +1,5 @@
-// Stand-in for the configurator host: the mapping-state service client.
-using System;
-
+// Stand-in for the configurator host: TODO.
 namespace Contract.MappingState
 {
-    public class MappingStateClient : IDisposable
-    {
-        public bool Set(Contract.MappingStateLib.MappingState mappingState) { return true; }
-
-        public void Dispose() { }
-    }
+    internal class ZzPlaceholder { }
 }

@@ -123,11 +123,6 @@ namespace Contract.MappingsLib
         public string Text { get; set; }
     }
 
-    public class ProfileGroup
-    {
-        public string Name { get; set; }
-    }
-
     public class KeymapGroup
     {
         public Guid Id { get; set; }
@@ -144,7 +139,7 @@ namespace Contract.MappingsLib
         public Guid LightpackGuid { get; set; }
         public InterDeviceType InterDeviceType { get; set; }
         public KeymapGroup KeymapGroup { get; set; }
-        public ProfileGroup ProfileGroup { get; set; }
+        public Contract.Common.Profile ProfileGroup { get; set; }
         public ProfileNavigationGroup ProfileNavigationGroup { get; set; }
         public SensitivityGroup SensitivityGroup { get; set; }
     }
@@ -196,7 +191,7 @@ namespace Contract.MappingsLib
         public bool CloneProperties { get; set; }
         public bool IsInitialized { get; set; }
         public HardwareKeyType DKMInput { get; set; }
-        public MouseAssignment MouseInput { get; set; }
+        public ushort MouseInput { get; set; }
         public int HIDInput { get; set; }
         public int PageInput { get; set; }
         public KeyGroup KeyGroup { get; set; }
@@ -213,7 +208,7 @@ namespace Contract.MappingsLib
         public LaunchGroup LaunchGroup { get; set; }
         public LightingGroup LightingGroup { get; set; }
         public TextBlockGroup TextBlockGroup { get; set; }
-        public ProfileGroup ProfileGroup { get; set; }
+        public Contract.Common.Profile ProfileGroup { get; set; }
         public KeymapGroup KeymapGroup { get; set; }
 
         public bool IsValid() { return true; }
@@ -843,7 +838,43 @@ namespace Contract.MappingsLib
 
     public enum InputType
     {
-        KEY
+        KEY,
+        Range
     }
 
+    public enum JoystickAnalogDPAD
+    {
+        None
+    }
+
+    public enum Windows8Charms
+    {
+        APP_COMMANDS,
+        BACK,
+        CONNECT,
+        DEVICES,
+        GME,
+        SCREENSHOT,
+        SEARCH,
+        SETTINGS,
+        SHARE,
+        SNAP_APPS,
+        START,
+        SWITCH_APPS,
+        TOOLTIP
+    }
+
+    public enum MultimediaFunctions
+    {
+        VOLUME_DOWN,
+        VOLUME_UP,
+        MUTE,
+        LAUNCH_EMAIL,
+        LAUNCH_MEDIA_Player,
+        LAUNCH_WEBSITE,
+        PLAY_PAUSE,
+        STOP,
+        NEXT_TRACK,
+        PREVIOUS_TRACK
+    }
 }

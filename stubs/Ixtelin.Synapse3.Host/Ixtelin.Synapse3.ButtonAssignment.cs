@@ -1,5 +1,6 @@
 // Stand-in for the configurator host: the keyboard-function editor helper of the button-assignment panel.
 using System;
+using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.ButtonAssignment
 {
@@ -13,18 +14,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 
         public bool IsKeyRecordingSelected() { return false; }
 
-        public string GetKeyboardFunctionAssignmentValue(Ixtelin.Synapse3.Model.ButtonKeyAssignment buttonKeyAssignment) { return string.Empty; }
+        public string GetKeyboardFunctionAssignmentValue(Ixtelin.Synapse3.Model.ButtonKeyAssignment buttonKeyAssignment, int mappingIndex) { return string.Empty; }
 
         public void SetKeyboardFunctionAssignmentValue(Contract.MappingsLib.Mapping mapping, string assignmentText, string buttonKey, int mappingIndex) { }
 
         public void UpdateKeyboardFunctionMapping(Contract.MappingsLib.Mapping mapping) { }
 
         public void SetTextBoxKey(string key) { }
-    }
-
-    /// <summary>An editor of one assignment function.</summary>
-    public interface BtnAssignmentScreenInterface
-    {
     }
 
     public static class ButtonAssignmentFactory
@@ -74,6 +70,9 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 
     public class KeyboardFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public int MappingIndex { get; set; }
+
+        public void SetFocus() { }
     }
 
     public class AssignMacro : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -94,6 +93,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 
     public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public MouseDPIModel GetMouseDPIModel { get; set; } = new MouseDPIModel();
     }
 
     public class LaunchProgram : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -102,5 +102,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 
     public class TextFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+    }
+
+    /// <summary>The sensitivity an inter-device assignment sets.</summary>
+    public class MouseDPIModel
+    {
+        public bool IsXYSensitivity { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
     }
 }

@@ -79,11 +79,18 @@ namespace Ixtelin.Synapse3.Common
 
         public static string GetLocalizedValue(this Enum value) { return value?.ToString(); }
 
+        public static string GetLocalizedValue(object value) { return value?.ToString(); }
+
+        public static T Copy<T>(this T source) { return (T)Activator.CreateInstance(typeof(T), source); }
+
         public static bool IsValid(object mapping) { return mapping != null; }
 
         public static bool IsNotNull(this object value) { return value != null; }
 
         public static void UpdateSetting() { }
+
+        /// <summary>Opens another module of the configurator (macros, lighting).</summary>
+        public static void LoadModule(string moduleName) { }
 
         public static double ConvertToUIActuationPoints(double value) { return value; }
 
@@ -386,23 +393,6 @@ namespace Ixtelin.Synapse3.Common
         XBOX_SCREENCAPTURE
     }
 
-    public enum Windows8Charms
-    {
-        APP_COMMANDS,
-        BACK,
-        CONNECT,
-        DEVICES,
-        GME,
-        SCREENSHOT,
-        SEARCH,
-        SETTINGS,
-        SHARE,
-        SNAP_APPS,
-        START,
-        SWITCH_APPS,
-        TOOLTIP
-    }
-
     public enum DialFunctions
     {
         INTELLIGENT_DPI
@@ -416,6 +406,13 @@ namespace Ixtelin.Synapse3.Common
         protected void OnPropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>True when the other model is of the same type and its public properties hold equal values.</summary>
+        protected bool HasSameValues(object other)
+        {
+            if (other == null || other.GetType() != GetType()) { return false; }
+            return GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).All(p => Equals(p.GetValue(this), p.GetValue(other)));
         }
     }
 
@@ -433,5 +430,94 @@ namespace Ixtelin.Synapse3.Common
     public class DeviceDetails
     {
         public bool IsOBMSupported { get; set; }
+    }
+
+    /// <summary>The service's device events (profile, mapping and on-board memory changes).</summary>
+    public class DeviceEventsClient
+    {
+        private static readonly DeviceEventsClient instance = new DeviceEventsClient();
+
+        public static DeviceEventsClient getInstance() { return instance; }
+
+        public event Action<Contract.Common.Device, Guid> OnProfileChanged;
+
+        public event Action<Contract.MappingsLib.Mappings> OnMappingsChanged;
+
+        public event Action<Contract.Common.Device, bool> OnEventResetOnboardMemChanged;
+
+        public event Action<Contract.Common.Device> OnEventLoadingOnboardMemCompleted;
+
+        public event Action<Contract.Common.Device, Guid, bool> OnEventSetProfileChanged;
+
+        public event Action<Contract.Common.Device, Guid, bool> OnEventRenameProfileChanged;
+
+        public event Action<Contract.Common.Device, int, Guid, bool> OnEventDeleteProfileChanged;
+
+        public event Action<Contract.Common.Device, int, Guid, bool> OnEventAddProfileChanged;
+
+        public event Action<Contract.Common.Device, int, Guid, Contract.MappingsLib.Mappings, bool> OnEventSetMappingsChanged;
+    }
+
+    public class ProfileControllerClient : IDisposable
+    {
+        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(uint handle) { return new List<Contract.Common.Profile>(); }
+
+        public Contract.Common.Profile GetActiveProfileByDeviceHandle(uint handle) { return new Contract.Common.Profile(); }
+
+        public void Dispose() { }
+    }
+
+    public class MacroClient : IDisposable
+    {
+        public Contract.MacroLib.Macro Get(Guid macroId) { return new Contract.MacroLib.Macro(); }
+
+        public void Dispose() { }
+    }
+
+    public class KeyboardKeysClient : IDisposable
+    {
+        public string GetKeyName(ushort scancode, bool isExtended, uint layout) { return string.Empty; }
+
+        public void Dispose() { }
+    }
+
+    public class DefaultMappingClient : IDisposable
+    {
+        public Task<Contract.DefaultMappingsLib.DefaultMappings> GetByDeviceHandle(uint handle) { return Task.FromResult(new Contract.DefaultMappingsLib.DefaultMappings()); }
+
+        public void Dispose() { }
+    }
+
+    public class LightingEffectsClient : IDisposable
+    {
+        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects>(); }
+
+        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return new Contract.LightingEffectsLib.LightingEffects(); }
+
+        public void Dispose() { }
+    }
+
+    public class MappingStateClient : IDisposable
+    {
+        public bool Set(Contract.MappingStateLib.MappingState mappingState) { return true; }
+
+        public void Dispose() { }
+    }
+
+    public class KeyHelper : IDisposable
+    {
+        public string GetAssignmentText(Contract.MappingsLib.Mapping mapping) { return string.Empty; }
+
+        public void Dispose() { }
+    }
+
+    public static class ButtonAssignmentHelper
+    {
+        public static bool IsDKMKeys(Ixtelin.Synapse3.Model.ButtonModel buttonModel, List<string> keys) { return false; }
+    }
+
+    /// <summary>An editor of one assignment function.</summary>
+    public interface BtnAssignmentScreenInterface
+    {
     }
 }

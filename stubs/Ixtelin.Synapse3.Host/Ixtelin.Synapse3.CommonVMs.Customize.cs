@@ -91,11 +91,6 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
     {
         public static void HideFunctionBasedOnModulesInstalledSecondary(ObservableCollection<ButtonGroup> buttonGroups) { }
 
-        public static bool IsButtonAssignmentValueChanged(string previousValue, string currentValue) { return previousValue != currentValue; }
-    }
-
-    public static class ButtonAssignmentHelper
-    {
-        public static bool IsDKMKeys(Ixtelin.Synapse3.Model.ButtonModel buttonModel, List<string> keys) { return false; }
+        public static bool IsButtonAssignmentValueChanged(IBaseModel previousValue, IBaseModel currentValue) { return !Equals(previousValue, currentValue); }
     }
 }

@@ -1,5 +1,23 @@
 // Stand-in for the configurator host: the controller-assignment editor's model.
 namespace Ixtelin.Synapse3.ControllerAssignmentModel
 {
-    public enum ControllerAssignment { None = -1 }
+    public enum ControllerAssignment
+    {
+        None = -1,
+        LeftTrigger,
+        RightTrigger,
+        ThumbDirectionAngle,
+        ThumbDirectionMagnitude,
+        ThumbLeftDirection,
+        ThumbLeftTilt,
+        ThumbRightDirection,
+        ThumbRightTilt,
+        ThumbTiltAngle,
+        ThumbTiltMagnitude
+    }
+
+    public static class AnalogInputPointConverter
+    {
+        public static System.Windows.Point ConvertFromUIPoints(System.Windows.Point point) { return point; }
+    }
 }

@@ -33,6 +33,14 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
 
         public string ButtonActionName { get; set; }
 
+        public AssignmentVM GetAssignment { get; set; } = new AssignmentVM();
+
+        public MacrosVM GetMacros { get; set; } = new MacrosVM();
+
+        public ViewDataModel GetTurbo { get; set; } = new ViewDataModel();
+
+        public ViewDataModel GetSensitivity { get; set; } = new ViewDataModel();
+
         public bool IsCallFromUI { get; set; }
 
         public ObservableCollection<MayaMiniAnalogProfile> GetProfileList { get; set; } = new ObservableCollection<MayaMiniAnalogProfile>();
@@ -42,5 +50,17 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
         public Task UIControlActivated_Async(CancellationToken token) { return Task.CompletedTask; }
 
         public Task ControlActivated_Async(CancellationToken token) { return Task.CompletedTask; }
+    }
+
+    public class AssignmentVM : ViewDataModel
+    {
+        public ObservableCollection<Contract.MappingsLib.Mapping> GetDisabledCloneMappingCollection() { return new ObservableCollection<Contract.MappingsLib.Mapping>(); }
+    }
+
+    public class MacrosVM : ViewDataModel
+    {
+        public bool isEnabled { get; set; }
+
+        public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel();
     }
 }

@@ -1,9 +1,11 @@
 // Stand-in for the configurator host: the models it hands to plug-ins.
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
 using Ixtelin.Synapse3.Common;
+
 namespace Ixtelin.Synapse3.Model
 {
     public class PluginModel
@@ -22,22 +24,58 @@ namespace Ixtelin.Synapse3.Model
     {
         IBaseModel Copy();
         void UpdateTranslations();
+        bool Compare(IBaseModel model);
     }
 
     /// <summary>One key of the device as the customize screen lists it.</summary>
-    public class ButtonModel
+    public class ButtonModel : ObservableObjectModel
     {
+        private bool isFocused;
+
         public string ButtonKey { get; set; }
         public string HID { get; set; }
         public string PageID { get; set; }
+        public string Assignment { get; set; }
         public string AssignmentValue { get; set; }
+        public string DefaultValue { get; set; }
+        public string SecondaryAssignmentValue { get; set; }
+        public string DialFunctionKey { get; set; }
+        public bool IsMapped { get; set; }
+        public bool IsDisabled { get; set; }
+        public bool IsVisible { get; set; } = true;
+        public bool IsMacro { get; set; }
+        public bool IsInvalidForOBM { get; set; }
+        public bool IsInterDeviceNotConnected { get; set; }
+
+        public bool IsFocused
+        {
+            get { return isFocused; }
+            set { isFocused = value; OnPropertyChanged(nameof(IsFocused)); }
+        }
+
+        public List<AssignmentFunctions> FunctionList { get; set; } = new List<AssignmentFunctions>();
+        public List<IBaseModel> ButtonAssignmentModelList { get; set; } = new List<IBaseModel>();
+        public List<TurboModeModel> TurboModeList { get; set; } = new List<TurboModeModel>();
+        public List<TurboModeModel> TurboModeMouseList { get; set; } = new List<TurboModeModel>();
+        public List<TurboModeModel> TurboModeKeyboardList { get; set; } = new List<TurboModeModel>();
+        public List<Ixtelin.Synapse3.ButtonModel.ActuationPointModel> ActuationPointList { get; set; } = new List<Ixtelin.Synapse3.ButtonModel.ActuationPointModel>();
+        public List<Ixtelin.Synapse3.ButtonModel.AssignmentModel> AssignmentList { get; set; } = new List<Ixtelin.Synapse3.ButtonModel.AssignmentModel>();
+        public ViewDataModel AssignmentFunctionsModel { get; set; } = new ViewDataModel();
+    }
+
+    /// <summary>A part of the customize screen whose data the host reloads from the service.</summary>
+    public class ViewDataModel : ObservableObjectModel
+    {
+        public Task RefreshViewData_Async(bool isForced) { return Task.CompletedTask; }
     }
 
     /// <summary>A function a key can be assigned.</summary>
     public class AssignmentFunctions
     {
         public string FunctionName { get; set; }
+        public string FunctionKey { get; set; }
         public bool IsSelected { get; set; }
+        public bool IsDisabled { get; set; }
     }
 
     public class InterdeviceModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -67,6 +105,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (InterdeviceModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -74,12 +114,15 @@ namespace Ixtelin.Synapse3.Model
         public FunctionDetails SelectedButtonFunction { get; set; }
         public FunctionDetails SelectedDirectionFunction { get; set; }
         public Contract.MappingsLib.JoystickMode JoystickModeProp { get; set; }
+        public bool DisableDirection { get; set; }
         public List<FunctionDetails> JoystickButtonFunctions { get; set; } = new List<FunctionDetails>();
         public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = new List<FunctionDetails>();
 
         public IBaseModel Copy() { return (JoystickModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -93,14 +136,16 @@ namespace Ixtelin.Synapse3.Model
         public Contract.MappingsLib.AnalogSensitivityType SelectedAnalogSensitivity { get; set; }
         public List<string> MappedJoystickFunctions { get; set; } = new List<string>();
         public byte AnimationValue { get; set; }
+        public bool DisableAnalog { get; set; }
 
         public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points) { }
 
-        public bool Compare(ControllerAssignmentModel model) { return true; }
 
         public IBaseModel Copy() { return (ControllerAssignmentModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -111,6 +156,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (WindowsShortcutsModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -122,6 +169,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (MouseFunctionModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -135,6 +184,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (LaunchProgramsModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class Windows8CharmsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -145,6 +196,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (Windows8CharmsModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -155,6 +208,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (MultimediaModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class SensitivityModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -171,6 +226,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (SensitivityModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -184,12 +241,13 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (MacrosConfigrationModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
         public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
-        public InterDevice_ProfileNavigationAssignment ProfileNavigationAssignment { get; set; }
         public List<Contract.Common.Profile> AllProfiles { get; set; } = new List<Contract.Common.Profile>();
         public Contract.Common.Profile SelectedProfile { get; set; }
         public List<Contract.LightingEffectsLib.LightingEffects> LightPacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
@@ -200,6 +258,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (SwitchProfileModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class DefaultModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -211,6 +271,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (DefaultModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -221,6 +283,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (LightingBrightnessModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class KeyboardFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -231,6 +295,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (KeyboardFunctionModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -241,6 +307,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (SwitchLightingModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class TextFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -250,6 +318,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (TextFunctionModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class DialMultiFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -261,6 +331,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (DialMultiFunctionModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class HypershiftModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -268,6 +340,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (HypershiftModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class DisableModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -275,6 +349,8 @@ namespace Ixtelin.Synapse3.Model
         public IBaseModel Copy() { return (DisableModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class TurboModeModel
@@ -296,6 +372,10 @@ namespace Ixtelin.Synapse3.Model
         public ObservableCollection<ButtonGroup> GetSetButtonGroup { get; set; } = new ObservableCollection<ButtonGroup>();
         public bool IsDualMode { get; set; }
         public bool IsTopViewActive { get; set; }
+        public System.Guid ProfileID { get; set; }
+        public GamingModeModel GetGamingMode { get; set; } = new GamingModeModel();
+        public BrightnessModel GetBrightness { get; set; } = new BrightnessModel();
+        public object GetLighting { get; set; }
 
         public void UpdateTranslations() { }
     }
@@ -316,11 +396,16 @@ namespace Ixtelin.Synapse3.Model
     {
         public Contract.Common.Device Device { get; set; }
         public bool Enabled { get; set; }
+
+        public int CompareTo(ConnectedDevice other) { return string.Compare(Device?.Name, other?.Device?.Name, System.StringComparison.Ordinal); }
     }
 
     public interface IDialMultiFunctionModel
     {
         string DialType { get; }
+        AssignmentType AssignmentType { get; }
+        Contract.MappingsLib.MappingGroup MappingGroup { get; }
+        string DialFunctionName { get; }
     }
 
     public class ButtonKeyAssignment
@@ -369,8 +454,8 @@ namespace Ixtelin.Synapse3.Model
     public class SensitivityStage
     {
         public bool IsXYSensitivityEnabled { get; set; }
-        public uint XValue { get; set; }
-        public uint YValue { get; set; }
+        public int XValue { get; set; }
+        public int YValue { get; set; }
     }
 
     public class LightingAssignmentDetails
@@ -383,6 +468,9 @@ namespace Ixtelin.Synapse3.Model
     public class MouseFunctionMappingDetails : IDialMultiFunctionModel
     {
         public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
         public Contract.MappingsLib.MouseAssignment DialAssignment { get; set; }
 
         public Contract.MappingsLib.MouseGroup GetGroupType() { return new Contract.MappingsLib.MouseGroup(); }
@@ -391,6 +479,9 @@ namespace Ixtelin.Synapse3.Model
     public class MultiMediaFunctionMappingDetails : IDialMultiFunctionModel
     {
         public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
         public Contract.MappingsLib.MultimediaAssignment DialAssignment { get; set; }
 
         public Contract.MappingsLib.MultimediaGroup GetGroupType() { return new Contract.MappingsLib.MultimediaGroup(); }
@@ -399,6 +490,9 @@ namespace Ixtelin.Synapse3.Model
     public class WindowsShortcutFunctionMappingDetails : IDialMultiFunctionModel
     {
         public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
         public Contract.MappingsLib.WindowsShortcutAssignment DialAssignment { get; set; }
 
         public Contract.MappingsLib.WindowsShortcutGroup GetGroupType() { return new Contract.MappingsLib.WindowsShortcutGroup(); }
@@ -407,6 +501,9 @@ namespace Ixtelin.Synapse3.Model
     public class BrightnessFunctionMappingDetails : IDialMultiFunctionModel
     {
         public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
         public uint DialAssignment { get; set; }
 
         public Contract.MappingsLib.LightingGroup GetGroupType() { return new Contract.MappingsLib.LightingGroup(); }
@@ -415,5 +512,18 @@ namespace Ixtelin.Synapse3.Model
     public static class DialMultiFunctionMappings
     {
         public static ButtonModel GetDialModel(ButtonModel buttonModel) { return buttonModel; }
+    }
+
+    public class GamingModeModel : ObservableObjectModel
+    {
+        public int GamingModeState { get; set; }
+        public bool IsDisableWindowsKey { get; set; }
+        public bool IsDisableAltTab { get; set; }
+        public bool IsDisableAltF4 { get; set; }
+    }
+
+    public class BrightnessModel : ObservableObjectModel
+    {
+        public bool IsAnimation { get; set; }
     }
 }

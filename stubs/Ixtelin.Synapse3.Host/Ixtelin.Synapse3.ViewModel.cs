@@ -27,7 +27,7 @@ namespace Ixtelin.Synapse3.ViewModel
 
         public Task UpdateStoredMacrosList() { return Task.CompletedTask; }
 
-        public void InitializeOBM() { }
+        public Task InitializeOBM() { return Task.CompletedTask; }
 
         public void SetMemoryIconColor(Contract.Common.Profile profile) { }
 

@@ -9,6 +9,8 @@ namespace Gma.System.MouseKeyHook
         public KeyEventArgsExt(Keys keyData) : base(keyData) { }
 
         public int ScanCode { get; set; }
+
+        public bool IsExtended { get; set; }
     }
 
     public interface IKeyboardMouseEvents : IDisposable

@@ -1,0 +1,399 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Contract.MappingsLib;
+using Ixtelin.Synapse3.ButtonAssignment;
+using Ixtelin.Synapse3.Common;
+using Ixtelin.Synapse3.CommonControls.MacroRecorder;
+using Ixtelin.Synapse3.CommonVMs.Customize;
+using Ixtelin.Synapse3.Logging;
+using Ixtelin.Synapse3.Model;
+using Ixtelin.Synapse3.SaveRemappedButton;
+using Ixtelin.Synapse3.ViewModel;
+
+namespace Ixtelin.MayaMiniAnalog.UI
+{
+    /// <summary>
+    /// Interaction logic for MainControl.xaml: the members the other pieces call that no piece
+    /// declares.
+    /// </summary>
+    public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro
+    {
+        #region Button Assignments
+
+        /// <summary>
+        /// The button-assignment panels' view models: index 0 is the primary function, index 1
+        /// the secondary function on the second actuation level.
+        /// </summary>
+        public List<ButtonAssignmentsVM> ButtonAssignmentsVMList { get; set; }
+
+        /// <summary>
+        /// The model each panel edits, by mapping index. oldButtonActionBaseModel holds the same
+        /// models as they were loaded, so the two can be compared for unsaved changes.
+        /// </summary>
+        public Dictionary<int, IBaseModel> GetSetObjIBaseModel
+        {
+            get
+            {
+                return this.getSetObjIBaseModel;
+            }
+            set
+            {
+                this.getSetObjIBaseModel = value;
+            }
+        }
+
+        /// <summary>
+        /// The press value and trigger key of each actuation level, by mapping index.
+        /// </summary>
+        private readonly List<ButtonTrigger> ButtonTriggerList = new List<ButtonTrigger>
+        {
+            new ButtonTrigger { ButtonTriggerPressValue = "1" },
+            new ButtonTrigger { ButtonTriggerPressValue = "2" }
+        };
+
+        private class ButtonTrigger
+        {
+            public string ButtonTriggerPressValue { get; set; }
+            public string TriggerKey { get; set; }
+        }
+
+        /// <summary>
+        /// The key selected in the button list, or null before any key is selected.
+        /// </summary>
+        private ButtonModel GetButtonModel()
+        {
+            return this.lastSelectedButtonModel;
+        }
+
+        private bool IsPrimaryIndex(int mappingIndex)
+        {
+            return mappingIndex == 0;
+        }
+
+        private bool IsSecondaryIndex(int mappingIndex)
+        {
+            return mappingIndex == 1;
+        }
+
+        /// <summary>
+        /// Opens the secondary panel for a key whose second actuation level holds an assignment of
+        /// its own, and closes it for any other key.
+        /// </summary>
+        private void SetSecondaryPanelParameters(ButtonModel obButtonModel, int mappingIndex)
+        {
+            if (this.IsSecondaryIndex(mappingIndex))
+            {
+                var hasSecondaryFunction = !(obButtonModel.ButtonAssignmentModelList[mappingIndex] is DefaultModel);
+                this.SetSavePanelVisibility(hasSecondaryFunction ? Visibility.Collapsed : Visibility.Visible);
+                this.SetSecondaryFunctionPanelVisibility(hasSecondaryFunction ? Visibility.Visible : Visibility.Collapsed);
+            }
+        }
+
+        private async void btnSave_Click(int mappingIndex)
+        {
+            await SaveNewAssignments();
+        }
+
+        /// <summary>
+        /// Puts every panel back to the models as they were loaded for the selected key, and its
+        /// actuation settings back to the key's stored ones.
+        /// </summary>
+        private void btnButtonAssignmentCancel_Click(int mappingIndex)
+        {
+            for (int index = 0; index < this.ButtonAssignmentsVMList.Count; index++)
+            {
+                if (this.oldButtonActionBaseModel[index] != null)
+                {
+                    this.GetSetObjIBaseModel[index] = this.getBaseModel(this.oldButtonActionBaseModel[index].Copy(), index);
+                }
+                if (this.lastSelectedButtonModel != null)
+                {
+                    this.SetButtonAssignmentActuation(index, this.lastSelectedButtonModel);
+                }
+            }
+            this.DisableCancelSaveButton();
+        }
+
+        /// <summary>
+        /// Closes the action panel. Unsaved changes are offered for saving first; choosing Cancel
+        /// keeps the panel open.
+        /// </summary>
+        private void btnCloseActionPanel_Click(int mappingIndex)
+        {
+            for (int index = 0; index < this.ButtonAssignmentsVMList.Count; index++)
+            {
+                if (this.IsMappingChanged(index))
+                {
+                    if (this.ShowSaveRemappedWindow() == "Cancel")
+                    {
+                        return;
+                    }
+                    break;
+                }
+            }
+
+            isCancelRemap = false;
+            ((MayaMiniAnalogVM)DataContext).GetMayaMiniAnalog.IsButtonActionVisible = false;
+            UtilityFunctions.ShowHideButtonMapping(ButtonAssignmentsDoublePanels, false, ((MayaMiniAnalogVM)DataContext).GetMayaMiniAnalog.IsButtonListVisible, ((MayaMiniAnalogVM)DataContext).GetMayaMiniAnalog.IsButtonActionVisible, this.rectDummyButtonList, 227);
+            foreach (ButtonGroup buttonGroup in this.objMayaMiniAnalogVM.SelectedProfile.GetSetButtonGroup)
+            {
+                buttonGroup.ButtonList.ToList().ForEach(i => i.IsFocused = false);
+            }
+            this.lastSelectedButtonModel = null;
+            this.RemoveHooks();
+        }
+
+        private void configureMacros_Click(int mappingIndex)
+        {
+            UtilityFunctions.LoadModule("MACROS");
+        }
+
+        private void configureLightpacs_Click(int mappingIndex)
+        {
+            UtilityFunctions.LoadModule("LIGHTING");
+        }
+
+        private void launchCharacterMap_Click(int mappingIndex)
+        {
+            try
+            {
+                Process.Start("charmap.exe");
+            }
+            catch (Exception ex)
+            {
+                RzLogger.WriteLogs("Character map could not be started: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// While a keyboard key is being recorded the global hook takes the key, so the panel
+        /// itself must not act on it.
+        /// </summary>
+        private void pnlButtonAssignments_KeyDown(int mappingIndex, KeyEventArgs e)
+        {
+            if (this.ButtonAssignmentsVMList[mappingIndex].AssignmentContent is KeyboardFunction && this._keyboardFunctionCommon[mappingIndex].IsKeyRecordingSelected())
+            {
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// A press on a panel's assignment content moves key capture to that panel.
+        /// </summary>
+        private void ButtonAssignmentContent_PreviewMouseDown(int mappingIndex, MouseButtonEventArgs e)
+        {
+            this.RemoveHooks();
+            this.HookUpKeys(mappingIndex);
+        }
+
+        /// <summary>
+        /// Fills a macro panel from the stored macro name, as UpdateAssignmentUI does for the other
+        /// functions.
+        /// </summary>
+        private void UpdateMacroSettings(string assignment, int mappingIndex)
+        {
+            var macroModel = this.objMayaMiniAnalogVM.GetMayaMiniAnalog.GetMacros.MacroModel;
+            MacrosConfigrationModel objMacrosConfigrationModel = new MacrosConfigrationModel
+            {
+                AvailableMacros = macroModel.AvailableMacros,
+                PlaybackOptions = macroModel.PlaybackOptions,
+                SelectedPlybackOption = macroModel.PlaybackOptions.FirstOrDefault(),
+                RepeatCount = macroModel.RepeatCount
+            };
+            if (assignment != string.Empty)
+            {
+                objMacrosConfigrationModel.SelectedMacro = objMacrosConfigrationModel.AvailableMacros.FirstOrDefault(m => m.Name == assignment);
+            }
+            GetSetObjIBaseModel[mappingIndex] = getBaseModel(objMacrosConfigrationModel, mappingIndex);
+            oldButtonActionBaseModel[mappingIndex] = objMacrosConfigrationModel.Copy() as IBaseModel;
+        }
+
+        /// <summary>
+        /// Adds to the shortcut list the Windows shortcuts it does not offer yet, so a stored value
+        /// naming one of them is found.
+        /// </summary>
+        private void AddMoreWindowsShortCut(WindowsShortcutsModel objWindowsShortcutsModel)
+        {
+            foreach (WindowsShortcutAssignmentType shortcut in Enum.GetValues(typeof(WindowsShortcutAssignmentType)))
+            {
+                string name = shortcut.GetLocalizedValue();
+                if (!objWindowsShortcutsModel.ShortcutsList.Any(s => s.Shourtcut == name))
+                {
+                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Id = (int)shortcut, Shourtcut = name });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Asks whether to save the changed assignment: "Save" saves it, "Discard" puts the panels
+        /// back, and "Cancel" leaves everything as it is for the caller to stay put.
+        /// </summary>
+        private string ShowSaveRemappedWindow()
+        {
+            var saveRemappedWindow = new SaveRemappedButtonWindow { Owner = Application.Current.MainWindow };
+            saveRemappedWindow.ShowDialog();
+            string result = saveRemappedWindow.Result;
+            if (result == "Save")
+            {
+                SaveNewAssignments();
+            }
+            else if (result == "Discard")
+            {
+                btnButtonAssignmentCancel_Click(0);
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Tabs
+
+        private void UpdatePluginHistory()
+        {
+            try
+            {
+                TabItem tabselected = this.tbPluginSubMenu.SelectedItem as TabItem;
+                UserNavigationModel objUserNavigationModel = new UserNavigationModel
+                {
+                    MenuItem = UtilityFunctions.pluginListDictionary.Where(p => p.Value == 1).Select(p => p.Key).FirstOrDefault(),
+                    SubMenuItem = ((Label)tabselected.Header).Content.ToString(),
+                    SubMenuItemIndex = this.tbPluginSubMenu.SelectedIndex,
+                    IsCurrent = true,
+                    DeviceName = PluginModelObject?.Name
+                };
+                objUserNavigationHistory.IsHistoryUpdate = false;
+                objUserNavigationModel.DeviceInfo = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
+                // After each history update the direction flag goes back to -1, so the next plain
+                // tab change is not treated as back/forward navigation.
+                UtilityFunctions.TraceAndUpdateUserNavigationHistory(objUserNavigationModel, IsBackForward);
+                IsBackForward = -1;
+            }
+            catch (Exception eMenu)
+            {
+                RzLogger.WriteLogs("Device Name: " + ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Name + Environment.NewLine + "Exception: " + Environment.NewLine + eMenu.ToString());
+            }
+        }
+
+        private void updateTabStyle(TabItem ti, bool IsFirstTab)
+        {
+        }
+
+        /// <summary>
+        /// Reloads profiles, mappings and key status for the customize tab after the profile
+        /// changed while another tab was shown.
+        /// </summary>
+        private void CustomizeScreenActionOnProfileChanged(object sender)
+        {
+            if (!this.worker.IsBusy)
+            {
+                this.customizeTabBusyAnimation.Visibility = Visibility.Visible;
+                this.worker.RunWorkerAsync();
+            }
+        }
+
+        private void MainWindow_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            // The tab grid follows the main panel's height less 48 units, as on load.
+            TabMainGrid.Height = MainPanel.ActualHeight - 48;
+        }
+
+        private void GetMayaMiniAnalog_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "SelectedProfile" && objMayaMiniAnalogVM.GetMayaMiniAnalog.SelectedProfile != null)
+            {
+                objMayaMiniAnalogVM.SetMemoryIconColor(objMayaMiniAnalogVM.GetMayaMiniAnalog.SelectedProfile.DeviceProfile);
+            }
+        }
+
+        #endregion
+
+        #region Gaming Mode
+
+        /// <summary>
+        /// Marks the keys that gaming mode turns off (Windows, Tab for Alt+Tab, F4 for Alt+F4) as
+        /// disabled while gaming mode is on or a game is running.
+        /// </summary>
+        private void UpdateDisabledKeys(bool isGameRunning)
+        {
+            var gamingMode = this.objMayaMiniAnalogVM.SelectedProfile.GetGamingMode;
+            bool isGamingModeOn = gamingMode.GamingModeState == 1 || isGameRunning;
+            foreach (ButtonGroup buttonGroup in this.objMayaMiniAnalogVM.SelectedProfile.GetSetButtonGroup)
+            {
+                foreach (ButtonModel button in buttonGroup.ButtonList)
+                {
+                    if (button.ButtonKey == "Key_LWin" || button.ButtonKey == "Key_RWin")
+                    {
+                        button.IsDisabled = isGamingModeOn && gamingMode.IsDisableWindowsKey;
+                    }
+                    else if (button.ButtonKey == "Key_Tab")
+                    {
+                        button.IsDisabled = isGamingModeOn && gamingMode.IsDisableAltTab;
+                    }
+                    else if (button.ButtonKey == "Key_F4")
+                    {
+                        button.IsDisabled = isGamingModeOn && gamingMode.IsDisableAltF4;
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region On-board memory
+
+        /// <summary>
+        /// Shows the error icon on the customize tab for a memory slot whose save failed.
+        /// </summary>
+        private void ShowOBMErrorTooltip(int index)
+        {
+            RzLogger.WriteLogs("On-board memory slot " + (index + 1) + " could not be saved");
+            UpdateOBMErrorTooltip();
+        }
+
+        /// <summary>
+        /// Lists the memory slots whose save failed in the error icon's tooltip, and hides the icon
+        /// once no failure is left.
+        /// </summary>
+        private void UpdateOBMErrorTooltip()
+        {
+            if (UtilityFunctions.OBMErrorsInfoList.Count == 0)
+            {
+                this.customizeTabErrorIcon.ToolTip = null;
+                this.customizeTabErrorIcon.Visibility = Visibility.Collapsed;
+                return;
+            }
+            this.customizeTabErrorIcon.ToolTip = string.Join(Environment.NewLine,
+                UtilityFunctions.OBMErrorsInfoList.Distinct().OrderBy(i => i).Select(i => "On-board memory slot " + (i + 1) + " could not be saved"));
+            this.customizeTabErrorIcon.Visibility = Visibility.Visible;
+        }
+
+        #endregion
+
+        #region Dial
+
+        // The members SetButtonAssignmentIsChanged (MainControl.19) works with.
+        private MasterVM masterVM = new MasterVM();
+        private IDialMultiFunctionInterface objDialMultiFunctionInterface;
+        private MappingHelper objMappingHelper = new MappingHelper();
+        private SelectedDevice _selectedDevice = new SelectedDevice();
+        private string OldKey;
+        private ButtonModel button_DialLeft;
+        private ButtonModel button_DialRight;
+        private ButtonModel button_DialClockwise;
+        private ButtonModel button_DialCounterClockwise;
+
+        private bool IsValid(object mapping)
+        {
+            return UtilityFunctions.IsValid(mapping);
+        }
+
+        #endregion
+    }
+}
