@@ -38,6 +38,9 @@ namespace Example
             switch (part)
             {
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
+                case "012": return Array.IndexOf(Environment.GetCommandLineArgs(), "macro") > 0
+                        ? StartMacroPlugin(new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog("macro"), model)
+                        : StartPlugin(new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog(), model);
                 default: throw new ArgumentException("Unknown part: " + part);
             }
         }
@@ -46,6 +49,17 @@ namespace Example
         {
             plugin.GetSetPluginModel = model;
             plugin.OnPluginStart();
+            return plugin.GetUiContent();
+        }
+
+        /// <summary>
+        /// The macro-mode start ("NNN macro" on the command line): the host's macro editor creates
+        /// the plug-in through its (string forMacro) constructor, which loads the key data on its
+        /// own, and takes its content without starting it.
+        /// </summary>
+        private static UIElement StartMacroPlugin(PluginBase plugin, PluginModel model)
+        {
+            plugin.GetSetPluginModel = model;
             return plugin.GetUiContent();
         }
     }

@@ -827,7 +827,11 @@ namespace Contract.MappingsLib
         ThumbRightDirection,
         ThumbRightTilt,
         ThumbTiltAngle,
-        ThumbTiltMagnitude
+        ThumbTiltMagnitude,
+        ThumbLeftUp,
+        ThumbLeftDown,
+        ThumbLeftLeft,
+        ThumbLeftRight
     }
 
     public enum AnalogSensitivityType
