@@ -124,12 +124,12 @@ namespace Ixtelin.Synapse3.Common
             return (parent as System.Windows.FrameworkElement)?.FindName(name) as System.Windows.FrameworkElement;
         }
 
-        public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : System.Windows.DependencyObject
+        public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : class
         {
             return FindVisualChildren<T>(parent).FirstOrDefault();
         }
 
-        public static IEnumerable<T> FindVisualChildren<T>(object parent) where T : System.Windows.DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(object parent) where T : class
         {
             if (!(parent is System.Windows.DependencyObject element)) { yield break; }
             for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(element); i++)
@@ -140,7 +140,7 @@ namespace Ixtelin.Synapse3.Common
             }
         }
 
-        public static T FindElementByName<T>(System.Windows.FrameworkElement parent, string name) where T : System.Windows.FrameworkElement
+        public static T FindElementByName<T>(System.Windows.FrameworkElement parent, string name) where T : class
         {
             return parent?.FindName(name) as T;
         }
