@@ -213,8 +213,6 @@ namespace Contract.MappingsLib
 
         public bool IsValid() { return true; }
 
-        public bool IsNotNull() { return true; }
-
         public bool IsSameKey(Mapping mapping) { return mapping != null && KeyInputAnalog.HID_Id == mapping.KeyInputAnalog.HID_Id && KeyInputAnalog.HID_Page == mapping.KeyInputAnalog.HID_Page; }
 
         public Mapping Copy() { return new Mapping(this) { ActuationMappingList = new List<Mapping>(ActuationMappingList) }; }

@@ -140,9 +140,9 @@ namespace Ixtelin.Synapse3.Common
             }
         }
 
-        public static T FindElementByName<T>(System.Windows.FrameworkElement parent, string name) where T : class
+        public static T FindElementByName<T>(System.Windows.FrameworkElement parent, string name) where T : class, new()
         {
-            return parent?.FindName(name) as T;
+            return parent?.FindName(name) as T ?? new T();
         }
     }
 

@@ -12,10 +12,19 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
     /// <summary>The view model of one button-assignment panel (primary or secondary function).</summary>
     public class ButtonAssignmentsVM : ObservableObjectModel
     {
+        private AssignmentFunctions assignmentFunctionsSelectedItem;
+        private List<AssignmentFunctions> assignmentFunctionsItemsSource = new List<AssignmentFunctions>();
+        private object assignmentContent;
+        private bool saveEnabled;
+        private bool assignmentCancelEnabled;
+        private Visibility saveVisiblity;
+        private Visibility cancelVisiblity;
+
         public ButtonAssignmentsVM(DeviceInfo device, int mappingIndex, double maxActuation, double minActuation, MappingClient mappingClient, AssignmentFunctionsAssembler assignmentFunctionsAssembler, Ixtelin.Synapse3.CommonVMs.Actuationpoint.ActuationPointAssembler actuationPointAssembler)
         {
             MappingIndex = mappingIndex;
             AssignmentFunctionsAssembler = assignmentFunctionsAssembler;
+            ActuationPointDataContext = new ActuationPointVM(mappingIndex);
         }
 
         public int MappingIndex { get; }
@@ -33,23 +42,67 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public event Action<int> RemoveSecondaryFunction;
 
         public AssignmentFunctionsAssembler AssignmentFunctionsAssembler { get; set; }
-        public ActuationPointVM ActuationPointDataContext { get; set; } = new ActuationPointVM();
+        public ActuationPointVM ActuationPointDataContext { get; set; }
         public Ixtelin.Synapse3.Model.TurboModeModel TurboModeDataContext { get; set; } = new Ixtelin.Synapse3.Model.TurboModeModel();
         public List<AssignmentFunctions> AssignmentFunctions { get; set; } = new List<AssignmentFunctions>();
-        public List<AssignmentFunctions> AssignmentFunctionsItemsSource { get; set; } = new List<AssignmentFunctions>();
-        public AssignmentFunctions AssignmentFunctionsSelectedItem { get; set; }
-        public object AssignmentContent { get; set; }
+
+        public List<AssignmentFunctions> AssignmentFunctionsItemsSource
+        {
+            get { return assignmentFunctionsItemsSource; }
+            set { assignmentFunctionsItemsSource = value; OnPropertyChanged(nameof(AssignmentFunctionsItemsSource)); }
+        }
+
+        /// <summary>The function chosen in the panel; a change is reported through AssignmentFunctionsSelectionChanged.</summary>
+        public AssignmentFunctions AssignmentFunctionsSelectedItem
+        {
+            get { return assignmentFunctionsSelectedItem; }
+            set
+            {
+                assignmentFunctionsSelectedItem = value;
+                OnPropertyChanged(nameof(AssignmentFunctionsSelectedItem));
+                AssignmentFunctionsSelectionChanged?.Invoke(MappingIndex);
+            }
+        }
+
+        /// <summary>The editor of the chosen function, shown in the panel's ButtonAssignmentContent.</summary>
+        public object AssignmentContent
+        {
+            get { return assignmentContent; }
+            set { assignmentContent = value; OnPropertyChanged(nameof(AssignmentContent)); }
+        }
+
         public object AssignmentContentDC { get; set; }
         public CanSwitchProfilesMessage CanSwitchProfilesTag { get; set; }
         public bool ActuationEnabled { get; set; }
-        public bool SaveEnabled { get; set; }
-        public bool AssignmentCancelEnabled { get; set; }
+
+        public bool SaveEnabled
+        {
+            get { return saveEnabled; }
+            set { saveEnabled = value; OnPropertyChanged(nameof(SaveEnabled)); }
+        }
+
+        public bool AssignmentCancelEnabled
+        {
+            get { return assignmentCancelEnabled; }
+            set { assignmentCancelEnabled = value; OnPropertyChanged(nameof(AssignmentCancelEnabled)); }
+        }
+
+        public Visibility SaveVisiblity
+        {
+            get { return saveVisiblity; }
+            set { saveVisiblity = value; OnPropertyChanged(nameof(SaveVisiblity)); }
+        }
+
+        public Visibility CancelVisiblity
+        {
+            get { return cancelVisiblity; }
+            set { cancelVisiblity = value; OnPropertyChanged(nameof(CancelVisiblity)); }
+        }
+
         public bool AddSecondaryFunctionEnabled { get; set; }
         public Visibility ActuationVisibilty { get; set; }
         public Visibility AddSecondaryFunctionVisiblity { get; set; }
         public Visibility RemoveSecondaryFunctionVisiblity { get; set; }
-        public Visibility CancelVisiblity { get; set; }
-        public Visibility SaveVisiblity { get; set; }
         public Visibility ConfigureLightpacsVisibility { get; set; }
         public Visibility ConfigureMacrosVisibility { get; set; }
         public Visibility InvalidOBMFunctionMsgVisibility { get; set; }
@@ -58,14 +111,55 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public Visibility TurboModeControlVisibility { get; set; }
 
         public void AttachButtonAssignmentSubject(Ixtelin.Synapse3.MayaMiniAnalogViewModel.ButtonAssignmentObserver observer) { }
+
+        // What the panel's controls report, each with this panel's mapping index.
+        public void OnSaveClick() { SaveClick?.Invoke(MappingIndex); }
+        public void OnAssignmentCancelClick() { AssignmentCancelClick?.Invoke(MappingIndex); }
+        public void OnCloseActionPanelClick() { CloseActionPanelClick?.Invoke(MappingIndex); }
+        public void OnConfigureMacrosClick() { ConfigureMacrosClick?.Invoke(MappingIndex); }
+        public void OnConfigureLightpacsClick() { ConfigureLightpacsClick?.Invoke(MappingIndex); }
+        public void OnLaunchCharacterMapClick() { LaunchCharacterMapClick?.Invoke(MappingIndex); }
+        public void OnAddSecondaryFunction() { AddSecondaryFunction?.Invoke(MappingIndex); }
+        public void OnRemoveSecondaryFunction() { RemoveSecondaryFunction?.Invoke(MappingIndex); }
+        public void OnAssignmentsKeyDown(KeyEventArgs e) { AssignmentsKeyDown?.Invoke(MappingIndex, e); }
+        public void OnAssignmentContentPreviewMouseDown(MouseButtonEventArgs e) { AssignmentContentPreviewMouseDown?.Invoke(MappingIndex, e); }
     }
 
-    /// <summary>The actuation-point part of a button-assignment panel.</summary>
+    /// <summary>The actuation-point part of a button-assignment panel; level changes are reported with its mapping index.</summary>
     public class ActuationPointVM : ObservableObjectModel
     {
-        public ActuationPoint ActuationPoint { get; set; } = new ActuationPoint();
-        public double PeakMeter { get; set; }
+        private double peakMeter;
+
+        public ActuationPointVM(int mappingIndex)
+        {
+            MappingIndex = mappingIndex;
+            ActuationPoint.PropertyChanged += (sender, e) =>
+            {
+                switch (e.PropertyName)
+                {
+                    case nameof(Ixtelin.Synapse3.CommonVMs.Customize.ActuationPoint.PrimaryActuationLevel):
+                        PrimaryActuationLevelChanged?.Invoke(MappingIndex, ActuationPoint.PrimaryActuationLevel);
+                        break;
+                    case nameof(Ixtelin.Synapse3.CommonVMs.Customize.ActuationPoint.CustomReleaseLevel):
+                        CustomReleaseLevelChanged?.Invoke(MappingIndex, ActuationPoint.CustomReleaseLevel);
+                        break;
+                    case nameof(Ixtelin.Synapse3.CommonVMs.Customize.ActuationPoint.CustomReleaseEnabled):
+                        CustomReleaseStateChanged?.Invoke(MappingIndex, ActuationPoint.CustomReleaseEnabled);
+                        break;
+                }
+            };
+        }
+
+        public int MappingIndex { get; }
+        public ActuationPoint ActuationPoint { get; } = new ActuationPoint();
         public Visibility SyncActuationVisibility { get; set; }
+
+        /// <summary>The live travel of the selected key, 0 to 100.</summary>
+        public double PeakMeter
+        {
+            get { return peakMeter; }
+            set { peakMeter = value; OnPropertyChanged(nameof(PeakMeter)); }
+        }
 
         public event Action<int, bool> ActuationSynced;
         public event Action<int, bool> CustomReleaseStateChanged;
@@ -73,11 +167,29 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public event Action<int, double> CustomReleaseLevelChanged;
     }
 
-    public class ActuationPoint
+    public class ActuationPoint : ObservableObjectModel
     {
-        public double PrimaryActuationLevel { get; set; }
-        public double CustomReleaseLevel { get; set; }
-        public bool CustomReleaseEnabled { get; set; }
+        private double primaryActuationLevel;
+        private double customReleaseLevel;
+        private bool customReleaseEnabled;
+
+        public double PrimaryActuationLevel
+        {
+            get { return primaryActuationLevel; }
+            set { primaryActuationLevel = value; OnPropertyChanged(nameof(PrimaryActuationLevel)); }
+        }
+
+        public double CustomReleaseLevel
+        {
+            get { return customReleaseLevel; }
+            set { customReleaseLevel = value; OnPropertyChanged(nameof(CustomReleaseLevel)); }
+        }
+
+        public bool CustomReleaseEnabled
+        {
+            get { return customReleaseEnabled; }
+            set { customReleaseEnabled = value; OnPropertyChanged(nameof(CustomReleaseEnabled)); }
+        }
     }
 
     /// <summary>Builds the function list of a button-assignment panel.</summary>

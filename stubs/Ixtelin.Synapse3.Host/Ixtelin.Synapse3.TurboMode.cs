@@ -1,5 +1,8 @@
-// Stand-in for the configurator host: TODO.
+// Stand-in for the configurator host: namespace Ixtelin.Synapse3.TurboMode, which part 012 imports without using any of its types.
 namespace Ixtelin.Synapse3.TurboMode
 {
-    public class ZzPlaceholder { }
+    /// <summary>Keeps the namespace in the stand-in; the parts use none of its types.</summary>
+    internal static class NamespaceMarker
+    {
+    }
 }
