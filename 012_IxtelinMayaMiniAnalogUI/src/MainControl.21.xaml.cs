@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Contract.Common;
 using Contract.MappingsLib;
 using Ixtelin.Synapse3.ButtonAssignment;
 using Ixtelin.Synapse3.Common;
@@ -304,11 +305,44 @@ namespace Ixtelin.MayaMiniAnalog.UI
             TabMainGrid.Height = MainPanel.ActualHeight - 48;
         }
 
+        /// <summary>
+        /// A profile switch: one chosen in the profile picker is set on the device first; one the
+        /// device reported (IsCallFromUI false) is only applied here. The tab shown reloads at
+        /// once, the other one on its next visit.
+        /// </summary>
         private void GetMayaMiniAnalog_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "SelectedProfile" && objMayaMiniAnalogVM.GetMayaMiniAnalog.SelectedProfile != null)
+            try
             {
-                objMayaMiniAnalogVM.SetMemoryIconColor(objMayaMiniAnalogVM.GetMayaMiniAnalog.SelectedProfile.DeviceProfile);
+                var mayaMiniAnalog = objMayaMiniAnalogVM.GetMayaMiniAnalog;
+                // The comparison with objCurrentSelectedProfile keeps the profile LoadProfiles
+                // selects, and repeated notifications for one profile, from reloading the screen.
+                if (e.PropertyName == "SelectedProfile" && mayaMiniAnalog.SelectedProfile != null && objCurrentSelectedProfile != mayaMiniAnalog.SelectedProfile.DeviceProfile)
+                {
+                    Profile profile = mayaMiniAnalog.SelectedProfile.DeviceProfile;
+                    if (!mayaMiniAnalog.IsCallFromUI || objProfileControllerClient.Set(profile))
+                    {
+                        ApplicationSetting._instance.ActiveProfile = profile;
+                        objCurrentSelectedProfile = profile;
+                        objMayaMiniAnalogVM.SetMemoryIconColor(profile);
+                        if (((TabItem)this.tbPluginSubMenu.SelectedItem)?.Name == "tabLighting")
+                        {
+                            this.BrightnessControl.OnLoad();
+                            this.LightingControl.OnLoad();
+                            this.LightingEffects.OnLoad();
+                            this.bCustomizeTab = true;
+                        }
+                        else
+                        {
+                            this.CustomizeScreenActionOnProfileChanged(sender);
+                            this.bLightingTab = true;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                RzLogger.WriteLine("exception:" + ex);
             }
         }
 

@@ -25,7 +25,32 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 
     public static class ButtonAssignmentFactory
     {
-        public static BtnAssignmentScreenInterface CreateandReturnObj(string selectedType) { return new DefaultButtonAssignment(); }
+        /// <summary>The editor of the function with this name (as the host's Function_* strings give it), or null for an unknown one.</summary>
+        public static BtnAssignmentScreenInterface CreateandReturnObj(string selectedType)
+        {
+            switch (selectedType?.ToUpper())
+            {
+                case "DEFAULT": return new DefaultButtonAssignment();
+                case "KEYBOARD FUNCTION": return new KeyboardFunction();
+                case "MOUSE FUNCTION": return new MouseFunction();
+                case "CONTROLLER (ANALOG)": return new ControllerAssignmentUI();
+                case "JOYSTICK (ANALOG)": return new JoystickControl();
+                case "IXTELIN HYPERSHIFT": return new HypershiftControl();
+                case "INTER-DEVICE": return new InterDevice();
+                case "MACRO": return new AssignMacro();
+                case "SWITCH PROFILE": return new SwitchProfile();
+                case "SWITCH LIGHTING": return new SwitchLighting();
+                case "LAUNCH PROGRAM": return new LaunchProgram();
+                case "MULTIMEDIA": return new MultiMedia();
+                case "WINDOWS SHORTCUTS": return new WindowsShortCuts();
+                case "WINDOWS 8 CHARMS": return new Windows8Charms();
+                case "TEXT FUNCTION": return new TextFunction();
+                case "DISABLE": return new DisableControl();
+                case "DEVICE BRIGHTNESS": return new LightingBrightness();
+                case "DIAL MULTI FUNCTION": return new DialMultiFunctionControl();
+                default: return null;
+            }
+        }
     }
 
     public class DefaultButtonAssignment : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface

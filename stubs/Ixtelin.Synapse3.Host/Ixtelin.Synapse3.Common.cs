@@ -140,7 +140,7 @@ namespace Ixtelin.Synapse3.Common
             }
         }
 
-        public static T FindElementByName<T>(System.Windows.FrameworkElement parent, string name) where T : class, new()
+        public static T FindElementByName<T>(this System.Windows.FrameworkElement parent, string name) where T : class, new()
         {
             return parent?.FindName(name) as T ?? new T();
         }
@@ -463,6 +463,8 @@ namespace Ixtelin.Synapse3.Common
         public List<Contract.Common.Profile> GetProfilesByDeviceHandle(uint handle) { return new List<Contract.Common.Profile>(); }
 
         public Contract.Common.Profile GetActiveProfileByDeviceHandle(uint handle) { return new Contract.Common.Profile(); }
+
+        public bool Set(Contract.Common.Profile profile) { return true; }
 
         public void Dispose() { }
     }

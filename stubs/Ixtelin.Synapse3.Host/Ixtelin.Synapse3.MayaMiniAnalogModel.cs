@@ -41,7 +41,7 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
 
         public ViewDataModel GetSensitivity { get; set; } = new ViewDataModel();
 
-        public bool IsCallFromUI { get; set; }
+        public bool IsCallFromUI { get; set; } = true;
 
         public ObservableCollection<MayaMiniAnalogProfile> GetProfileList { get; set; } = new ObservableCollection<MayaMiniAnalogProfile>();
 
