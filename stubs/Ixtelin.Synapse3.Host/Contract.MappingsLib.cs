@@ -167,16 +167,13 @@ namespace Contract.MappingsLib
     {
         public Mapping() { }
 
+        /// <summary>A copy of the given mapping (its groups and lists are shared with it).</summary>
         public Mapping(Mapping mapping)
         {
-            KeyInputAnalog = mapping.KeyInputAnalog;
-            InputType = mapping.InputType;
-            MappingGroup = mapping.MappingGroup;
-            ControllerGroup = mapping.ControllerGroup;
-            IsHyperShift = mapping.IsHyperShift;
-            IsDefault = mapping.IsDefault;
-            Level = mapping.Level;
-            ActuationMappingList = mapping.ActuationMappingList;
+            foreach (var property in typeof(Mapping).GetProperties())
+            {
+                property.SetValue(this, property.GetValue(mapping));
+            }
         }
 
         public KeyInput KeyInputAnalog { get; set; } = new KeyInput();
