@@ -365,12 +365,26 @@ namespace Ixtelin.Synapse3.Model
         public ObservableCollection<ButtonModel> ButtonList { get; set; } = new ObservableCollection<ButtonModel>();
     }
 
-    public class MayaMiniAnalogProfile
+    public class MayaMiniAnalogProfile : ObservableObjectModel
     {
+        private ObservableCollection<ButtonGroup> getSetButtonGroup = new ObservableCollection<ButtonGroup>();
+        private bool isDualMode;
+
         public Contract.Common.Profile DeviceProfile { get; set; }
         public string ProfileNameLocal { get; set; }
-        public ObservableCollection<ButtonGroup> GetSetButtonGroup { get; set; } = new ObservableCollection<ButtonGroup>();
-        public bool IsDualMode { get; set; }
+
+        public ObservableCollection<ButtonGroup> GetSetButtonGroup
+        {
+            get { return getSetButtonGroup; }
+            set { getSetButtonGroup = value; OnPropertyChanged(nameof(GetSetButtonGroup)); }
+        }
+
+        public bool IsDualMode
+        {
+            get { return isDualMode; }
+            set { isDualMode = value; OnPropertyChanged(nameof(IsDualMode)); }
+        }
+
         public bool IsTopViewActive { get; set; }
         public System.Guid ProfileID { get; set; }
         public GamingModeModel GetGamingMode { get; set; } = new GamingModeModel();
