@@ -233,7 +233,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// Asks whether to save the changed assignment: "Save" saves it, "Discard" puts the panels
+        /// Asks whether to save the changed assignment: "Save" saves it, "DontSave" puts the panels
         /// back, and "Cancel" leaves everything as it is for the caller to stay put.
         /// </summary>
         private string ShowSaveRemappedWindow()
@@ -245,7 +245,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             {
                 SaveNewAssignments();
             }
-            else if (result == "Discard")
+            else if (result == "DontSave")
             {
                 btnButtonAssignmentCancel_Click(0);
             }

@@ -3,7 +3,7 @@ using System.Windows;
 
 namespace Ixtelin.Synapse3.SaveRemappedButton
 {
-    /// <summary>Asks whether to save a changed assignment; Result is "Save", "Discard" or "Cancel".</summary>
+    /// <summary>Asks whether to save a changed assignment; Result is "Save", "DontSave" or "Cancel".</summary>
     public class SaveRemappedButtonWindow : Window
     {
         public string Result { get; set; } = "Cancel";
