@@ -10,7 +10,7 @@ namespace Ixtelin.Synapse3.CommonViews.Customize
     /// <summary>
     /// The host's button-assignment panel. Its DataContext is a ButtonAssignmentsVM; it holds the
     /// named controls plug-ins look up (ddlAssignmentFunctions, ButtonAssignmentContent,
-    /// TurboModeControl with chkEnableTurbo, ddlKeysGroup, btnSave, btnButtonAssignmentCancel) and
+    /// TurboModeControl with chkEnableTurbo, txtTurboSpeed and singleTickSlider, ddlKeysGroup, btnSave, btnButtonAssignmentCancel) and
     /// reports its controls through the view model.
     /// </summary>
     public class ButtonAssignments : UserControl
@@ -36,6 +36,10 @@ namespace Ixtelin.Synapse3.CommonViews.Customize
             var turbo = Add(panel, "TurboModeControl", new ContentControl { Content = turboPanel });
             var enableTurbo = Add(turboPanel, "chkEnableTurbo", new CheckBox());
             enableTurbo.SetBinding(ToggleButton.IsCheckedProperty, new Binding("TurboModeDataContext.IsEnabled") { Mode = BindingMode.TwoWay });
+            var turboSpeed = Add(turboPanel, "txtTurboSpeed", new TextBox());
+            turboSpeed.SetBinding(TextBox.TextProperty, new Binding("TurboModeDataContext.TurboSpeed") { Mode = BindingMode.TwoWay });
+            var turboSlider = Add(turboPanel, "singleTickSlider", new Slider { Minimum = 1, Maximum = 20 });
+            turboSlider.SetBinding(RangeBase.ValueProperty, new Binding("TurboModeDataContext.TurboSpeed") { Mode = BindingMode.TwoWay });
 
             var actuation = Add(panel, "sldPrimaryActuation", new Slider { Minimum = 1.5, Maximum = 3.6 });
             actuation.SetBinding(RangeBase.ValueProperty, new Binding("ActuationPointDataContext.ActuationPoint.PrimaryActuationLevel") { Mode = BindingMode.TwoWay });

@@ -93,8 +93,19 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>The keyboard-function editor: a StackPanel holding the recorded key's text block, txtKeyCode.</summary>
     public class KeyboardFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public KeyboardFunction()
+        {
+            var panel = new System.Windows.Controls.StackPanel();
+            var keyCode = new System.Windows.Controls.TextBlock { Name = "txtKeyCode" };
+            panel.Children.Add(keyCode);
+            System.Windows.NameScope.SetNameScope(this, new System.Windows.NameScope());
+            RegisterName(keyCode.Name, keyCode);
+            Content = panel;
+        }
+
         public int MappingIndex { get; set; }
 
         public void SetFocus() { }
