@@ -182,9 +182,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
             }
             else if (value.GetType() == typeof(MacrosConfigrationModel))
             {
-                // The macro handler for this index is subscribed to the new instance after all properties are
-                // copied, so these initial assignments do not raise it. Every call adds a handler
-                // to a new object, and the replaced model keeps its earlier subscription.
+                // The macro handler for this index is subscribed to the new instance after all
+                // properties are copied, so these initial assignments do not raise it. Every call adds a
+                // handler to a new object, and the replaced model keeps its earlier subscription.
                 getSetObjIBaseModel[mappingIndex] = new MacrosConfigrationModel();
 
                 ((MacrosConfigrationModel)getSetObjIBaseModel[mappingIndex]).PlaybackOptions = ((MacrosConfigrationModel)value).PlaybackOptions;
