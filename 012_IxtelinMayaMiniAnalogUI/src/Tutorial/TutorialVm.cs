@@ -1,38 +1,21 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 
 namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
 {
     /// <summary>
     /// The tutorial window's DataContext: hands the window the tutorial content that
-    /// TutorialContentLoader holds, one page at a time.
+    /// TutorialContentLoader holds.
     /// </summary>
-    public class TutorialVm : INotifyPropertyChanged
+    public class TutorialVm
     {
-        private const int TutorialCount = 3;
-        private int _tutorialIndex;
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>
-        /// The content of the current tutorial page.
+        /// Which of the loader's pages (0, 1 or 2) the window shows; the first one by default.
         /// </summary>
+        public int TutorialIndex { get; set; }
+
         public Object TutorialContent
         {
-            get { return TutorialContentLoader.GetTutorialContent(_tutorialIndex); }
-        }
-
-        public int TutorialIndex
-        {
-            get { return _tutorialIndex; }
-            set
-            {
-                // Stays within the pages the loader holds, so the content lookup never fails.
-                _tutorialIndex = Math.Max(0, Math.Min(TutorialCount - 1, value));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(TutorialIndex)));
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(TutorialContent)));
-            }
+            get { return TutorialContentLoader.GetTutorialContent(TutorialIndex); }
         }
     }
 }
