@@ -301,8 +301,12 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
         private void MainWindow_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // The tab grid follows the main panel's height less 48 units, as on load.
-            TabMainGrid.Height = MainPanel.ActualHeight - 48;
+            // The tab grid follows the main panel's height less 48 units, as on load. The macro-mode
+            // control subscribes too but builds no view, so it has no grid to size.
+            if (TabMainGrid != null && MainPanel.ActualHeight > 48)
+            {
+                TabMainGrid.Height = MainPanel.ActualHeight - 48;
+            }
         }
 
         /// <summary>
