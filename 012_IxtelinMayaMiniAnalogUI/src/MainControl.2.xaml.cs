@@ -57,6 +57,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 dec.OnEventDeleteProfileChanged += Dec_OnEventDeleteProfileChanged;
                 dec.OnEventAddProfileChanged += Dec_OnEventAddProfileChanged;
                 dec.OnEventSetMappingsChanged += Dec_OnEventSetMappingsChanged;
+                dec.OnGameModeStateChanged += Dec_OnGameModeStateChanged;
 
 
                 objUserNavigationHistory = UserNavigationHistory.GetInstance();

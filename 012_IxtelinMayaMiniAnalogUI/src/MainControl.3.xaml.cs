@@ -536,6 +536,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     this.dec.OnEventDeleteProfileChanged -= this.Dec_OnEventDeleteProfileChanged;
                     this.dec.OnEventAddProfileChanged -= this.Dec_OnEventAddProfileChanged;
                     this.dec.OnEventSetMappingsChanged -= Dec_OnEventSetMappingsChanged;
+                    this.dec.OnGameModeStateChanged -= this.Dec_OnGameModeStateChanged;
                 }
                 UtilityFunctions.ThemeChange -= this.UtilityFunctions_ThemeChange;
                 this.customizeTabErrorIcon.Visibility = Visibility.Collapsed;

@@ -456,6 +456,8 @@ namespace Ixtelin.Synapse3.Common
         public event Action<Contract.Common.Device, int, Guid, bool> OnEventAddProfileChanged;
 
         public event Action<Contract.Common.Device, int, Guid, Contract.MappingsLib.Mappings, bool> OnEventSetMappingsChanged;
+
+        public event Action<Contract.Common.Device, bool> OnGameModeStateChanged;
     }
 
     public class ProfileControllerClient : IDisposable
