@@ -55,6 +55,9 @@ namespace Example
                 case "009": return StartPlugin(new Ixtelin.Camera.UI.RzCameraUI(), model);
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
+                case "012": return Array.IndexOf(Environment.GetCommandLineArgs(), "macro") > 0
+                        ? StartMacroPlugin(new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog("macro"), model)
+                        : StartPlugin(new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog(), model);
                 case "013": return StartGlitterWireless(Environment.GetCommandLineArgs());
                 case "014": return StartElsa();
                 case "015": return StartJanet();
@@ -96,6 +99,17 @@ namespace Example
         {
             plugin.GetSetPluginModel = model;
             plugin.OnPluginStart();
+            return plugin.GetUiContent();
+        }
+
+        /// <summary>
+        /// The macro-mode start ("NNN macro" on the command line): the host's macro editor creates
+        /// the plug-in through its (string forMacro) constructor, which loads the key data on its
+        /// own, and takes its content without starting it.
+        /// </summary>
+        private static UIElement StartMacroPlugin(PluginBase plugin, PluginModel model)
+        {
+            plugin.GetSetPluginModel = model;
             return plugin.GetUiContent();
         }
 

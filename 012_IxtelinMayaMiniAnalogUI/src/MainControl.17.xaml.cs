@@ -8,7 +8,7 @@ namespace Ixtelin.MayaMiniAnalog.UI {
     using Ixtelin.Synapse3.Model;
     using Ixtelin.Synapse3.SwitchProfile;
     using Ixtelin.Synapse3.ViewModel;
-    using Synapse3.Macros.Common.Utilities;
+    using global::Synapse3.Macros.Common.Utilities;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -367,7 +367,7 @@ namespace Ixtelin.MayaMiniAnalog.UI {
                 if (assignment == string.Empty) {
                     // A profile switch also needs a navigation action. Profiles existing is not
                     // enough while the action is None.
-                    if (((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).AllProfiles.Count == 0 || ((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).SelectedProfileAction == SwitchProfileModel.ProfileNavigationAssignment.None) {
+                    if (((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).AllProfiles.Count == 0 || ((SwitchProfileModel)this.GetSetObjIBaseModel[mappingIndex]).SelectedProfileAction == InterDevice_ProfileNavigationAssignment.None) {
                         DisableCancelSaveButton();
                     } else {
                         EnableCancelSaveButton();

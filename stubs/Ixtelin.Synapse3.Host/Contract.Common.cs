@@ -18,6 +18,8 @@ namespace Contract.Common
         public long Handle { get; set; }
 
         public uint Layout { get; set; }
+
+        public Device Clone() { return (Device)MemberwiseClone(); }
     }
 
     public class Profile

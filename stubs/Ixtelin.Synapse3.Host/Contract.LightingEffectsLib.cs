@@ -1,9 +1,16 @@
 // Stand-in for the configurator host: the lighting-effects service contract (frames, cells, effect regions, placement).
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Contract.LightingEffectsLib
 {
+    public class LightingEffects
+    {
+        public Guid Guid { get; set; }
+        public string Name { get; set; }
+    }
+
     /// <summary>The client of the lighting-effects service; the stand-in reports no pixels.</summary>
     public class LightingsHub
     {

@@ -1,6 +1,5 @@
-// Stand-in for the configurator host: the service's macro store.
+// Stand-in for the configurator host: the macro contract.
 using System;
-using System.Collections.Generic;
 
 namespace Contract.MacroLib
 {
@@ -8,12 +7,5 @@ namespace Contract.MacroLib
     {
         public Guid Guid { get; set; }
         public string Name { get; set; }
-    }
-
-    public class MacroClient : IDisposable
-    {
-        public List<Macro> GetAllNameAndIdOnly() { return new List<Macro>(); }
-
-        public void Dispose() { }
     }
 }

@@ -1,79 +1,44 @@
-// Stand-in for the configurator host: the service's saved button mappings.
+// Stand-in for the configurator host: the mapping contract the service shares with plug-ins.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Contract.MappingsLib
 {
-    public class MappingClient { }
-
-    public class Mappings
+    public class KeyInput
     {
-        public List<Mapping> MappingList { get; set; } = new List<Mapping>();
+        public ushort HID_Id { get; set; }
+        public ushort HID_Page { get; set; }
+        public List<AnalogActuationPoint> Actuations { get; set; } = new List<AnalogActuationPoint>();
+        public List<AnalogActuationReleasePoint> ActuationReleases { get; set; } = new List<AnalogActuationReleasePoint>();
     }
 
-    public class Mapping
+    public class AnalogActuationPoint
     {
-        public bool IsHyperShift { get; set; }
-        public bool IsDefault { get; set; }
-        public string MouseInput { get; set; }
-        public string DKMInput { get; set; }
-        public MappingGroup MappingGroup { get; set; }
-        public SensitivityGroup SensitivityGroup { get; set; } = new SensitivityGroup();
-        public MouseGroup MouseGroup { get; set; } = new MouseGroup();
-        public Windows8CharmsGroup Windows8CharmsGroup { get; set; } = new Windows8CharmsGroup();
-        public WindowsShortcutGroup WindowsShortcutGroup { get; set; } = new WindowsShortcutGroup();
-        public ProfileGroup ProfileGroup { get; set; } = new ProfileGroup();
-        public MacroGroup MacroGroup { get; set; } = new MacroGroup();
-        public MultimediaGroup MultimediaGroup { get; set; } = new MultimediaGroup();
-        public KeyGroup KeyGroup { get; set; } = new KeyGroup();
-        public LaunchGroup LaunchGroup { get; set; } = new LaunchGroup();
+        public uint Level { get; set; }
+        public uint State { get; set; }
+        public uint Value { get; set; }
+    }
+
+    public class AnalogActuationReleasePoint
+    {
+        public uint Level { get; set; }
+        public uint State { get; set; }
+        public uint Value { get; set; }
     }
 
     public class TurboMode
     {
         public bool IsTurbo { get; set; }
-        public int KeysPerSecond { get; set; }
+        public uint KeysPerSecond { get; set; }
     }
 
-    public class SensitivityGroup
+    public class KeyAssignment
     {
-        public SensitivityAssignment SensitivityAssignment { get; set; }
-        public bool Independent { get; set; }
-        public int X { get; set; }
-        public int Y { get; set; }
-    }
-
-    public class MouseGroup
-    {
-        public MouseAssignment MouseAssignment { get; set; }
-        public TurboMode TurboMode { get; set; } = new TurboMode();
-    }
-
-    public class Windows8CharmsGroup
-    {
-        public Windows8CharmsAssignment Windows8CharmsAssignment { get; set; }
-    }
-
-    public class WindowsShortcutGroup
-    {
-        public WindowsShortcutAssignment WindowsShortcutAssignment { get; set; }
-    }
-
-    public class ProfileGroup
-    {
-        public string Name { get; set; }
-    }
-
-    public class MacroGroup
-    {
-        public Guid Id { get; set; }
-        public int RepeatCount { get; set; }
-        public MacroPlaybackOption MacroPlaybackOption { get; set; }
-    }
-
-    public class MultimediaGroup
-    {
-        public MultimediaAssignment MultimediaAssignment { get; set; }
+        public ushort Scancode { get; set; }
+        public ushort VirtualKey { get; set; }
+        public ExtendedKey ExtendedKey { get; set; }
+        public Modifier Modifier { get; set; }
     }
 
     public class KeyGroup
@@ -82,28 +47,853 @@ namespace Contract.MappingsLib
         public TurboMode TurboMode { get; set; } = new TurboMode();
     }
 
-    public class KeyAssignment
+    public class JoystickAxisAssignment
     {
-        public int Scancode { get; set; }
+        public JoysticAxis JoysticAxis { get; set; }
+        public JoysticAxis JoysticAxis2 { get; set; }
+        public JoysticAxis JoysticAxis3 { get; set; }
+        public JoysticMovement JoysticMovement { get; set; }
+        public JoysticMovement JoysticMovement2 { get; set; }
+        public JoysticMovement JoysticMovement3 { get; set; }
+    }
+
+    public class JoystickGroup
+    {
+        public JoystickAxisAssignment JoystickAxisAssignment { get; set; } = new JoystickAxisAssignment();
+        public JoystickButtonAssignment JoystickButtonAssignment { get; set; }
+        public JoystickMode JoystickMode { get; set; }
+    }
+
+    public class WindowsShortcutGroup
+    {
+        public WindowsShortcutAssignment WindowsShortcutAssignment { get; set; }
+    }
+
+    public class MouseGroup
+    {
+        public MouseAssignment MouseAssignment { get; set; }
+        public TurboMode TurboMode { get; set; } = new TurboMode();
+    }
+
+    public class MultimediaGroup
+    {
+        public MultimediaAssignment MultimediaAssignment { get; set; }
+    }
+
+    public class Windows8CharmsGroup
+    {
+        public Windows8CharmsAssignment Windows8CharmsAssignment { get; set; }
+    }
+
+    public class SensitivityGroup
+    {
+        public SensitivityAssignment SensitivityAssignment { get; set; }
+        public bool Independent { get; set; }
+        public uint X { get; set; }
+        public uint Y { get; set; }
+    }
+
+    public class MacroGroup
+    {
+        public Guid Id { get; set; }
+        public MacroPlaybackOption MacroPlaybackOption { get; set; }
+        public uint RepeatCount { get; set; }
+    }
+
+    public class ProfileNavigationGroup
+    {
+        public ProfileNavigationAssignment ProfileNavigationAssignment { get; set; }
     }
 
     public class LaunchGroup
     {
+        public Guid Id { get; set; }
         public string Path { get; set; }
         public string Url { get; set; }
     }
 
-    public enum MappingGroup { SensitivityGroup, MouseGroup, Windows8CharmsGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, MultimediaGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group }
+    public class LightingGroup
+    {
+        public uint LightingAssignment { get; set; }
+    }
 
-    public enum SensitivityAssignment { SensorResolutionX, SensorResolutionY, SensitivityStageDown, SensitivityStageDownCycle, SensitivityStageUp, SensitivityStageUpCycle }
+    public class TextBlockGroup
+    {
+        public Guid Id { get; set; }
+        public string Text { get; set; }
+    }
 
-    public enum MouseAssignment { LeftClick, MiddleClick, RightClick, MouseButton4, MouseButton5, MouseScrollDown, MouseScrollUp, ClickNoCycle, RightClickNoCycle, DoubleClick }
+    public class KeymapGroup
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public Ixtelin.Synapse3.Common.KeymapAssignmentType KeymapAssignmentType { get; set; }
+        public Guid LightpackGuid { get; set; }
+    }
 
-    public enum Windows8CharmsAssignment { None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight }
+    public class InterDeviceGroup
+    {
+        public uint PID { get; set; }
+        public uint EID { get; set; }
+        public Guid Guid { get; set; }
+        public Guid LightpackGuid { get; set; }
+        public InterDeviceType InterDeviceType { get; set; }
+        public KeymapGroup KeymapGroup { get; set; }
+        public Contract.Common.Profile ProfileGroup { get; set; }
+        public ProfileNavigationGroup ProfileNavigationGroup { get; set; }
+        public SensitivityGroup SensitivityGroup { get; set; }
+    }
 
-    public enum WindowsShortcutAssignment { None, TaskViewWindowsshortcut, DisplaySwitcherWindowsshortcut, VoiceCapture, Settings, SearchWindows, OpenWindows, FileExplorer, All }
+    public class AnalogMode
+    {
+        public bool IsAnalog { get; set; }
+    }
 
-    public enum MultimediaAssignment { PlayPauseMedia, StopMedia, MuteVolume, NextTrack, PreviousTrack, VolumeDown, VolumeUp, LaunchMedia, CalculatorLaunch, ChangeMediaApp, WebBrowser }
+    public class AnalogSensitivityAssignment
+    {
+        public int x { get; set; }
+        public int y { get; set; }
+    }
 
-    public enum MacroPlaybackOption { UntilReleases, DontRepeat, RepeatSpecific, RepeatUntilReleases, Repeat }
+    public class ControllerGroup
+    {
+        public AnalogMode AnalogMode { get; set; }
+        public ControllerAssignment ControllerAssignment { get; set; }
+        public AnalogSensitivityType AnalogSensitivityType { get; set; }
+        public List<AnalogSensitivityAssignment> AnalogSensitivityList { get; set; }
+    }
+
+    public class Mapping
+    {
+        public Mapping() { }
+
+        /// <summary>A copy of the given mapping (its groups and lists are shared with it).</summary>
+        public Mapping(Mapping mapping)
+        {
+            foreach (var property in typeof(Mapping).GetProperties())
+            {
+                property.SetValue(this, property.GetValue(mapping));
+            }
+        }
+
+        public KeyInput KeyInputAnalog { get; set; } = new KeyInput();
+        public InputType InputType { get; set; }
+        public MappingGroup MappingGroup { get; set; }
+        public ControllerGroup ControllerGroup { get; set; }
+        public bool IsHyperShift { get; set; }
+        public bool IsDefault { get; set; }
+        public uint Level { get; set; }
+        public List<Mapping> ActuationMappingList { get; set; } = new List<Mapping>();
+        public int ActuationXValue { get; set; }
+        public bool CloneProperties { get; set; }
+        public bool IsInitialized { get; set; }
+        public HardwareKeyType DKMInput { get; set; }
+        public ushort MouseInput { get; set; }
+        public int HIDInput { get; set; }
+        public int PageInput { get; set; }
+        public KeyGroup KeyGroup { get; set; }
+        public JoystickGroup JoystickGroup { get; set; }
+        public WindowsShortcutGroup WindowsShortcutGroup { get; set; }
+        public InterDeviceGroup InterDeviceGroup { get; set; }
+        public MouseGroup MouseGroup { get; set; }
+        public MultimediaGroup MultimediaGroup { get; set; }
+        public Windows8CharmsGroup Windows8CharmsGroup { get; set; }
+        public SensitivityGroup SensitivityGroup { get; set; }
+        public MacroGroup MacroGroup { get; set; }
+        public ProfileNavigationGroup ProfileNavigationGroup { get; set; }
+        public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; }
+        public LaunchGroup LaunchGroup { get; set; }
+        public LightingGroup LightingGroup { get; set; }
+        public TextBlockGroup TextBlockGroup { get; set; }
+        public Contract.Common.Profile ProfileGroup { get; set; }
+        public KeymapGroup KeymapGroup { get; set; }
+
+        public bool IsValid() { return true; }
+
+        public bool IsSameKey(Mapping mapping) { return mapping != null && KeyInputAnalog.HID_Id == mapping.KeyInputAnalog.HID_Id && KeyInputAnalog.HID_Page == mapping.KeyInputAnalog.HID_Page; }
+
+        public Mapping Copy() { return new Mapping(this) { ActuationMappingList = new List<Mapping>(ActuationMappingList) }; }
+    }
+
+    public class Mappings
+    {
+        public Contract.Common.Device Device { get; set; }
+        public Contract.Common.Profile Profile { get; set; }
+        public List<Mapping> MappingList { get; set; } = new List<Mapping>();
+    }
+
+    public enum HardwareKeyType
+    {
+        BUTTON_1,
+        BUTTON_2,
+        BUTTON_3,
+        BUTTON_4,
+        BUTTON_5,
+        BUTTON_7,
+        COMBINED_LEFT_KEY,
+        COMBINED_RIGHT_KEY,
+        CombinedDpiKey,
+        CombinedScrollWheel,
+        Dial_Clockwise,
+        Dial_CounterClockwise,
+        DpiKey2,
+        Joystick_Hold,
+        Joystick_Option_A,
+        Joystick_Option_B,
+        Joystick_Push,
+        LeftButtonPress,
+        MAYHEM_DIAL_CLOCKWISE,
+        MAYHEM_DIAL_COUNTER_CLOCKWISE,
+        MAYHEM_DIAL_LEFT,
+        MAYHEM_DIAL_RIGHT,
+        PostAngleMMRight,
+        PreAngleMMLeft,
+        RightButtonPress,
+        ScrollClickLeftMM,
+        ScrollClickRightMM,
+        ThumbKey4,
+        ThumbKey5,
+        LeftClick, RightClick, Scroll, ScrollUp, ScrollDown, ThumbButtonForward, ThumbButtonBackward, DPIStageUp, DPICycle, DPIStageTarget, DPIStageDirect
+    }
+
+    public enum JoysticMovement
+    {
+        None,
+        Forward,
+        Backward,
+        Invalid
+    }
+
+    public enum JoysticAxis
+    {
+        None,
+        X,
+        Y,
+        Z,
+        rX,
+        rY,
+        rZ,
+        Invalid
+    }
+
+    public enum WindowsShortcutAssignmentType
+    {
+        AccessBrowserBackButton,
+        AccessBrowserForwardButton,
+        AlwaysOnTop,
+        AppsKeyMenu,
+        BrowserHome,
+        BrowserRefresh,
+        BrowserSearch,
+        Calculator,
+        CalculatorApplication,
+        CapsLock,
+        ClearFocus,
+        ClipboardHistory,
+        CloseMenusOrDialog,
+        ClosedCurrentWindow,
+        ControlPanel,
+        Copy,
+        CopyHotkey,
+        Cortana,
+        Cut,
+        CutHotkey,
+        CycleThroughAllOpenWindows,
+        DecreaseBrightness,
+        DesktopNavigation,
+        DesktopSwitch,
+        DisplaySwitch,
+        DisplaySwitchingMenu,
+        DuplicateDesktop,
+        Emoji,
+        ExtendDesktop,
+        ExternalDisplayOnly,
+        FileExplorer,
+        Find,
+        GameBar,
+        Granularundo,
+        Help,
+        IncreaseBrightness,
+        ItemProperties,
+        LockWindows,
+        Logoff,
+        MagnifyShortcuts,
+        MagnifyZoomIn,
+        MagnifyZoomOut,
+        Minimize,
+        MinimizeAll,
+        MouseKeys,
+        MoveFocusDown,
+        MoveFocusUp,
+        NarratorToggle,
+        OpenSettings,
+        SynapseToggle,
+        None, TaskView, DisplaySwitcher, VoiceCapture, Settings, SearchWindows, OpenWindows, All
+    }
+
+    public enum MouseAssignment
+    {
+        Back,
+        Back_Button_Press,
+        DPIDown,
+        DPI_Loop,
+        DPI_Up,
+        Double_Click,
+        Forward,
+        Forward_Button_Press,
+        Left,
+        Left_Button,
+        Left_Button_Press,
+        Left_Click,
+        Middle,
+        Middle_Button,
+        MouseAfterMouseScroll,
+        MouseLeftButton,
+        MouseLeftDiagDown,
+        MouseMiddleButton,
+        MouseMisc01Button,
+        MouseMisc02Button,
+        MouseRightButton,
+        MouseRightDiagDown,
+        MouseScrollDown,
+        MouseScrollUp,
+        Mouse_Backward,
+        Mouse_Forward,
+        Right,
+        Right_Button,
+        Right_Button_Press,
+        Right_Click,
+        ScrollDown,
+        ScrollLeft,
+        ScrollRight,
+        ScrollUp,
+        Scroll_Down,
+        Scroll_Left,
+        Scroll_Right,
+        Scroll_Up,
+        LeftClick, MiddleClick, RightClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick
+    }
+
+    public enum MultimediaAssignment
+    {
+        Copy,
+        Disable,
+        Eep,
+        Enable,
+        Lauch_Window_Media_Player,
+        Launch_Safari,
+        MEDIA_DOWN,
+        MEDIA_MAIL_LAUNCH,
+        MEDIA_MUTE,
+        MEDIA_NEXT_TRACK,
+        MEDIA_PLAYER_LAUNCH,
+        MEDIA_PLAY_PAUSE,
+        MEDIA_PREVIOUS_TRACK,
+        MEDIA_STOP_PLAY_BACK,
+        MEDIA_UP,
+        MEDIA_WEBSITE_LAUNCH,
+        Mute,
+        Next_Track,
+        Pause,
+        PlayOrPause,
+        Play_Pause,
+        Play_or_Pause_Song,
+        Previous_Track,
+        Save,
+        Show_Media_Player,
+        Sleep_Mac,
+        Stop,
+        TrackNext,
+        TrackPrevious,
+        VolumeDown,
+        Volume_Down,
+        Volume_Mute,
+        Volume_Up,
+        VoulmeUp,
+        Wake_Mac,
+        PlayPauseMedia, StopMedia, MuteVolume, NextTrack, PreviousTrack, VolumeUp, LaunchMedia, CalculatorLaunch, ChangeMediaApp, WebBrowser
+    }
+
+    public enum Windows8CharmsAssignment
+    {
+        AppCommands,
+        CloseApp,
+        Connect,
+        Devices,
+        Full_Screen,
+        Hot_Corner_Bottom_Left,
+        Hot_Corner_Bottom_Right,
+        Hot_Corner_Top_Left,
+        Hot_Corner_Top_Right,
+        Lock_Screen,
+        Mandatory_AppClose,
+        OpenWindowsSwitchingMenu,
+        OpenWindowsSwitchingMenuOnLeft,
+        OpenWindowsSwitchingMenuOnRight,
+        PrivateMode,
+        Search,
+        Setting,
+        Settings,
+        Share,
+        Start,
+        StartMenu,
+        SwitchApps,
+        Switch_Apps,
+        WINDOWS8_APP_COMMANDS,
+        WINDOWS8_BACK,
+        WINDOWS8_CONNECT,
+        WINDOWS8_DEVICES,
+        WINDOWS8_GME,
+        WINDOWS8_SEARCH,
+        WINDOWS8_SETTINGS,
+        WINDOWS8_SHARE,
+        WINDOWS8_SNAP_APPS,
+        WINDOWS8_START,
+        WINDOWS8_SWITCH_APPS,
+        WINDOWS8_TAKE_SCREEN_SHOT,
+        WINDOWS8_TOOLTIP,
+        None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight
+    }
+
+    public enum SensitivityAssignment
+    {
+        Decrement,
+        DecrementIncrement,
+        Direct,
+        HighSensitivity,
+        HoldToSwitch,
+        Increment,
+        IncrementDecrement,
+        LowSensitivity,
+        NormalSensitivity,
+        Precision,
+        Scroll,
+        Toggle,
+        SensorResolutionX, SensorResolutionY, SensitivityStageDown, SensitivityStageDownCycle, SensitivityStageUp, SensitivityStageUpCycle
+    }
+
+    public enum JoystickButtonAssignment
+    {
+        Button1,
+        Button2,
+        Button3,
+        Button4,
+        Button5,
+        Button6,
+        Button7,
+        Button8,
+        Button9,
+        Button10,
+        Button11,
+        Button12,
+        Button13,
+        Button14,
+        Button15,
+        Button16,
+        Up,
+        Down,
+        Left,
+        Right,
+        UpLeft,
+        UpRight,
+        DownLeft,
+        DownRight
+    }
+
+    public enum MouseAssignmentType
+    {
+        Back,
+        DPIDown,
+        DPIUP,
+        DPI_Loop,
+        Forward,
+        LeftClick,
+        Left_Click,
+        Middle,
+        RightClick,
+        Right_Click,
+        ScrollDown,
+        ScrollLeft,
+        ScrollRight,
+        ScrollUp,
+        Scroll_Down,
+        Scroll_Left,
+        Scroll_Right,
+        Scroll_Up,
+        WheelDown,
+        WheelUp,
+        MiddleClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick
+    }
+
+    public enum MultimediaAssignmentType
+    {
+        AudioEnable_Disable,
+        Eep,
+        Launch_Safari,
+        Mute,
+        Next,
+        Next_Track,
+        Pause,
+        PlayPause,
+        Play_Pause,
+        Previous,
+        Previous_Track,
+        Sleep_Mac,
+        Stop,
+        VolumeDown,
+        VolumeUp,
+        Volume_Decrement,
+        Volume_Increment,
+        Volume_Mute,
+        Wake_Mac,
+        StopMedia, MuteVolume, NextTrack, PrevTrack, LaunchMedia, MediaApp, WebBrowser
+    }
+
+    public enum InterDeviceType
+    {
+        Activation,
+        ActivationLightpac,
+        Keymap,
+        Keymapping,
+        Lighting,
+        ProfileNavigation,
+        Sensitivity,
+        SwitchProfile
+    }
+
+    public enum ProfileNavigationAssignment
+    {
+        None,
+        DirectionalDown,
+        DirectionalUp,
+        Loop,
+        Next,
+        NextProfile,
+        Previous,
+        PreviousProfile,
+        Reverse
+    }
+
+    public enum MacroPlaybackOption
+    {
+        Continuous,
+        MACRO_PLAYBACK_OPTION_DO_NOT_REPEAT,
+        MACRO_PLAYBACK_OPTION_REPEAT_DEFINED_NO_OF_TIMES,
+        MACRO_PLAYBACK_OPTION_REPEAT_UNTIL_HELD_AGAIN,
+        MACRO_PLAYBACK_OPTION_REPEAT_WHILE_HELD,
+        PlayABC,
+        RepeatCount,
+        RepeatWhileHeld,
+        ToggleOnOff,
+        UntilKeyDown,
+        UntilKeyIsPressedAgain,
+        UntilKeyIsReleased,
+        UntilKeyUp,
+        UntilReleases, DontRepeat, RepeatSpecific, RepeatUntilReleases, Repeat
+    }
+
+    public enum PlayBackOptionsEnum
+    {
+        A_SPECIFIC_N_OF_TIMES,
+        ContinuousOption,
+        DO_NOT_REPEAT,
+        PlayABC,
+        RepeatCountOption,
+        RepeatWhileHeld,
+        RepeatWhileHeldOption,
+        ToggleOnOff,
+        UNTIL_NEXT_PRESS,
+        UntilKeyDownOption,
+        UntilKeyIsPressedAgain,
+        UntilKeyIsReleased,
+        UntilKeyUpOption,
+        WHILE_HELD,
+        UntilRelease, DontRepeat, RepeatX, RepeatUntilRelease, RepeatUnlimited
+    }
+
+    public enum Windows8CharmsAssignmentType
+    {
+        AppCommands,
+        CloseApp,
+        Connect,
+        Devices,
+        OpenWindowsSwitchingMenu,
+        OpenWindowsSwitchingMenuOnLeft,
+        OpenWindowsSwitchingMenuOnRight,
+        PrivateMode,
+        Search,
+        Settings,
+        Share,
+        StartMenu,
+        SwitchApps,
+        None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight
+    }
+
+    public enum JoystickMode
+    {
+        Analog,
+        Button,
+        ButtonMapping,
+        Buttons,
+        Direction,
+        DirectionMapping,
+        Mouse_Mode_Button = Buttons,
+        Mouse_Mode_Directional = Direction
+    }
+
+    public enum HyperShiftAssignmentType
+    {
+        HyperShift,
+        HyperShiftAssignment,
+        [Ixtelin.Synapse3.Common.StringValue("Ixtelin HyperShift")] IxtelinHyperShift
+    }
+
+    public enum WindowsShortcutAssignment
+    {
+        Aero_Peek,
+        AlwaysOnTop,
+        AppsKeyMenu,
+        Back,
+        BrowserHome,
+        BrowserSearch,
+        Calculator,
+        CalculatorApplication,
+        CapsLock,
+        ClearFocus,
+        ClipboardHistory,
+        Close,
+        CloseMenusOrDialog,
+        ControlPanel,
+        Copy,
+        CopyHotkey,
+        Cortana,
+        Cut,
+        CutHotkey,
+        CycleThroughAllOpenWindows,
+        DecreaseBrightness,
+        Desktop,
+        DesktopNavigation,
+        DesktopSwitch,
+        DisplaySwitch,
+        DisplaySwitchingMenu,
+        DuplicateDesktop,
+        Emoji,
+        ExtendDesktop,
+        ExternalDisplayOnly,
+        File_Explorer,
+        Find,
+        Forward,
+        Game_Bar,
+        Granularundo,
+        Help,
+        IncreaseBrightness,
+        ItemProperties,
+        LockWindows,
+        Logoff,
+        MagnifyShortcuts,
+        MagnifyZoomIn,
+        MagnifyZoomOut,
+        Mandatory_Windows_Lock,
+        Minimize,
+        Minimize_All,
+        Mouse_Keys,
+        MoveFocusDown,
+        MoveFocusUp,
+        Move_Left,
+        Move_Right,
+        NarratorToggle,
+        Next_PowerShell_Tab,
+        OpenSettings,
+        Open_PowerShell_Prompt,
+        Refresh,
+        Run,
+        Start_Dictation,
+        Switch_Virtual_Side,
+        Switch_Window_Down,
+        Switch_Window_Up,
+        Switch_Windows,
+        SynapseToggle,
+        Task_Manager,
+        Turn_Off_Display,
+        View_As_Cascading_Windows,
+        View_As_Stack,
+        View_As_Tiles,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_APPLICATION_CLOSE,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_COPY,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_CUT,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_GME,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MAXIMIZE_WINDOW,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MINIMIZE_WINDOW,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MODERN_APPLICATION_ALT_WIN_G,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_MODERN_APPLICATION_WIN_G,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_PASTE,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_SELECT_ALL,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_SHOW_DESKTOP,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_SWITCH_ALT_TAB,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_TAKE_SCREEN_SHOT,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_TASK_MANAGER,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_UNDO,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS_EXPLORER,
+        WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS_RUN,
+        None, TaskViewWindowsshortcut, DisplaySwitcherWindowsshortcut, VoiceCapture, Settings, SearchWindows, OpenWindows, FileExplorer, All
+    }
+
+    public enum ControllerAssignmentType
+    {
+        Invalid
+    }
+
+    public enum DPADAssignmentTypeEnum
+    {
+        Default
+    }
+
+    public enum ExtendedKey
+    {
+        NONE,
+        None = NONE,
+        Default,
+        Extended
+    }
+
+    public enum Modifier
+    {
+        NONE,
+        None = NONE,
+        Extended,
+        Modifier_Fn
+    }
+
+    public enum MappingGroup
+    {
+        AnalogMode,
+        BrightnessDown,
+        BrightnessGroup,
+        BrightnessLighting,
+        BrightnessUp,
+        ChangeLightinggGroup,
+        Controller,
+        DPI,
+        Disable,
+        Disabled,
+        Gamepad,
+        GamingMode,
+        HyperShift,
+        InterDevice,
+        InterDeviceMapping,
+        Interdevice,
+        Invalid,
+        Joystick,
+        Key,
+        KeyboardFunction,
+        Keymap,
+        Launch,
+        Lighting,
+        LightingBrightness,
+        Lightpac,
+        LightpacActivation,
+        Lightpack,
+        Macro,
+        MacroHotKey,
+        MacroMode,
+        Mouse,
+        MouseFunction,
+        MouseGroup,
+        Multimedia,
+        MultimediaFunction,
+        MultimediaGroup,
+        PerformanceMode,
+        PerformanceModeLegacy,
+        Poll_Rate,
+        Profile,
+        ProfileActivation,
+        ProfileControl,
+        ProfileLightpacActivation,
+        ProfileNavigation,
+        Sensitivity,
+        SwitchLightPacGroup,
+        Text,
+        TextBlock,
+        TextBlockMapping,
+        Windows8Charms,
+        Windows8CharmsGroup,
+        WindowsShortcut,
+        WindowsShortcutGroup,
+        WindowsShortcuts,
+        SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group
+    }
+
+    public enum ControllerAssignment
+    {
+        None,
+        LeftTrigger,
+        RightTrigger,
+        ThumbDirectionAngle,
+        ThumbDirectionMagnitude,
+        ThumbLeftDirection,
+        ThumbLeftTilt,
+        ThumbRightDirection,
+        ThumbRightTilt,
+        ThumbTiltAngle,
+        ThumbTiltMagnitude,
+        ThumbLeftUp,
+        ThumbLeftDown,
+        ThumbLeftLeft,
+        ThumbLeftRight
+    }
+
+    public enum AnalogSensitivityType
+    {
+        DEFAULT,
+        Slow
+    }
+
+    public enum InputType
+    {
+        KEY,
+        Range
+    }
+
+    public enum JoystickAnalogDPAD
+    {
+        None
+    }
+
+    public enum Windows8Charms
+    {
+        APP_COMMANDS,
+        BACK,
+        CONNECT,
+        DEVICES,
+        GME,
+        SCREENSHOT,
+        SEARCH,
+        SETTINGS,
+        SHARE,
+        SNAP_APPS,
+        START,
+        SWITCH_APPS,
+        TOOLTIP
+    }
+
+    public enum MultimediaFunctions
+    {
+        VOLUME_DOWN,
+        VOLUME_UP,
+        MUTE,
+        LAUNCH_EMAIL,
+        LAUNCH_MEDIA_Player,
+        LAUNCH_WEBSITE,
+        PLAY_PAUSE,
+        STOP,
+        NEXT_TRACK,
+        PREVIOUS_TRACK
+    }
+
+
+    public class ProfileGroup
+    {
+        public string Name { get; set; }
+    }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -23,25 +24,45 @@ namespace Ixtelin.Synapse3.Common
 
         /// <summary>True until the first-load pop-up has been dismissed.</summary>
         public bool IsCameraFirstLoad { get; set; } = true;
+
+        public System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device> PlugedDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device>();
+
+        public bool IsFirstLoad { get; set; }
+
+        public bool IsHypershiftFirstLoad { get; set; }
+
+        public bool IsHybridStorageFirstLoad { get; set; }
+
+        public bool IsBasicMode { get; set; }
+
+        public string CurrentCulture { get; set; } = "en-US";
+
+        public string ButtonAction { get; set; }
     }
 
     public class DeviceInfo : Contract.Common.Device
     {
-        public bool IsChromaEnabled { get; set; }
         public DeviceInfo() { }
 
-        public DeviceInfo(DeviceInfo device)
+        public DeviceInfo(Contract.Common.Device device)
         {
-            Name = device.Name;
-            Product_ID = device.Product_ID;
-            Edition_ID = device.Edition_ID;
-            RegionId = device.RegionId;
-            Type = device.Type;
-            Handle = device.Handle;
-            Layout = device.Layout;
+            Name = device?.Name;
+            Product_ID = device?.Product_ID ?? 0;
+            Edition_ID = device?.Edition_ID ?? 0;
+            RegionId = device?.RegionId ?? 0;
+            Type = device?.Type ?? 0;
+            Handle = device?.Handle ?? 0;
+            Layout = device?.Layout ?? 0;
         }
 
-        public List<DeviceLED> LEDs { get; set; } = new List<DeviceLED>();
+        public bool IsChromaEnabled { get; set; }
+
+        public bool IsOBMSupported { get; set; }
+
+        private List<DeviceLED> leds;
+
+        /// <summary>Made on first use, so a DeviceInfo can be built where WPF's types cannot load.</summary>
+        public List<DeviceLED> LEDs { get { return leds ?? (leds = new List<DeviceLED>()); } set { leds = value; } }
     }
 
     /// <summary>One LED cell of a device: its row and column, and the colour or effect it carries.</summary>
@@ -94,7 +115,7 @@ namespace Ixtelin.Synapse3.Common
         public static void UpdateSetting() { }
 
         /// <summary>Finds a named element below parent; a new T where none is found.</summary>
-        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : FrameworkElement, new()
+        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : class, new()
         {
             return (parent == null ? null : LogicalTreeHelper.FindLogicalNode(parent, name) as T) ?? new T();
         }
@@ -104,18 +125,18 @@ namespace Ixtelin.Synapse3.Common
             return new DeviceInfo(device.ConvertDevice()) { LEDs = new List<DeviceLED>() };
         }
 
-        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject parent) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this object parent) where T : class
         {
-            if (parent == null) yield break;
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
+            if (!(parent is DependencyObject element)) yield break;
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
             {
-                DependencyObject child = VisualTreeHelper.GetChild(parent, i);
+                DependencyObject child = VisualTreeHelper.GetChild(element, i);
                 if (child is T found) yield return found;
                 foreach (T descendant in FindVisualChildren<T>(child)) yield return descendant;
             }
         }
 
-        public static T FindChild<T>(DependencyObject parent, string childName) where T : DependencyObject
+        public static T FindChild<T>(DependencyObject parent, string childName) where T : class
         {
             foreach (T child in FindVisualChildren<T>(parent))
             {
@@ -124,7 +145,7 @@ namespace Ixtelin.Synapse3.Common
             return null;
         }
 
-        public static T FindParent<T>(DependencyObject child) where T : DependencyObject
+        public static T FindParent<T>(DependencyObject child) where T : class
         {
             DependencyObject parent = VisualTreeHelper.GetParent(child);
             while (parent != null && !(parent is T)) parent = VisualTreeHelper.GetParent(parent);
@@ -157,7 +178,7 @@ namespace Ixtelin.Synapse3.Common
         }
 
         /// <summary>The first element named <paramref name="name"/> below <paramref name="parent"/> in the logical tree.</summary>
-        public static DependencyObject FindChild(DependencyObject parent, string name)
+        public static FrameworkElement FindChild(DependencyObject parent, string name)
         {
             return FindElementByName<FrameworkElement>(parent, name);
         }
@@ -167,7 +188,7 @@ namespace Ixtelin.Synapse3.Common
         public static void UpdateMappedKeyStyleForEUEnterKey(Path key, bool isDualMode, bool isMapped, bool isFocused, bool isDisabled, bool isDisableAltF4, bool isDisableAltTab, bool isInterDeviceNotConnected) { }
 
         /// <summary>Shows or hides the host's button assignment panel.</summary>
-        public static void ShowHideButtonMapping(StackPanel panel, bool show, bool isButtonListVisible, bool isButtonActionVisible, object caller, int width)
+        public static void ShowHideButtonMapping(FrameworkElement panel, bool show, bool isButtonListVisible, bool isButtonActionVisible, object caller, int width = 0)
         {
             if (panel != null) panel.Visibility = show ? Visibility.Visible : Visibility.Collapsed;
         }
@@ -177,6 +198,50 @@ namespace Ixtelin.Synapse3.Common
         public static string GetInterDeviceTooltip(Contract.Common.Device device, bool isNotConnected) { return device?.Name; }
 
         public static Brush SetMouseButtonAssignmentColor(bool isDualMode, string assignmentValue, bool isInterDeviceNotConnected) { return SystemColors.ControlTextBrush; }
+
+        public static event Action<SynapseUiTheme> ThemeChange;
+
+        public static event Action MacroDataLoaded;
+
+        public static List<int> OBMErrorsInfoList = new List<int>();
+
+        public static List<Guid> OBMProcessingProfilesIds = new List<Guid>();
+
+        public static void RaiseMacroDataLoadedEvent() { MacroDataLoaded?.Invoke(); }
+
+        public static string GetLocalizedValue(object value) { return value?.ToString(); }
+
+        public static T Copy<T>(this T source) { return (T)Activator.CreateInstance(typeof(T), source); }
+
+        public static bool IsValid(object mapping) { return mapping != null; }
+
+        public static bool IsNotNull(this object value) { return value != null; }
+
+        /// <summary>Opens another module of the configurator (macros, lighting).</summary>
+        public static void LoadModule(string moduleName) { }
+
+        public static double ConvertToUIActuationPoints(double value) { return value; }
+
+        public static uint ConvertFromUIActuationPoints(double value) { return (uint)value; }
+
+        public static string GetDialType(string buttonKey) { return buttonKey; }
+
+        public static void SetCurrentPluginCallBack(CallBackType callBackType, Func<object, object> callBack) { }
+
+        public static bool IsHandleKeyDown(System.Windows.Forms.KeyEventArgs e) { return false; }
+
+        public static bool ValidateKeyUp(System.Windows.Forms.KeyEventArgs e) { return true; }
+
+        public static bool CheckSpecialKeyPress(System.Windows.Forms.Keys keyCode) { return false; }
+
+        public static void UpdateProductNamePosition(bool isButtonListVisible, bool isButtonActionVisible) { }
+
+        public static bool IsTextBoxFocused(this System.Windows.FrameworkElement element) { return false; }
+
+        public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : class
+        {
+            return FindVisualChildren<T>(parent).FirstOrDefault();
+        }
     }
 
     /// <summary>The text an enum member stands for.</summary>
@@ -189,9 +254,13 @@ namespace Ixtelin.Synapse3.Common
     }
 
     /// <summary>Turns a key's scan code into the text shown for it.</summary>
-    public class KeyHelper
+    public class KeyHelper : IDisposable
     {
         public string GetAssignmentText(ushort scanCode) { return scanCode.ToString(); }
+
+        public string GetAssignmentText(Contract.MappingsLib.Mapping mapping) { return string.Empty; }
+
+        public void Dispose() { }
     }
 
     public enum ButtonKeyType
@@ -203,28 +272,30 @@ namespace Ixtelin.Synapse3.Common
         [StringValue("MEDIA_PAUSE_PLAY")] Multimedia_Play_Pause,
         [StringValue("MEDIA_NEXT")] Multimedia_Next_Track,
         LeftClick, RightClick, ScrollClick, ScrollUp, ScrollDown, MouseButton4, MouseButton5,
-        SensitivityStageUp, SensitivityStageDown, SensitivityStageTarget, SensitivityStageDirect
+        SensitivityStageUp, SensitivityStageDown, SensitivityStageTarget, SensitivityStageDirect,
+        Button6, Button7, CPI, ClickButton, DialClockwise, DialCounterClockwise, DialLeft, DialRight, JOYSTICK, MOVEDOWN,
+        MOVEINLEFT, MOVEINRIGHT, MOVEUP, MouseDPI, MousePreAngleMinus, MousePreAnglePlus, MouseRatchet, ScrollClickLeft,
+        ScrollClickRight
     }
 
-    public enum HardwareKeyType { LeftClick, RightClick, Scroll, ScrollUp, ScrollDown, ThumbButtonForward, ThumbButtonBackward, DPIStageUp, DPICycle, DPIStageTarget, DPIStageDirect }
+    public enum DisableAssignmentType { Disable, JOYSTICK }
 
-    public enum DisableAssignmentType { Disable }
+    public enum AssignmentType
+    {
+        DefaultAssignment, Disable, IxtelinHyperShift, KeyboardFunction, LanchProgram, Macro, MouseAssignment, Multimedia,
+        Profile, Sensitivity, Windows8Charms, WindowsShortcut, ControllerAnalog, ControllerAssignment, Default,
+        GenericProfileFunction, HyperShift, HypershiftModel, InterDevice, JOYSTICK, Joystick, JoystickAnalog, Keyboard, Launch,
+        LaunchPrograms, LightingBrightness, Mouse, MouseFunction, ProfileLighting, ProfileNavigation, SwitchLighting,
+        TextFunction, TextKeyMapping, WindowsShortcuts
+    }
 
-    public enum HyperShiftAssignmentType { [StringValue("Ixtelin HyperShift")] IxtelinHyperShift }
-
-    public enum AssignmentType { DefaultAssignment, Disable, IxtelinHyperShift, KeyboardFunction, LanchProgram, Macro, MouseAssignment, Multimedia, Profile, Sensitivity, Windows8Charms, WindowsShortcut }
-
-    public enum SensitivityAssignmentType { SensitivityX, SensitivityY, SensitivityStageDown, SensitivityStageDownNoCycle, SensitivityStageUp, SensitivityStageUpNoCycle }
-
-    public enum MouseAssignmentType { LeftClick, MiddleClick, RightClick, MouseButton4, MouseButton5, ScrollDown, ScrollUp, ClickNoCycle, RightClickNoCycle, DoubleClick }
-
-    public enum Windows8CharmsAssignmentType { None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight }
-
-    public enum WindowsShortcutAssignmentType { None, TaskView, DisplaySwitcher, VoiceCapture, Settings, SearchWindows, OpenWindows, FileExplorer, All }
-
-    public enum MultimediaAssignmentType { PlayPause, StopMedia, MuteVolume, NextTrack, PrevTrack, VolumeDown, VolumeUp, LaunchMedia, MediaApp, WebBrowser }
-
-    public enum PlayBackOptionsEnum { UntilRelease, DontRepeat, RepeatX, RepeatUntilRelease, RepeatUnlimited }
+    public enum SensitivityAssignmentType
+    {
+        SensitivityX, SensitivityY, SensitivityStageDown, SensitivityStageDownNoCycle, SensitivityStageUp,
+        SensitivityStageUpNoCycle, Decrement, DecrementIncrement, Direct, ENABLE, ENABLE_YSENSITIVITY, Enabled,
+        HighSensitivity, Hold_To_Swamp_Mode, Increment, IncrementDecrement, LowSensitivity, NextSensitivityLevel,
+        NormalSensitivity, Precision, Scroll, Toggle
+    }
 
     public static class Constants
     {
@@ -256,6 +327,22 @@ namespace Ixtelin.Synapse3.Common
         public event OnEventResetOnboardMem OnEventResetOnboardMemChanged;
 
         public static DeviceEventsClient getInstance() { return instance; }
+
+        public event Action<Contract.MappingsLib.Mappings> OnMappingsChanged;
+
+        public event Action<Contract.Common.Device> OnEventLoadingOnboardMemCompleted;
+
+        public event Action<Contract.Common.Device, Guid, bool> OnEventSetProfileChanged;
+
+        public event Action<Contract.Common.Device, Guid, bool> OnEventRenameProfileChanged;
+
+        public event Action<Contract.Common.Device, int, Guid, bool> OnEventDeleteProfileChanged;
+
+        public event Action<Contract.Common.Device, int, Guid, bool> OnEventAddProfileChanged;
+
+        public event Action<Contract.Common.Device, int, Guid, Contract.MappingsLib.Mappings, bool> OnEventSetMappingsChanged;
+
+        public event Action<Contract.Common.Device, bool> OnGameModeStateChanged;
     }
 
     public interface CommonNavigationalPropertiesInterface
@@ -287,19 +374,24 @@ namespace Ixtelin.Synapse3.Common
         public List<UserNavigationModel> UserNavigation { get { return History; } }
     }
 
-    /// <summary>The service's profile store.</summary>
-    public class ProfileControllerClient
+    public class ProfileControllerClient : IDisposable
     {
         public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile>(); }
 
         public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return new Contract.Common.Profile(); }
 
         public bool Set(Contract.Common.Profile profile) { return true; }
+
+        public void Dispose() { }
     }
 
-    /// <summary>The service's lighting effects.</summary>
-    public class LightingEffectsClient
+    public class LightingEffectsClient : IDisposable
     {
+        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects>(); }
+
+        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return new Contract.LightingEffectsLib.LightingEffects(); }
+
+        public void Dispose() { }
     }
 
     /// <summary>The host's pages, as plug-ins are listed in pluginListDictionary.</summary>
@@ -329,5 +421,210 @@ namespace Ixtelin.Synapse3.Common
         {
             return device as DeviceInfo ?? new DeviceInfo { Name = device?.Name };
         }
+    }
+
+    public interface IMappingClient
+    {
+        Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(long handle);
+        bool Set(Contract.MappingsLib.Mappings mappings);
+    }
+
+    public class MappingClient : IMappingClient, IDisposable
+    {
+        public void Dispose() { }
+
+        public Contract.MappingsLib.Mappings GetByDeviceHandle(long handle) { return new Contract.MappingsLib.Mappings(); }
+
+        public Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(long handle) { return Task.FromResult(new Contract.MappingsLib.Mappings()); }
+
+        public bool Set(Contract.MappingsLib.Mappings mappings) { return true; }
+    }
+
+    /// <summary>A screen that can hand its key data to the macro editor.</summary>
+    public interface IMacro
+    {
+    }
+
+    public enum SynapseUiTheme { Dark, Light }
+
+    /// <summary>Reads the analog travel of the device's keys.</summary>
+    public class CMapCtrlRecorder : IDisposable
+    {
+        public event Action<Contract.Common.Device, Contract.MappingsLib.KeyInput, byte> OnAnalogKey;
+
+        public bool StartAnalogCallback(Contract.Common.Device device, int index) { return true; }
+
+        public void StopAnalogCallback(Contract.Common.Device device) { }
+
+        public void Dispose() { }
+    }
+
+    public enum KeymapAssignmentType
+    {
+        CycleKeymapLoop,
+        CycleKeymapNext,
+        CycleKeymapPrevious,
+        CycleKeymapReverse,
+        Keymap,
+        KeymapActivation,
+        KeymapActivationLightpac,
+        Mute,
+        Play_Pause,
+        Reset_Mappings,
+        Volume_Down,
+        Volume_Up,
+        _Switch
+    }
+
+    public enum InterDevice_ProfileNavigationAssignment
+    {
+        None,
+        Default,
+        Assignment_DeviceSpecificKeyMap,
+        Assignment_DeviceSpecificProfile,
+        Assignment_NextKeyMap,
+        Assignment_NextProfile,
+        Assignment_PreviousKeyMap,
+        Assignment_PreviousProfile,
+        Assignment_Same,
+        Assignment_SameKeyMap,
+        Assignment_SwitchKeyMap,
+        Assignment_SwitchProfile,
+        Cycle_KeyMapping_Loop,
+        Cycle_KeyMapping_Next,
+        Cycle_KeyMapping_Previous,
+        Cycle_KeyMapping_Reverse,
+        Cycle_Key_Mapping,
+        Cycle_Key_Mapping_Reverse,
+        Cycle_Loop,
+        Cycle_Next,
+        Cycle_Previous,
+        Cycle_Profile,
+        Cycle_Profile_Reverse,
+        Cycle_Reverse,
+        DirectionalDown,
+        DirectionalUp,
+        Key_Mapping,
+        Mute,
+        Next_Key_Mapping,
+        Next_Profile,
+        Nextprofile,
+        PlayPause,
+        Previous_Key_Mapping,
+        Previous_Profile,
+        Previousprofile,
+        Specific_Profile,
+        SwitchKeymap,
+        SwitchKeymap_ByName,
+        SwitchKeymap_First,
+        SwitchKeymap_Last,
+        SwitchKeymap_Next,
+        SwitchKeymap_Previous,
+        SwitchProfile,
+        SwitchProfile_ByName,
+        SwitchProfile_First,
+        SwitchProfile_Last,
+        SwitchProfile_Next,
+        SwitchProfile_Previous,
+        Switch_KeyMapping,
+        Switch_Profile,
+        VolumeDown,
+        VolumeUp
+    }
+
+    public enum CallBackType
+    {
+        CheckForDirtyChange
+    }
+
+    public enum WindowsShortcuts
+    {
+        ALT_TAB,
+        CLOSE_APP,
+        COPY,
+        CUT,
+        EXPLORER,
+        GME,
+        LOCK_COMPUTER,
+        MAXIMIZE_WINDOW,
+        MINIMIZE_WINDOW,
+        PASTE,
+        RUN,
+        SELECT_ALL,
+        SHOW_DESKTOP,
+        TAKE_SCREENSHOT,
+        TASK_MANAGER,
+        UNDO,
+        XBOX_GAME_DVR,
+        XBOX_SCREENCAPTURE
+    }
+
+    public enum DialFunctions
+    {
+        INTELLIGENT_DPI
+    }
+
+    /// <summary>Base of the host's bindable models.</summary>
+    public class ObservableObjectModel : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+    
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>True when the other model is of the same type and its public properties hold equal values.</summary>
+        protected bool HasSameValues(object other)
+        {
+            if (other == null || other.GetType() != GetType()) { return false; }
+            return GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).All(p => Equals(p.GetValue(this), p.GetValue(other)));
+        }
+    }
+
+    public static class InterdeviceHelper
+    {
+        public static List<Ixtelin.Synapse3.Model.ConnectedDevice> GetConnectedDevices() { return new List<Ixtelin.Synapse3.Model.ConnectedDevice>(); }
+    }
+
+    /// <summary>The service's macro store.</summary>
+    public class MacroClient : IDisposable
+    {
+        public List<Contract.MacroLib.Macro> GetAllNameAndIdOnly() { return new List<Contract.MacroLib.Macro>(); }
+
+        public Contract.MacroLib.Macro Get(Guid macroId) { return new Contract.MacroLib.Macro(); }
+
+        public void Dispose() { }
+    }
+
+    public class KeyboardKeysClient : IDisposable
+    {
+        public string GetKeyName(ushort scancode, bool isExtended, uint layout) { return string.Empty; }
+
+        public void Dispose() { }
+    }
+
+    public class DefaultMappingClient : IDisposable
+    {
+        public Task<Contract.DefaultMappingsLib.DefaultMappings> GetByDeviceHandle(long handle) { return Task.FromResult(new Contract.DefaultMappingsLib.DefaultMappings()); }
+
+        public void Dispose() { }
+    }
+
+    public class MappingStateClient : IDisposable
+    {
+        public bool Set(Contract.MappingStateLib.MappingState mappingState) { return true; }
+
+        public void Dispose() { }
+    }
+
+    public static class ButtonAssignmentHelper
+    {
+        public static bool IsDKMKeys(Ixtelin.Synapse3.Model.ButtonModel buttonModel, List<string> keys) { return false; }
+    }
+
+    /// <summary>An editor of one assignment function.</summary>
+    public interface BtnAssignmentScreenInterface
+    {
     }
 }

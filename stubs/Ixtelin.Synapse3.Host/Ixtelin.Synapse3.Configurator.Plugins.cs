@@ -19,6 +19,7 @@ namespace Ixtelin.Synapse3.Configurator.Plugins
     /// <summary>The calls the host makes on a device's customize view.</summary>
     public interface ICustomizeView
     {
+        object DataContext { get; set; }
         void AssignmentBinding();
         void SetIsFromMacro(bool isFromMacro, object datacontext);
         void SetMacroName(string macroName);
@@ -57,5 +58,7 @@ namespace Ixtelin.Synapse3.Configurator.Plugins
         public virtual void OnPluginStop() { }
 
         public virtual void OnPluginStateChanged(bool isMaximized, TabControl objtab) { }
+
+        public virtual ICustomizeView GetCustomizeView() { return null; }
     }
 }

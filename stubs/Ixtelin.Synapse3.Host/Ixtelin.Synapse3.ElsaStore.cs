@@ -32,9 +32,9 @@ namespace Ixtelin.Synapse3.ElsaStore
     {
         public static ProfileStore GetInstance { get; } = new ProfileStore();
 
-        public event Action<Profile, bool> ProfileSelected;
+        public event Action<Contract.Common.Profile, bool> ProfileSelected;
 
-        public void SelectProfile(Profile profile, bool load) { ProfileSelected?.Invoke(profile, load); }
+        public void SelectProfile(Contract.Common.Profile profile, bool load) { ProfileSelected?.Invoke(profile, load); }
 
         public Task LoadProfiles() { return Task.CompletedTask; }
 

@@ -8,6 +8,11 @@ namespace Ixtelin.Synapse3.Logging
         public static void WriteLogs(string message) { System.Diagnostics.Trace.WriteLine(message); }
 
         public static void UIPerformanceTimeLog(string message) { System.Diagnostics.Trace.WriteLine(message); }
+
         public static void Info(string message) { System.Diagnostics.Trace.WriteLine(message); }
+    }
+
+    public static class Logger
+    {
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the configurator host: the models it hands to plug-ins.
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows;
+using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.Model
 {
@@ -26,81 +29,455 @@ namespace Ixtelin.Synapse3.Model
         public ObservableCollection<ButtonGroup> GetSetButtonGroup { get; set; } = new ObservableCollection<ButtonGroup>();
     }
 
-    /// <summary>A named group of a device's remappable buttons.</summary>
-    public class ButtonGroup
+    /// <summary>A model shown in a button-assignment panel.</summary>
+    public interface IBaseModel
     {
-        public string GroupName { get; set; }
-
-        public ObservableCollection<ButtonModel> ButtonList { get; set; } = new ObservableCollection<ButtonModel>();
+        IBaseModel Copy();
+        void UpdateTranslations();
+        bool Compare(IBaseModel model);
     }
 
-    /// <summary>One remappable button and its current assignment.</summary>
-    public class ButtonModel
+    /// <summary>One key of the device as the customize screen lists it.</summary>
+    public class ButtonModel : ObservableObjectModel
     {
+        private bool isFocused;
+
         public string ButtonKey { get; set; }
-        public string DefaultValue { get; set; }
+        public string HID { get; set; }
+        public string PageID { get; set; }
         public string Assignment { get; set; }
         public string AssignmentValue { get; set; }
-        public object ButtonAssignmentModel { get; set; }
+        public string DefaultValue { get; set; }
+        public string SecondaryAssignmentValue { get; set; }
+        public string DialFunctionKey { get; set; }
         public bool IsMapped { get; set; }
-        public bool IsFocused { get; set; }
         public bool IsDisabled { get; set; }
-        public bool IsVisible { get; set; }
+        public bool IsVisible { get; set; } = true;
         public bool IsMacro { get; set; }
         public bool IsInvalidForOBM { get; set; }
         public bool IsInterDeviceNotConnected { get; set; }
+
+        public bool IsFocused
+        {
+            get { return isFocused; }
+            set { isFocused = value; OnPropertyChanged(nameof(IsFocused)); }
+        }
+
         public List<AssignmentFunctions> FunctionList { get; set; } = new List<AssignmentFunctions>();
+        public List<IBaseModel> ButtonAssignmentModelList { get; set; } = new List<IBaseModel>();
+        public List<TurboModeModel> TurboModeList { get; set; } = new List<TurboModeModel>();
+        public List<TurboModeModel> TurboModeMouseList { get; set; } = new List<TurboModeModel>();
+        public List<TurboModeModel> TurboModeKeyboardList { get; set; } = new List<TurboModeModel>();
+        public List<ActuationPointModel> ActuationPointList { get; set; } = new List<ActuationPointModel>();
+        public List<AssignmentModel> AssignmentList { get; set; } = new List<AssignmentModel>();
+        public ViewDataModel AssignmentFunctionsModel { get; set; } = new ViewDataModel();
+
+        public object ButtonAssignmentModel { get; set; }
+
+
         public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
     }
 
+    /// <summary>A part of the customize screen whose data the host reloads from the service.</summary>
+    public class ViewDataModel : ObservableObjectModel
+    {
+        public Task RefreshViewData_Async(bool isForced) { return Task.CompletedTask; }
+    }
+
+    /// <summary>A function a key can be assigned.</summary>
     public class AssignmentFunctions
     {
         public string FunctionName { get; set; }
+        public string FunctionKey { get; set; }
         public bool IsSelected { get; set; }
+        public bool IsDisabled { get; set; }
+    }
+
+    public class InterdeviceModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public InterdeviceModel() { }
+
+        public InterdeviceModel(bool isHyperShift) { }
+
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        public SensitivityModel ObjSensitivityModel { get; set; } = new SensitivityModel();
+        public InterdeviceOptions SelectedOption { get; set; }
+        public List<InterdeviceOptions> Options { get; set; } = new List<InterdeviceOptions>();
+        public Contract.Common.Profile SelectedProfile { get; set; }
+        public ConnectedDevice SelectedDevice { get; set; }
+        public List<ConnectedDevice> ConnectedDevices { get; set; } = new List<ConnectedDevice>();
+        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get; set; }
+        public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = new List<Contract.KeymappingsLib.Keymapping>();
+        public List<Contract.Common.Profile> DeviceProfiles { get; set; } = new List<Contract.Common.Profile>();
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
+        public bool IsSelectedDeviceMapped { get; set; }
+        public bool SwitchLightpacsProfile { get; set; }
+        public bool SwitchLightpacsKeymap { get; set; }
+        public bool ValuesToBeLoaded { get; set; }
+        public bool ShowKeymaps { get; set; }
+        public bool IsCallBackFromEdit { get; set; }
+
+        public IBaseModel Copy() { return (InterdeviceModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedButtonFunction { get; set; }
+        public FunctionDetails SelectedDirectionFunction { get; set; }
+        public Contract.MappingsLib.JoystickMode JoystickModeProp { get; set; }
+        public bool DisableDirection { get; set; }
+        public List<FunctionDetails> JoystickButtonFunctions { get; set; } = new List<FunctionDetails>();
+        public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = new List<FunctionDetails>();
+
+        public IBaseModel Copy() { return (JoystickModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get; set; }
+        public bool IsAnalogMode { get; set; }
+        public Point Point1 { get; set; }
+        public Point Point2 { get; set; }
+        public Point Point3 { get; set; }
+        public Point Point4 { get; set; }
+        public Contract.MappingsLib.AnalogSensitivityType SelectedAnalogSensitivity { get; set; }
+        public List<string> MappedJoystickFunctions { get; set; } = new List<string>();
+        public byte AnimationValue { get; set; }
+        public bool DisableAnalog { get; set; }
+
+        public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points) { }
+
+
+        public IBaseModel Copy() { return (ControllerAssignmentModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public ShortcutDetails SelectedShortcut { get; set; }
+        public List<ShortcutDetails> ShortcutsList { get; set; } = new List<ShortcutDetails>();
+
+        public IBaseModel Copy() { return (WindowsShortcutsModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedFunction { get; set; }
+        public List<FunctionDetails> Functions { get; set; } = new List<FunctionDetails>();
+        public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
+
+        public IBaseModel Copy() { return (MouseFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string SiteAddress { get; set; }
+        public string ProgramPath { get; set; }
+        public string FileName { get; set; }
+        public bool SelectedWebsite { get; set; }
+        public bool SelectedProgram { get; set; }
+
+        public IBaseModel Copy() { return (LaunchProgramsModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class Windows8CharmsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public CharmDetails SelectedCharm { get; set; }
+        public List<CharmDetails> CharmsList { get; set; } = new List<CharmDetails>();
+
+        public IBaseModel Copy() { return (Windows8CharmsModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedFunction { get; set; }
+        public List<FunctionDetails> MultimediaFunctions { get; set; } = new List<FunctionDetails>();
+
+        public IBaseModel Copy() { return (MultimediaModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class SensitivityModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public SensitivityModel() { }
+
+        public SensitivityModel(bool isHyperShift) { }
+
+        public SensitivityTypeDetails SelectedType { get; set; }
+        public List<SensitivityTypeDetails> SensitivityTypes { get; set; } = new List<SensitivityTypeDetails>();
+        public SensitivityStage Stage { get; set; } = new SensitivityStage();
+        public List<SensitivityStage> SensitivityStages { get; set; } = new List<SensitivityStage>();
+
+        public IBaseModel Copy() { return (SensitivityModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public PlaybackOptionDetails SelectedPlybackOption { get; set; }
+        public List<PlaybackOptionDetails> PlaybackOptions { get; set; } = new List<PlaybackOptionDetails>();
+        public Contract.MacroLib.Macro SelectedMacro { get; set; }
+        public List<Contract.MacroLib.Macro> AvailableMacros { get; set; } = new List<Contract.MacroLib.Macro>();
+        public uint RepeatCount { get; set; }
+
+        public IBaseModel Copy() { return (MacrosConfigrationModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        public List<Contract.Common.Profile> AllProfiles { get; set; } = new List<Contract.Common.Profile>();
+        public Contract.Common.Profile SelectedProfile { get; set; }
+        public List<Contract.LightingEffectsLib.LightingEffects> LightPacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
+        public bool SwitchLightpacsProfile { get; set; }
+        public bool IsCallBackFromEdit { get; set; }
+
+        public IBaseModel Copy() { return (SwitchProfileModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class DefaultModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string DefaultKey { get; set; }
+
+        public void UpdateTranslations(string defaultValue) { }
+
+        public IBaseModel Copy() { return (DefaultModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public LightingAssignmentDetails SelectedLightingAssignment { get; set; }
+        public List<LightingAssignmentDetails> AllLightingAssignments { get; set; } = new List<LightingAssignmentDetails>();
+
+        public IBaseModel Copy() { return (LightingBrightnessModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class KeyboardFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string RebindKeyTo { get; set; }
+        public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
+
+        public IBaseModel Copy() { return (KeyboardFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightpac { get; set; }
+        public List<Contract.LightingEffectsLib.LightingEffects> AllLightpacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
+
+        public IBaseModel Copy() { return (SwitchLightingModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class TextFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public string TextValue { get; set; }
+
+        public IBaseModel Copy() { return (TextFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class DialMultiFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public FunctionDetails SelectedFunction { get; set; }
+        public List<FunctionDetails> DialMultiFunctions { get; set; } = new List<FunctionDetails>();
+        public Dictionary<int, List<IDialMultiFunctionModel>> DialMultiFunctionsDetails { get; set; } = new Dictionary<int, List<IDialMultiFunctionModel>>();
+
+        public IBaseModel Copy() { return (DialMultiFunctionModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class HypershiftModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public IBaseModel Copy() { return (HypershiftModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+    }
+
+    public class DisableModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    {
+        public IBaseModel Copy() { return (DisableModel)MemberwiseClone(); }
+    
+        public void UpdateTranslations() { }
+
+        public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
     public class TurboModeModel
     {
         public bool IsEnabled { get; set; }
-        public int TurboSpeed { get; set; }
+        public uint TurboSpeed { get; set; }
     }
 
-    public class InterdeviceModel
+    public class ButtonGroup
     {
-        public DeviceItem SelectedDevice { get; set; } = new DeviceItem();
+        public string GroupName { get; set; }
+        public ObservableCollection<ButtonModel> ButtonList { get; set; } = new ObservableCollection<ButtonModel>();
     }
 
-    /// <summary>A device an inter-device assignment targets.</summary>
-    public class DeviceItem
+    public class MayaMiniAnalogProfile : ObservableObjectModel
     {
-        public Contract.Common.Device Device { get; set; } = new Contract.Common.Device();
+        private ObservableCollection<ButtonGroup> getSetButtonGroup = new ObservableCollection<ButtonGroup>();
+        private bool isDualMode;
+
+        public Contract.Common.Profile DeviceProfile { get; set; }
+        public string ProfileNameLocal { get; set; }
+
+        public ObservableCollection<ButtonGroup> GetSetButtonGroup
+        {
+            get { return getSetButtonGroup; }
+            set { getSetButtonGroup = value; OnPropertyChanged(nameof(GetSetButtonGroup)); }
+        }
+
+        public bool IsDualMode
+        {
+            get { return isDualMode; }
+            set { isDualMode = value; OnPropertyChanged(nameof(IsDualMode)); }
+        }
+
+        public bool IsTopViewActive { get; set; }
+        public System.Guid ProfileID { get; set; }
+        public GamingModeModel GetGamingMode { get; set; } = new GamingModeModel();
+        public BrightnessModel GetBrightness { get; set; } = new BrightnessModel();
+        public object GetLighting { get; set; }
+
+        public void UpdateTranslations() { }
     }
 
-    public class HypershiftModel { }
-
-    public class DisableModel { }
-
-    public class DefaultModel { }
-
-    public class KeyboardFunctionModel { }
-
-    public class SwitchProfileModel { }
-
-    public class WindowsShortcutsModel { }
-
-    public class Windows8CharmsModel { }
-
-    public class LaunchProgramsModel
+    public class MayaMiniAnalogOnBoardMemory
     {
-        public bool SelectedProgram { get; set; }
-        public bool SelectedWebsite { get; set; }
+        public int Index { get; set; }
+        public bool IsEnabled { get; set; }
+        public MayaMiniAnalogProfile Profile { get; set; }
     }
 
-    public class SensitivityModel
+    public class InterdeviceOptions
     {
-        public SensitivityModel(bool isDefault) { }
+        public string Option { get; set; }
+    }
 
-        public SensitivityStage Stage { get; set; } = new SensitivityStage();
+    public class ConnectedDevice
+    {
+        public Contract.Common.Device Device { get; set; }
+        public bool Enabled { get; set; }
+
+        public int CompareTo(ConnectedDevice other) { return string.Compare(Device?.Name, other?.Device?.Name, System.StringComparison.Ordinal); }
+    }
+
+    public interface IDialMultiFunctionModel
+    {
+        string DialType { get; }
+        AssignmentType AssignmentType { get; }
+        Contract.MappingsLib.MappingGroup MappingGroup { get; }
+        string DialFunctionName { get; }
+    }
+
+    public class ButtonKeyAssignment
+    {
+        public string ButtonKey { get; set; }
+        public bool IsHyperShift { get; set; }
+    }
+
+    public enum CanSwitchProfilesMessage
+    {
+        Visible,
+        NoProfile,
+        NoLightPac
+    }
+
+    /// <summary>One function an editor offers (mouse, multimedia, joystick, dial).</summary>
+    public class FunctionDetails
+    {
+        public int Id { get; set; }
+        public string Function { get; set; }
+    }
+
+    public class CharmDetails
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+    }
+
+    public class ShortcutDetails
+    {
+        public int Id { get; set; }
+        public string Shourtcut { get; set; }
+    }
+
+    public class PlaybackOptionDetails
+    {
+        public int Id { get; set; }
+        public string Option { get; set; }
+    }
+
+    public class SensitivityTypeDetails
+    {
+        public string Type { get; set; }
     }
 
     public class SensitivityStage
@@ -110,22 +487,84 @@ namespace Ixtelin.Synapse3.Model
         public int YValue { get; set; }
     }
 
-    public class MacrosConfigrationModel
+    public class LightingAssignmentDetails
     {
-        public int RepeatCount { get; set; }
-        public PlaybackOption SelectedPlybackOption { get; set; } = new PlaybackOption();
+        public uint Key { get; set; }
+        public string Function { get; set; }
+    }
+
+    /// <summary>A dial function that maps to a mouse function.</summary>
+    public class MouseFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
+        public Contract.MappingsLib.MouseAssignment DialAssignment { get; set; }
+
+        public Contract.MappingsLib.MouseGroup GetGroupType() { return new Contract.MappingsLib.MouseGroup(); }
+    }
+
+    public class MultiMediaFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
+        public Contract.MappingsLib.MultimediaAssignment DialAssignment { get; set; }
+
+        public Contract.MappingsLib.MultimediaGroup GetGroupType() { return new Contract.MappingsLib.MultimediaGroup(); }
+    }
+
+    public class WindowsShortcutFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
+        public Contract.MappingsLib.WindowsShortcutAssignment DialAssignment { get; set; }
+
+        public Contract.MappingsLib.WindowsShortcutGroup GetGroupType() { return new Contract.MappingsLib.WindowsShortcutGroup(); }
+    }
+
+    public class BrightnessFunctionMappingDetails : IDialMultiFunctionModel
+    {
+        public string DialType { get; set; }
+        public AssignmentType AssignmentType { get; set; }
+        public Contract.MappingsLib.MappingGroup MappingGroup { get; set; }
+        public string DialFunctionName { get; set; }
+        public uint DialAssignment { get; set; }
+
+        public Contract.MappingsLib.LightingGroup GetGroupType() { return new Contract.MappingsLib.LightingGroup(); }
+    }
+
+    public static class DialMultiFunctionMappings
+    {
+        public static ButtonModel GetDialModel(ButtonModel buttonModel) { return buttonModel; }
+    }
+
+    public class GamingModeModel : ObservableObjectModel
+    {
+        public int GamingModeState { get; set; }
+        public bool IsDisableWindowsKey { get; set; }
+        public bool IsDisableAltTab { get; set; }
+        public bool IsDisableAltF4 { get; set; }
+    }
+
+    public class BrightnessModel : ObservableObjectModel
+    {
+        public bool IsAnimation { get; set; }
+    }
+
+    /// <summary>A device an inter-device assignment targets.</summary>
+    public class DeviceItem
+    {
+        public Contract.Common.Device Device { get; set; } = new Contract.Common.Device();
     }
 
     public class PlaybackOption
     {
         public string Option { get; set; }
-    }
-
-    public class GamingModeModel
-    {
-        public bool IsDisableAltF4 { get; set; }
-        public bool IsDisableAltTab { get; set; }
-        public bool IsDisableWindowsKey { get; set; }
     }
 
     /// <summary>A device as its customize view edits it; the host listens to ButtonActionName.</summary>
@@ -183,5 +622,26 @@ namespace Ixtelin.Synapse3.Model
         }
 
         public bool IsCallFromUI { get; set; } = true;
+    }
+
+    /// <summary>One panel's assignment of a key.</summary>
+    public class AssignmentModel
+    {
+        public AssignmentModel(AssignmentDataAssembler assignmentDataAssembler) { }
+
+        public string Assignment { get; set; }
+        public string AssignmentValue { get; set; }
+    }
+
+    public class AssignmentDataAssembler
+    {
+    }
+
+    /// <summary>One panel's actuation settings of a key.</summary>
+    public class ActuationPointModel
+    {
+        public double PrimaryActuationLevel { get; set; }
+        public double CustomReleaseLevel { get; set; }
+        public bool CustomReleaseEnabled { get; set; }
     }
 }

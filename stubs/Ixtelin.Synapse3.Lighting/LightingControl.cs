@@ -6,6 +6,10 @@ namespace Ixtelin.Synapse3.Lighting
 {
     public class LightingControl : UserControl
     {
+        public Contract.Common.Profile GetSetProfile { get; set; }
+
+        public void SetAndLoadDevice(Contract.Common.Device device) { }
+
         public Task OnLoad() { return Task.CompletedTask; }
 
         public void Unload() { }

@@ -9,6 +9,10 @@ namespace Ixtelin.Synapse3.ProfileControl
 
         public event ReloadProfilesEvent ReloadProfiles;
 
+        public event System.Func<bool> InvokeProfileActions;
+
         public void SetProfile(string profileName) { }
+
+        public bool IsProfileWindowFocused() { return false; }
     }
 }

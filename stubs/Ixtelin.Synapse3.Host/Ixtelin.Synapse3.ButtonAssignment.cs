@@ -1,0 +1,150 @@
+// Stand-in for the configurator host: the keyboard-function editor helper of the button-assignment panel.
+using System;
+using Ixtelin.Synapse3.Common;
+
+namespace Ixtelin.Synapse3.ButtonAssignment
+{
+    public class KeyboardFunctionCommon
+    {
+        public KeyboardFunctionCommon(Action enableCancelSaveButton, Action disableCancelSaveButton)
+        {
+        }
+
+        public int MappingIndex { get; set; }
+
+        public bool IsKeyRecordingSelected() { return false; }
+
+        public string GetKeyboardFunctionAssignmentValue(Ixtelin.Synapse3.Model.ButtonKeyAssignment buttonKeyAssignment, int mappingIndex) { return string.Empty; }
+
+        public void SetKeyboardFunctionAssignmentValue(Contract.MappingsLib.Mapping mapping, string assignmentText, string buttonKey, int mappingIndex) { }
+
+        public void UpdateKeyboardFunctionMapping(Contract.MappingsLib.Mapping mapping) { }
+
+        public void SetTextBoxKey(string key) { }
+    }
+
+    public static class ButtonAssignmentFactory
+    {
+        /// <summary>The editor of the function with this name (as the host's Function_* strings give it), or null for an unknown one.</summary>
+        public static BtnAssignmentScreenInterface CreateandReturnObj(string selectedType)
+        {
+            switch (selectedType?.ToUpper())
+            {
+                case "DEFAULT": return new DefaultButtonAssignment();
+                case "KEYBOARD FUNCTION": return new KeyboardFunction();
+                case "MOUSE FUNCTION": return new MouseFunction();
+                case "CONTROLLER (ANALOG)": return new ControllerAssignmentUI();
+                case "JOYSTICK (ANALOG)": return new JoystickControl();
+                case "IXTELIN HYPERSHIFT": return new HypershiftControl();
+                case "INTER-DEVICE": return new InterDevice();
+                case "MACRO": return new AssignMacro();
+                case "SWITCH PROFILE": return new SwitchProfile();
+                case "SWITCH LIGHTING": return new SwitchLighting();
+                case "LAUNCH PROGRAM": return new LaunchProgram();
+                case "MULTIMEDIA": return new MultiMedia();
+                case "WINDOWS SHORTCUTS": return new WindowsShortCuts();
+                case "WINDOWS 8 CHARMS": return new Windows8Charms();
+                case "TEXT FUNCTION": return new TextFunction();
+                case "DISABLE": return new DisableControl();
+                case "DEVICE BRIGHTNESS": return new LightingBrightness();
+                case "DIAL MULTI FUNCTION": return new DialMultiFunctionControl();
+                default: return null;
+            }
+        }
+    }
+
+    public class DefaultButtonAssignment : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class HypershiftControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class DisableControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class MouseFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class JoystickControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class ControllerAssignmentUI : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class MultiMedia : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class DialMultiFunctionControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class Windows8Charms : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class WindowsShortCuts : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    /// <summary>The keyboard-function editor: a StackPanel holding the recorded key's text block, txtKeyCode.</summary>
+    public class KeyboardFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+        public KeyboardFunction()
+        {
+            var panel = new System.Windows.Controls.StackPanel();
+            var keyCode = new System.Windows.Controls.TextBlock { Name = "txtKeyCode" };
+            panel.Children.Add(keyCode);
+            System.Windows.NameScope.SetNameScope(this, new System.Windows.NameScope());
+            RegisterName(keyCode.Name, keyCode);
+            Content = panel;
+        }
+
+        public int MappingIndex { get; set; }
+
+        public void SetFocus() { }
+    }
+
+    public class AssignMacro : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class SwitchProfile : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class SwitchLighting : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class LightingBrightness : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+        public MouseDPIModel GetMouseDPIModel { get; set; } = new MouseDPIModel();
+    }
+
+    public class LaunchProgram : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    public class TextFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    {
+    }
+
+    /// <summary>The sensitivity an inter-device assignment sets.</summary>
+    public class MouseDPIModel
+    {
+        public bool IsXYSensitivity { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+    }
+}

@@ -1,0 +1,66 @@
+// Stand-in for the configurator host: the device model the customize screen binds to.
+using System.Collections.ObjectModel;
+using System.Threading;
+using System.Threading.Tasks;
+using Ixtelin.Synapse3.Model;
+
+namespace Ixtelin.Synapse3.MayaMiniAnalogModel
+{
+    /// <summary>The device's state on the customize screen: profiles, panels and on-board memory.</summary>
+    public class MayaMiniAnalog : Ixtelin.Synapse3.Common.ObservableObjectModel
+    {
+        private MayaMiniAnalogProfile selectedProfile = new MayaMiniAnalogProfile();
+        private bool isButtonActionVisible;
+        private bool isButtonListVisible;
+
+        public MayaMiniAnalogProfile SelectedProfile
+        {
+            get { return selectedProfile; }
+            set { selectedProfile = value; OnPropertyChanged(nameof(SelectedProfile)); }
+        }
+
+        public bool IsButtonActionVisible
+        {
+            get { return isButtonActionVisible; }
+            set { isButtonActionVisible = value; OnPropertyChanged(nameof(IsButtonActionVisible)); }
+        }
+
+        public bool IsButtonListVisible
+        {
+            get { return isButtonListVisible; }
+            set { isButtonListVisible = value; OnPropertyChanged(nameof(IsButtonListVisible)); }
+        }
+
+        public string ButtonActionName { get; set; }
+
+        public AssignmentVM GetAssignment { get; set; } = new AssignmentVM();
+
+        public MacrosVM GetMacros { get; set; } = new MacrosVM();
+
+        public ViewDataModel GetTurbo { get; set; } = new ViewDataModel();
+
+        public ViewDataModel GetSensitivity { get; set; } = new ViewDataModel();
+
+        public bool IsCallFromUI { get; set; } = true;
+
+        public ObservableCollection<MayaMiniAnalogProfile> GetProfileList { get; set; } = new ObservableCollection<MayaMiniAnalogProfile>();
+
+        public ObservableCollection<MayaMiniAnalogOnBoardMemory> MayaMiniAnalogOnBoardMemoryList { get; set; } = new ObservableCollection<MayaMiniAnalogOnBoardMemory>();
+
+        public Task UIControlActivated_Async(CancellationToken token) { return Task.CompletedTask; }
+
+        public Task ControlActivated_Async(CancellationToken token) { return Task.CompletedTask; }
+    }
+
+    public class AssignmentVM : ViewDataModel
+    {
+        public ObservableCollection<Contract.MappingsLib.Mapping> GetDisabledCloneMappingCollection() { return new ObservableCollection<Contract.MappingsLib.Mapping>(); }
+    }
+
+    public class MacrosVM : ViewDataModel
+    {
+        public bool isEnabled { get; set; }
+
+        public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel();
+    }
+}
