@@ -556,17 +556,6 @@ namespace Ixtelin.Synapse3.Model
         public bool IsAnimation { get; set; }
     }
 
-    /// <summary>A device an inter-device assignment targets.</summary>
-    public class DeviceItem
-    {
-        public Contract.Common.Device Device { get; set; } = new Contract.Common.Device();
-    }
-
-    public class PlaybackOption
-    {
-        public string Option { get; set; }
-    }
-
     /// <summary>A device as its customize view edits it; the host listens to ButtonActionName.</summary>
     public class DeviceModel<TProfile> : INotifyPropertyChanged where TProfile : DeviceProfileModel
     {
