@@ -108,7 +108,7 @@ namespace Ixtelin.Camera.UI
         #region Private Methods
         private void UtilityFunctions_LanguageChanged()
         {
-            objCameraVM.LanguageChanged();
+            objCameraVM?.LanguageChanged();
         }
 
         private void MainControl_Loaded(object sender, RoutedEventArgs e)
