@@ -115,23 +115,33 @@ namespace Example
 
         /// <summary>
         /// Starts a device's customize view as the host does: hands it the view model and a selected
-        /// profile holding the device's button groups, then binds the assignments.
+        /// profile holding the device's button groups, then binds the assignments once the view stands
+        /// in the window (it finds the host's panels there by name). With "macro" on the command line
+        /// the view opens as the macro editor's.
         /// </summary>
         private static UIElement StartCustomizeView(IRzConfiguratorPlugin plugin, object viewModel, params ButtonGroup[] groups)
         {
             // The plug-ins answer GetCustomizeView with null: the host drives the panel GetUiContent returns.
             ICustomizeView view = (ICustomizeView)plugin.GetUiContent();
+            bool forMacro = Array.IndexOf(Environment.GetCommandLineArgs(), "macro") > 0;
             var profile = new Profile { Name = "Default", ProfileId = Guid.NewGuid() };
             view.SetDataContext(viewModel);
             view.ClearProfileList();
             view.AddProfileInProfileList(profile, viewModel);
             view.SetSelectedProfile(profile, viewModel);
             view.SetIsDual(false, viewModel);
-            view.SetIsFromMacro(false, viewModel);
+            view.SetIsFromMacro(forMacro, viewModel);
+            if (forMacro)
+                view.SetMacroName("Macro 1");
             foreach (var group in groups)
                 ((ObservableCollection<ButtonGroup>)view.GetSetButtonGroup(viewModel)).Add(group);
             plugin.OnPluginStart();
-            view.AssignmentBinding();
+            view.GetUserContrl().Loaded += (sender, e) =>
+            {
+                view.AssignmentBinding();
+                // The service reports the device's profile switch: the view maps the new profile.
+                view.SetProfileOnProfileChangeMapping(profile.ProfileId, viewModel);
+            };
             return plugin.GetUiContent();
         }
 
@@ -175,12 +185,14 @@ namespace Example
             return host;
         }
 
-        /// <summary>Part 008: the mouse top view; the host answers its unsaved-changes question.</summary>
+        /// <summary>Part 008: the top view of a right-handed mouse; the host answers its unsaved-changes question.</summary>
         private static UIElement StartMouse()
         {
             var plugin = new Ixtelin.Synapse3.Mouse.RzMouseView();
             ((Ixtelin.Synapse3.Mouse.MouseTopViewControl)plugin.GetUiContent()).CheckDirtyChanges += () => false;
-            return StartCustomizeView(plugin, new Ixtelin.Synapse3.Advanced.ViewModel.MouseVM(),
+            var vm = new Ixtelin.Synapse3.Advanced.ViewModel.MouseVM();
+            vm.GetMouse.IsRightHanded = true;
+            return StartCustomizeView(plugin, vm,
                 NewButtonGroup("TOP VIEW", NewButtonModel("LeftClick", "Left Click"), NewButtonModel("RightClick", "Right Click"), NewButtonModel("ScrollClick", "Scroll Click"),
                     NewButtonModel("ScrollUp", "Scroll Up"), NewButtonModel("ScrollDown", "Scroll Down"),
                     NewButtonModel("MouseButton4", "Mouse Button 4"), NewButtonModel("MouseButton5", "Mouse Button 5")));

@@ -1,5 +1,4 @@
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ViewModel;
 using System;

@@ -15,7 +15,6 @@ namespace Ixtelin.Synapse3.Mouse
     using System.Threading;
     using Contract.MacroLib;
     using Contract.MappingsLib;
-    using Ixtelin.Synapse3.Configurator.Plugins;
 
     public partial class MouseTopViewControl : UserControl, ICustomizeView
     {

@@ -345,6 +345,27 @@ namespace Ixtelin.Synapse3.Common
         public event Action<Contract.Common.Device, bool> OnGameModeStateChanged;
     }
 
+    /// <summary>The calls the host makes on a device's customize view.</summary>
+    public interface ICustomizeView
+    {
+        object DataContext { get; set; }
+        void AssignmentBinding();
+        void SetIsFromMacro(bool isFromMacro, object datacontext);
+        void SetMacroName(string macroName);
+        System.Windows.Controls.UserControl GetUserContrl();
+        void ClearProfileList();
+        void SetSelectedProfile(Contract.Common.Profile objProfile, object datacontext);
+        void SetDataContext(object objDataContext);
+        Contract.Common.Profile GetSelectedProfile();
+        object GetDeviceObject();
+        void AddProfileInProfileList(Contract.Common.Profile objProfile, object datacontext);
+        bool GetIsFromMacro(object datacontext);
+        string GetButtonActionName(object datacontext);
+        object GetSetButtonGroup(object datacontext);
+        void SetIsDual(bool isDual, object datacontext);
+        void SetProfileOnProfileChangeMapping(System.Guid profileID, object datacontext);
+    }
+
     public interface CommonNavigationalPropertiesInterface
     {
         int IsBackForward { get; set; }

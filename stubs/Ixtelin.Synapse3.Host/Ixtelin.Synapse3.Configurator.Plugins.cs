@@ -1,6 +1,7 @@
 // Stand-in for the configurator host: the plug-in contract the host loads parts through.
 using System.Windows.Controls;
 using System.Windows.Threading;
+using Ixtelin.Synapse3.Common;
 using Unity;
 
 namespace Ixtelin.Synapse3.Configurator.Plugins
@@ -14,27 +15,6 @@ namespace Ixtelin.Synapse3.Configurator.Plugins
         void OnPluginStop();
         void OnPluginStateChanged(bool isMaximized, TabControl objtab);
         ICustomizeView GetCustomizeView();
-    }
-
-    /// <summary>The calls the host makes on a device's customize view.</summary>
-    public interface ICustomizeView
-    {
-        object DataContext { get; set; }
-        void AssignmentBinding();
-        void SetIsFromMacro(bool isFromMacro, object datacontext);
-        void SetMacroName(string macroName);
-        UserControl GetUserContrl();
-        void ClearProfileList();
-        void SetSelectedProfile(Contract.Common.Profile objProfile, object datacontext);
-        void SetDataContext(object objDataContext);
-        Contract.Common.Profile GetSelectedProfile();
-        object GetDeviceObject();
-        void AddProfileInProfileList(Contract.Common.Profile objProfile, object datacontext);
-        bool GetIsFromMacro(object datacontext);
-        string GetButtonActionName(object datacontext);
-        object GetSetButtonGroup(object datacontext);
-        void SetIsDual(bool isDual, object datacontext);
-        void SetProfileOnProfileChangeMapping(System.Guid profileID, object datacontext);
     }
 
     public abstract class PluginBase

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace Ixtelin.Synapse3.MayaMiniAnalogCustomizeView
 {
-    public class MayaMiniAnalogCustomizeView : UserControl, Ixtelin.Synapse3.Configurator.Plugins.ICustomizeView
+    public class MayaMiniAnalogCustomizeView : UserControl, Ixtelin.Synapse3.Common.ICustomizeView
     {
         public void AssignmentBinding() { }
 
