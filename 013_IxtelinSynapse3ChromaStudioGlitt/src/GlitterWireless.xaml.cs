@@ -258,16 +258,17 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 		/// the two decides how far down the bottom strip lies. The builders measure from the first
 		/// strip; when the third strip has more LEDs it would start above the top edge, so the first
 		/// and bottom strips are moved down and the third strip starts at the top. The first strip's
-		/// bend lies in the bottom row, so one LED width of it is left out.
+		/// bend and the room AddRightStrip_90 keeps past the third strip's LEDs lie in the bottom
+		/// row, so both panels end at its lower edge.
 		/// </summary>
 		private void ResetTopMarginIfStrip3HasMoreLED(Port ledStrip, WrapPanel leftStrip, WrapPanel bottomStrip, WrapPanel rightStrip)
 		{
 			if (ledStrip.PortSettings["LEDStrip"].LedSettings.Count > 2 && thirdLEDCount > firstLEDCount)
 			{
-				double bottomStripTop = Math.Max(leftStrip.Height - LED_WIDTH, rightStrip.Height);
+				double bottomStripTop = Math.Max(leftStrip.Height, rightStrip.Height) - LED_WIDTH;
 				leftStrip.Margin = new Thickness(leftStrip.Margin.Left, bottomStripTop + LED_WIDTH - leftStrip.Height, 0, 0);
 				bottomStrip.Margin = new Thickness(bottomStrip.Margin.Left, bottomStripTop, 0, 0);
-				rightStrip.Margin = new Thickness(rightStrip.Margin.Left, bottomStripTop - rightStrip.Height, 0, 0);
+				rightStrip.Margin = new Thickness(rightStrip.Margin.Left, bottomStripTop + LED_WIDTH - rightStrip.Height, 0, 0);
 			}
 		}
 		/// <summary>
@@ -302,7 +303,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 				wrapPanel.VerticalAlignment = VerticalAlignment.Top;
 
 				wrapPanel.Width = LED_WIDTH;
-				wrapPanel.Height = LEDCount * LED_WIDTH;
+				// When it is longer than the first, the panel holds the bottom strip's row past its
+				// LEDs too, as the 270 degree height adds one LED_WIDTH for it.
+				wrapPanel.Height = LEDCount * LED_WIDTH + (thirdLEDCount > firstLEDCount ? LED_WIDTH : 0);
 				int x = lastRowIndex + 1;
 				int y = lastColIndex - LEDCount;
 				int ledToDraw = LEDCount;
@@ -1033,7 +1036,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 				wrapPanel.SetValue(Panel.ZIndexProperty, 0);
 				wrapPanel.HorizontalAlignment = HorizontalAlignment.Left;
 				wrapPanel.VerticalAlignment = VerticalAlignment.Top;
-				wrapPanel.Width = LEDCount * LED_WIDTH;
+				// When it is longer than the first, the panel holds the second strip's column past its
+				// LEDs too, as the 180 degree width adds one LED_WIDTH for it.
+				wrapPanel.Width = LEDCount * LED_WIDTH + (thirdLEDCount > firstLEDCount ? LED_WIDTH : 0);
 				wrapPanel.Height = LED_WIDTH;
 				// The next row down from the second strip. The leftmost LED has the lowest column,
 				// so columns count up to one less than the second strip's.
@@ -1136,16 +1141,17 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 		/// longer of the two decides where that column stands. The builders measure from the first
 		/// strip; when the third strip has more LEDs it would start left of the edge, so the first
 		/// and second strips are moved right and the third strip starts at the left edge. The first
-		/// strip's bend lies in the second strip's column, so one LED width of it is left out.
+		/// strip's bend and the room AddRightStrip keeps past the third strip's LEDs lie in the
+		/// second strip's column, so both panels end at its right edge.
 		/// </summary>
 		private void ResetLeftMarginIfStrip3HasMoreLED(Port ledStrip, WrapPanel leftStrip, WrapPanel bottomStrip, WrapPanel rightStrip)
 		{
 			if (ledStrip.PortSettings["LEDStrip"].LedSettings.Count > 2 && thirdLEDCount > firstLEDCount)
 			{
-				double bottomStripLeft = Math.Max(leftStrip.Width - LED_WIDTH, rightStrip.Width);
+				double bottomStripLeft = Math.Max(leftStrip.Width, rightStrip.Width) - LED_WIDTH;
 				leftStrip.Margin = new Thickness(bottomStripLeft + LED_WIDTH - leftStrip.Width, leftStrip.Margin.Top, 0, 0);
 				bottomStrip.Margin = new Thickness(bottomStripLeft, bottomStrip.Margin.Top, 0, 0);
-				rightStrip.Margin = new Thickness(bottomStripLeft - rightStrip.Width, rightStrip.Margin.Top, 0, 0);
+				rightStrip.Margin = new Thickness(bottomStripLeft + LED_WIDTH - rightStrip.Width, rightStrip.Margin.Top, 0, 0);
 			}
 		}
 		/// <summary>
