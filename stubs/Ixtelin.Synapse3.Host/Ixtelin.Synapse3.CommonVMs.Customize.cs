@@ -203,6 +203,6 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
     {
         public static void HideFunctionBasedOnModulesInstalledSecondary(ObservableCollection<ButtonGroup> buttonGroups) { }
 
-        public static bool IsButtonAssignmentValueChanged(IBaseModel previousValue, IBaseModel currentValue) { return !Equals(previousValue, currentValue); }
+        public static bool IsButtonAssignmentValueChanged(IBaseModel previousValue, IBaseModel currentValue) { return previousValue == null ? currentValue != null : !previousValue.Compare(currentValue); }
     }
 }
