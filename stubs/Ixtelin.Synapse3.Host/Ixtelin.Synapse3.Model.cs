@@ -385,7 +385,7 @@ namespace Ixtelin.Synapse3.Model
         private ObservableCollection<ButtonGroup> getSetButtonGroup = new ObservableCollection<ButtonGroup>();
         private bool isDualMode;
 
-        public Contract.Common.Profile DeviceProfile { get; set; }
+        public Contract.Common.Profile DeviceProfile { get; set; } = new Contract.Common.Profile();
         public string ProfileNameLocal { get; set; }
 
         public ObservableCollection<ButtonGroup> GetSetButtonGroup
