@@ -16,7 +16,7 @@ namespace Ixtelin.Synapse3.CommonVMs.QuickMapping
         void SetQuickMapping(Mappings objKeyMappingList);
     }
 
-    /// <summary>Holds the client the host's quick-mapping buttons (Map/Unmap WASD, QE) run through.</summary>
+    /// <summary>Runs the WASD/QE mapping commands through a quick-mapping client.</summary>
     public class QuickMappingOperator
     {
         public QuickMappingOperator(IQuickMappingClient quickMappingClient)
@@ -25,6 +25,10 @@ namespace Ixtelin.Synapse3.CommonVMs.QuickMapping
         }
 
         public IQuickMappingClient QuickMappingClient { get; }
+
+        public Task<bool> MapWasd(bool isWasdMapped) { return QuickMappingClient.MapWasd(isWasdMapped); }
+
+        public Task<bool> MapQe(bool isQeMapped) { return QuickMappingClient.MapQe(isQeMapped); }
     }
 
     public class QuickMappingVm
@@ -32,8 +36,20 @@ namespace Ixtelin.Synapse3.CommonVMs.QuickMapping
         public QuickMappingVm(QuickMappingOperator quickMappingOperator)
         {
             QuickMappingOperator = quickMappingOperator;
+            quickMappingOperator.QuickMappingClient.OnIsWasdMappingChanged += isMapped => IsWasdMapped = isMapped;
+            quickMappingOperator.QuickMappingClient.OnIsQeMappingChanged += isMapped => IsQeMapped = isMapped;
         }
 
         public QuickMappingOperator QuickMappingOperator { get; }
+
+        /// <summary>Whether WASD (QE) is mapped now: the view offers Unmap when true and Map when false.</summary>
+        public bool IsWasdMapped { get; private set; }
+
+        public bool IsQeMapped { get; private set; }
+
+        /// <summary>The view's Map/Unmap button: unmaps when mapped, maps otherwise.</summary>
+        public Task<bool> ToggleWasd() { return QuickMappingOperator.MapWasd(IsWasdMapped); }
+
+        public Task<bool> ToggleQe() { return QuickMappingOperator.MapQe(IsQeMapped); }
     }
 }

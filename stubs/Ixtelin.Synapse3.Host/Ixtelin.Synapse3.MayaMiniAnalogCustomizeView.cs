@@ -6,6 +6,21 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogCustomizeView
 {
     public class MayaMiniAnalogCustomizeView : UserControl, Ixtelin.Synapse3.Common.ICustomizeView
     {
+        /// <summary>The quick-mapping buttons: each maps its keys, or unmaps them when mapped, through the DataContext's QuickMappingVm.</summary>
+        public MayaMiniAnalogCustomizeView()
+        {
+            var wasd = new Button { Content = "Map/Unmap WASD" };
+            wasd.Click += (sender, e) => QuickMappingVm?.ToggleWasd();
+            var qe = new Button { Content = "Map/Unmap QE" };
+            qe.Click += (sender, e) => QuickMappingVm?.ToggleQe();
+            Content = new StackPanel { Orientation = Orientation.Horizontal, Children = { wasd, qe } };
+        }
+
+        private Ixtelin.Synapse3.CommonVMs.QuickMapping.QuickMappingVm QuickMappingVm
+        {
+            get { return (DataContext as Ixtelin.Synapse3.ViewModel.MayaMiniAnalogVM)?.QuickMappingVm; }
+        }
+
         public void AssignmentBinding() { }
 
         public void SetIsFromMacro(bool isFromMacro, object datacontext) { }
