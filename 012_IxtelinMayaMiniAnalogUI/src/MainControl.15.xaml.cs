@@ -135,9 +135,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
                             }
                             else
                             {
-                                // All other inputs are looked up by the trigger key of the current
-                                // slot.
-                                objButton = group.ButtonList.Where(v => v.ButtonKey == ButtonTriggerList[mappingIndex].TriggerKey).ToList();
+                                // All other inputs are keys, looked up by HID usage and page as
+                                // SaveNewAssignments matches them.
+                                objButton = group.ButtonList.Where(v => v.HID == mapping.HIDInput.ToString() && v.PageID == mapping.PageInput.ToString()).ToList();
                             }
 
                             // If no button in this group carries the key, the next group is tried.

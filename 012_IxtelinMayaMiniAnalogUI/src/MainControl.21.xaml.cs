@@ -51,7 +51,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// The press value and trigger key of each actuation level, by mapping index.
+        /// The press value of each actuation level, by mapping index: the level (1, 2) that
+        /// SaveNewAssignments writes to a key's actuation entries and LoadKeysStatus reads back.
         /// </summary>
         private readonly List<ButtonTrigger> ButtonTriggerList = new List<ButtonTrigger>
         {
@@ -62,7 +63,6 @@ namespace Ixtelin.MayaMiniAnalog.UI
         private class ButtonTrigger
         {
             public string ButtonTriggerPressValue { get; set; }
-            public string TriggerKey { get; set; }
         }
 
         /// <summary>

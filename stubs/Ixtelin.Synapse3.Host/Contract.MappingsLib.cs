@@ -184,7 +184,8 @@ namespace Contract.MappingsLib
         public bool IsDefault { get; set; }
         public uint Level { get; set; }
         public List<Mapping> ActuationMappingList { get; set; } = new List<Mapping>();
-        public int ActuationXValue { get; set; }
+        /// <summary>The actuation entry's level under the name the key-status reader uses.</summary>
+        public int ActuationXValue { get { return (int)Level; } set { Level = (uint)value; } }
         public bool CloneProperties { get; set; }
         public bool IsInitialized { get; set; }
         public HardwareKeyType DKMInput { get; set; }
