@@ -66,11 +66,13 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// The key selected in the button list, or null before any key is selected.
+        /// The key selected in the button list. Before any key is selected, and once the action
+        /// panel is closed, an empty key: its values are read (the language refresh rebuilds the
+        /// panels' default text from its DefaultValue) and it matches no key of the device.
         /// </summary>
         private ButtonModel GetButtonModel()
         {
-            return this.lastSelectedButtonModel;
+            return this.lastSelectedButtonModel ?? new ButtonModel();
         }
 
         private bool IsPrimaryIndex(int mappingIndex)
@@ -195,8 +197,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// Fills a macro panel from the stored macro name, as UpdateAssignmentUI does for the other
-        /// functions.
+        /// Fills a macro panel from the stored macro, as UpdateAssignmentUI does for the other
+        /// functions. The assignment is "name|playbackId|playbackOption|repeatCount", as
+        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone.
         /// </summary>
         private void UpdateMacroSettings(string assignment, int mappingIndex)
         {
@@ -210,7 +213,15 @@ namespace Ixtelin.MayaMiniAnalog.UI
             };
             if (assignment != string.Empty)
             {
-                objMacrosConfigrationModel.SelectedMacro = objMacrosConfigrationModel.AvailableMacros.FirstOrDefault(m => m.Name == assignment);
+                string[] macroDetails = assignment.Split('|');
+                objMacrosConfigrationModel.SelectedMacro = objMacrosConfigrationModel.AvailableMacros.FirstOrDefault(m => m.Name == macroDetails[0]);
+                if (macroDetails.Length > 3)
+                {
+                    int playbackId = Convert.ToInt32(macroDetails[1]);
+                    objMacrosConfigrationModel.SelectedPlybackOption = objMacrosConfigrationModel.PlaybackOptions.FirstOrDefault(o => o.Id == playbackId)
+                        ?? new PlaybackOptionDetails { Id = playbackId, Option = macroDetails[2] };
+                    objMacrosConfigrationModel.RepeatCount = Convert.ToUInt32(macroDetails[3]);
+                }
             }
             GetSetObjIBaseModel[mappingIndex] = getBaseModel(objMacrosConfigrationModel, mappingIndex);
             oldButtonActionBaseModel[mappingIndex] = objMacrosConfigrationModel.Copy() as IBaseModel;
@@ -348,6 +359,16 @@ namespace Ixtelin.MayaMiniAnalog.UI
             {
                 RzLogger.WriteLine("exception:" + ex);
             }
+        }
+
+        /// <summary>
+        /// The hypershift switch: its binding has set the profile's dual mode, so the keys are
+        /// reloaded for the layer now shown, as on every other change of the mappings.
+        /// </summary>
+        private void btnDualModeToggle_Click(object sender, RoutedEventArgs e)
+        {
+            this.LoadKeysStatus(this.objMayaMiniAnalogVM.SelectedProfile.IsDualMode);
+            this.m_MayaMiniAnalogCustomizeViewControl.AssignmentBinding();
         }
 
         #endregion

@@ -247,7 +247,7 @@ namespace Ixtelin.Synapse3.Model
 
     public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public PlaybackOptionDetails SelectedPlybackOption { get; set; }
+        public PlaybackOptionDetails SelectedPlybackOption { get; set; } = new PlaybackOptionDetails();
         public List<PlaybackOptionDetails> PlaybackOptions { get; set; } = new List<PlaybackOptionDetails>();
         public Contract.MacroLib.Macro SelectedMacro { get; set; }
         public List<Contract.MacroLib.Macro> AvailableMacros { get; set; } = new List<Contract.MacroLib.Macro>();
