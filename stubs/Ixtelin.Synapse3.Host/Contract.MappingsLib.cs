@@ -742,7 +742,8 @@ namespace Contract.MappingsLib
 
     public enum ControllerAssignmentType
     {
-        Invalid
+        /// <summary>No controller assignment chosen: ControllerAssignment.None.</summary>
+        Invalid = -1
     }
 
     public enum DPADAssignmentTypeEnum
@@ -825,9 +826,10 @@ namespace Contract.MappingsLib
         SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group
     }
 
+    /// <summary>Same values as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment (the part casts between them).</summary>
     public enum ControllerAssignment
     {
-        None,
+        None = -1,
         LeftTrigger,
         RightTrigger,
         ThumbDirectionAngle,

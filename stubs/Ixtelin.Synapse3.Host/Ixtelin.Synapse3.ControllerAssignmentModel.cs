@@ -1,6 +1,7 @@
 // Stand-in for the configurator host: the controller-assignment editor's model.
 namespace Ixtelin.Synapse3.ControllerAssignmentModel
 {
+    /// <summary>Same values as Contract.MappingsLib.ControllerAssignment (the part casts between them).</summary>
     public enum ControllerAssignment
     {
         None = -1,
@@ -13,7 +14,11 @@ namespace Ixtelin.Synapse3.ControllerAssignmentModel
         ThumbRightDirection,
         ThumbRightTilt,
         ThumbTiltAngle,
-        ThumbTiltMagnitude
+        ThumbTiltMagnitude,
+        ThumbLeftUp,
+        ThumbLeftDown,
+        ThumbLeftLeft,
+        ThumbLeftRight
     }
 
     public static class AnalogInputPointConverter

@@ -142,7 +142,7 @@ namespace Ixtelin.Synapse3.Model
 
     public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get; set; }
+        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get; set; } = Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None;
         public bool IsAnalogMode { get; set; }
         public Point Point1 { get; set; }
         public Point Point2 { get; set; }
