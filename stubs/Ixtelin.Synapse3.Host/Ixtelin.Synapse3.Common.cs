@@ -29,9 +29,11 @@ namespace Ixtelin.Synapse3.Common
 
         public bool IsFirstLoad { get; set; }
 
-        public bool IsHypershiftFirstLoad { get; set; }
+        /// <summary>True until the hypershift first-load pop-up has been dismissed.</summary>
+        public bool IsHypershiftFirstLoad { get; set; } = true;
 
-        public bool IsHybridStorageFirstLoad { get; set; }
+        /// <summary>True until the hybrid-storage first-load pop-up has been dismissed.</summary>
+        public bool IsHybridStorageFirstLoad { get; set; } = true;
 
         public bool IsBasicMode { get; set; }
 
