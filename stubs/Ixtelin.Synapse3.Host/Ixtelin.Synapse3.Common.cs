@@ -501,7 +501,8 @@ namespace Ixtelin.Synapse3.Common
 
     public enum InterDevice_ProfileNavigationAssignment
     {
-        None,
+        /// <summary>No action chosen; the part also tests it as -1.</summary>
+        None = -1,
         Default,
         Assignment_DeviceSpecificKeyMap,
         Assignment_DeviceSpecificProfile,

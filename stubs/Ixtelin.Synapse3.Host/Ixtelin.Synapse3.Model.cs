@@ -262,7 +262,7 @@ namespace Ixtelin.Synapse3.Model
 
     public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; } = InterDevice_ProfileNavigationAssignment.None;
         public List<Contract.Common.Profile> AllProfiles { get; set; } = new List<Contract.Common.Profile>();
         public Contract.Common.Profile SelectedProfile { get; set; }
         public List<Contract.LightingEffectsLib.LightingEffects> LightPacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
