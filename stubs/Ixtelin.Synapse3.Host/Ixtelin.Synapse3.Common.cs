@@ -282,13 +282,27 @@ namespace Ixtelin.Synapse3.Common
 
     public enum DisableAssignmentType { Disable, JOYSTICK }
 
+    /// <summary>
+    /// The kind of a key's assignment. The members part 012 writes carry the name of the function
+    /// they stand for, which its panels are chosen by (the Function_* resources, compared ignoring case).
+    /// </summary>
     public enum AssignmentType
     {
-        DefaultAssignment, Disable, IxtelinHyperShift, KeyboardFunction, LanchProgram, Macro, MouseAssignment, Multimedia,
-        Profile, Sensitivity, Windows8Charms, WindowsShortcut, ControllerAnalog, ControllerAssignment, Default,
-        GenericProfileFunction, HyperShift, HypershiftModel, InterDevice, JOYSTICK, Joystick, JoystickAnalog, Keyboard, Launch,
-        LaunchPrograms, LightingBrightness, Mouse, MouseFunction, ProfileLighting, ProfileNavigation, SwitchLighting,
-        TextFunction, TextKeyMapping, WindowsShortcuts
+        DefaultAssignment, [StringValue("DISABLE")] Disable, IxtelinHyperShift, KeyboardFunction, LanchProgram,
+        [StringValue("MACRO")] Macro, MouseAssignment, [StringValue("MULTIMEDIA")] Multimedia, Profile,
+        [StringValue("SENSITIVITY")] Sensitivity, [StringValue("WINDOWS 8 CHARMS")] Windows8Charms,
+        [StringValue("WINDOWS SHORTCUTS")] WindowsShortcut, [StringValue("CONTROLLER (ANALOG)")] ControllerAnalog,
+        [StringValue("CONTROLLER (ANALOG)")] ControllerAssignment, [StringValue("DEFAULT")] Default,
+        [StringValue("SWITCH PROFILE")] GenericProfileFunction, [StringValue("IXTELIN HYPERSHIFT")] HyperShift,
+        [StringValue("IXTELIN HYPERSHIFT")] HypershiftModel, [StringValue("INTER-DEVICE")] InterDevice,
+        [StringValue("JOYSTICK (ANALOG)")] JOYSTICK, [StringValue("JOYSTICK (ANALOG)")] Joystick,
+        [StringValue("JOYSTICK (ANALOG)")] JoystickAnalog, [StringValue("KEYBOARD FUNCTION")] Keyboard,
+        [StringValue("LAUNCH PROGRAM")] Launch, [StringValue("LAUNCH PROGRAM")] LaunchPrograms,
+        [StringValue("DEVICE BRIGHTNESS")] LightingBrightness, [StringValue("MOUSE FUNCTION")] Mouse,
+        [StringValue("MOUSE FUNCTION")] MouseFunction, [StringValue("SWITCH LIGHTING")] ProfileLighting,
+        [StringValue("SWITCH PROFILE")] ProfileNavigation, [StringValue("SWITCH LIGHTING")] SwitchLighting,
+        [StringValue("TEXT FUNCTION")] TextFunction, [StringValue("TEXT FUNCTION")] TextKeyMapping,
+        [StringValue("WINDOWS SHORTCUTS")] WindowsShortcuts
     }
 
     public enum SensitivityAssignmentType
