@@ -1,13 +1,30 @@
 using System;
+using System.ComponentModel;
+using System.Windows.Input;
 
 namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
 {
     /// <summary>
     /// The tutorial window's DataContext: hands the window the tutorial content that
-    /// TutorialContentLoader holds.
+    /// TutorialContentLoader holds, one page at a time, and the page moves of its back and next
+    /// buttons. PropertyChanged (woven by PropertyChanged.Fody) reports a new TutorialIndex and
+    /// TutorialContent, which reads it.
     /// </summary>
-    public class TutorialVm
+    public class TutorialVm : INotifyPropertyChanged
     {
+        /// <summary>
+        /// The loader's pages: 0, 1 and 2.
+        /// </summary>
+        private const int PageCount = 3;
+
+        public TutorialVm()
+        {
+            BackCommand = new PageCommand(this, -1);
+            NextCommand = new PageCommand(this, 1);
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
         /// <summary>
         /// Which of the loader's pages (0, 1 or 2) the window shows; the first one by default.
         /// </summary>
@@ -16,6 +33,48 @@ namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
         public Object TutorialContent
         {
             get { return TutorialContentLoader.GetTutorialContent(TutorialIndex); }
+        }
+
+        /// <summary>
+        /// The window's btnBack: the page before.
+        /// </summary>
+        public ICommand BackCommand { get; }
+
+        /// <summary>
+        /// The window's btnNextDetail: the page after.
+        /// </summary>
+        public ICommand NextCommand { get; }
+
+        /// <summary>
+        /// Moves the tutorial by a number of pages; offered only while that page exists.
+        /// </summary>
+        private class PageCommand : ICommand
+        {
+            private readonly TutorialVm _tutorialVm;
+            private readonly int _step;
+
+            public PageCommand(TutorialVm tutorialVm, int step)
+            {
+                _tutorialVm = tutorialVm;
+                _step = step;
+            }
+
+            public event EventHandler CanExecuteChanged
+            {
+                add { CommandManager.RequerySuggested += value; }
+                remove { CommandManager.RequerySuggested -= value; }
+            }
+
+            public bool CanExecute(object parameter)
+            {
+                int index = _tutorialVm.TutorialIndex + _step;
+                return index >= 0 && index < PageCount;
+            }
+
+            public void Execute(object parameter)
+            {
+                _tutorialVm.TutorialIndex += _step;
+            }
         }
     }
 }
