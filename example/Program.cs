@@ -105,12 +105,18 @@ namespace Example
         /// <summary>
         /// The macro-mode start ("NNN macro" on the command line): the host's macro editor creates
         /// the plug-in through its (string forMacro) constructor, which loads the key data on its
-        /// own, and takes its content without starting it.
+        /// own and builds no view of its own, and hosts the plug-in's customize view, opened as the
+        /// macro editor's, over the plug-in's view model.
         /// </summary>
         private static UIElement StartMacroPlugin(PluginBase plugin, PluginModel model)
         {
             plugin.GetSetPluginModel = model;
-            return plugin.GetUiContent();
+            object viewModel = plugin.GetUiContent().DataContext;
+            ICustomizeView view = plugin.GetCustomizeView();
+            view.SetDataContext(viewModel);
+            view.SetIsFromMacro(true, viewModel);
+            view.SetMacroName("Macro 1");
+            return view.GetUserContrl();
         }
 
         /// <summary>
