@@ -18,12 +18,6 @@ namespace Ixtelin.Tests
         }
 
         [Fact]
-        public void Layout7HasNoOverrideForOtherKeys()
-        {
-            Assert.Null(DifferentKeysPerLayoutGetter.GetDifferentKeysPerLayout(7, "Key_Q").GetButtonAssignment);
-        }
-
-        [Fact]
         public void OtherLayoutsHaveNoOverrides()
         {
             Assert.Null(DifferentKeysPerLayoutGetter.GetDifferentKeysPerLayout(0, "ESC"));

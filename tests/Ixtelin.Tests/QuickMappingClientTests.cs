@@ -30,8 +30,8 @@ namespace Ixtelin.Tests
             return JsonConvert.DeserializeObject<QuickMapping>(File.ReadAllText(filePath));
         }
 
-        /// <summary>A key as the device holds it: two actuation levels, each with the given group.</summary>
-        private static Mapping DeviceKey(ButtonModel key, MappingGroup group)
+        /// <summary>A key as the device holds it on one layer: two actuation levels, each with the given group.</summary>
+        private static Mapping DeviceKey(ButtonModel key, MappingGroup group, bool isHyperShift = false)
         {
             var keyInput = new KeyInput { HID_Id = Convert.ToUInt16(key.HID), HID_Page = Convert.ToUInt16(key.PageID) };
             return new Mapping
@@ -39,10 +39,11 @@ namespace Ixtelin.Tests
                 KeyInputAnalog = keyInput,
                 MappingGroup = group,
                 IsDefault = true,
+                IsHyperShift = isHyperShift,
                 ActuationMappingList = new List<Mapping>
                 {
-                    new Mapping { KeyInputAnalog = keyInput, MappingGroup = group, Level = 1, IsDefault = true },
-                    new Mapping { KeyInputAnalog = keyInput, MappingGroup = group, Level = 2, IsDefault = true }
+                    new Mapping { KeyInputAnalog = keyInput, MappingGroup = group, Level = 1, IsDefault = true, IsHyperShift = isHyperShift },
+                    new Mapping { KeyInputAnalog = keyInput, MappingGroup = group, Level = 2, IsDefault = true, IsHyperShift = isHyperShift }
                 }
             };
         }
@@ -99,7 +100,8 @@ namespace Ixtelin.Tests
                 Assert.False(level.IsDefault);
                 Assert.True(level.ControllerGroup.AnalogMode.IsAnalog);
                 Assert.Equal(AssignmentOf(key), level.ControllerGroup.ControllerAssignment);
-                Assert.Equal(4, level.ControllerGroup.AnalogSensitivityList.Count);
+                Assert.Equal(AnalogSensitivityType.DEFAULT, level.ControllerGroup.AnalogSensitivityType);
+                Assert.Equal(new[] { (0, 0), (87, 86), (177, 176), (255, 255) }, level.ControllerGroup.AnalogSensitivityList.Select(p => (p.x, p.y)));
             }
             // The device's own mappings are copied, not changed.
             Assert.All(mappingClient.DeviceMappings.MappingList, m => Assert.Equal(MappingGroup.Key, m.ActuationMappingList[0].MappingGroup));
@@ -126,6 +128,7 @@ namespace Ixtelin.Tests
                 var level = Assert.Single(SentFor(mappingClient, key).ActuationMappingList);
                 Assert.Equal(MappingGroup.Key, level.MappingGroup);
                 Assert.True(level.IsDefault);
+                Assert.Equal(1u, level.Level);
                 // A copy: the shared defaults are left as they were.
                 Assert.DoesNotContain(defaults.MappingList, d => d.ActuationMappingList.Contains(level));
             }
@@ -172,6 +175,86 @@ namespace Ixtelin.Tests
                 Assert.Equal(MappingGroup.Key, level.MappingGroup);
                 Assert.True(level.IsDefault);
             }
+        }
+
+        [Fact]
+        public async Task MapsAndUnmapsWasdOnTheHypershiftLayerInDualMode()
+        {
+            var quickMapping = LoadQuickMappingList();
+            var wasd = quickMapping.WasdList;
+            // Each key holds a normal-layer entry and, after it, a hypershift entry with a mouse function.
+            var normalLayer = wasd.Select(k => DeviceKey(k, MappingGroup.Key)).ToList();
+            var mappingClient = new FakeMappingClient
+            {
+                DeviceMappings = new Mappings { MappingList = normalLayer.Concat(wasd.Select(k => DeviceKey(k, MappingGroup.Mouse, true))).ToList() }
+            };
+            var client = new QuickMappingClient(quickMapping, mappingClient, PanelCount, Defaults(wasd));
+            var isWasdMapped = new List<bool>();
+            client.OnIsWasdMappingChanged += isWasdMapped.Add;
+            // MainControl answers with the selected profile's dual mode: on here.
+            client.OnWasdMappingStarted += () => true;
+
+            Assert.True(await client.MapWasd(false));
+
+            Assert.Equal(4, mappingClient.SetCalls.Count);
+            foreach (var key in wasd)
+            {
+                var sent = SentFor(mappingClient, key);
+                // Built on the key's hypershift entry and sent for the hypershift layer.
+                Assert.Equal(MappingGroup.Mouse, sent.MappingGroup);
+                Assert.True(sent.IsHyperShift);
+                var level = Assert.Single(sent.ActuationMappingList);
+                Assert.True(level.IsHyperShift);
+                Assert.Equal(MappingGroup.AnalogMode, level.MappingGroup);
+                Assert.Equal(AssignmentOf(key), level.ControllerGroup.ControllerAssignment);
+            }
+
+            // Only the hypershift layer counts: mapped there, while the normal layer holds no analog mapping.
+            var mappedOnDevice = new Mappings { MappingList = normalLayer.Concat(wasd.Select(k => SentFor(mappingClient, k))).ToList() };
+            client.SetQuickMapping(mappedOnDevice);
+            Assert.Equal(new[] { true }, isWasdMapped);
+
+            // Unmap: the hypershift layer gets the defaults back.
+            mappingClient.DeviceMappings = mappedOnDevice;
+            mappingClient.SetCalls.Clear();
+            Assert.True(await client.MapWasd(true));
+
+            foreach (var key in wasd)
+            {
+                var sent = SentFor(mappingClient, key);
+                Assert.True(sent.IsHyperShift);
+                var level = Assert.Single(sent.ActuationMappingList);
+                Assert.True(level.IsDefault);
+                Assert.True(level.IsHyperShift);
+                Assert.Equal(1u, level.Level);
+            }
+        }
+
+        [Fact]
+        public async Task MapsQeToTheTriggers()
+        {
+            var quickMapping = LoadQuickMappingList();
+            var qe = quickMapping.QeList;
+            var mappingClient = new FakeMappingClient
+            {
+                DeviceMappings = new Mappings { MappingList = qe.Select(k => DeviceKey(k, MappingGroup.Key)).ToList() }
+            };
+            var client = new QuickMappingClient(quickMapping, mappingClient, PanelCount, Defaults(qe));
+            var isQeMapped = new List<bool>();
+            client.OnIsQeMappingChanged += isQeMapped.Add;
+            client.OnWasdMappingStarted += () => false;
+
+            Assert.True(await client.MapQe(false));
+
+            Assert.Equal(2, mappingClient.SetCalls.Count);
+            var levelQ = Assert.Single(SentFor(mappingClient, qe.Single(k => k.ButtonKey == "Key_Q")).ActuationMappingList);
+            var levelE = Assert.Single(SentFor(mappingClient, qe.Single(k => k.ButtonKey == "Key_E")).ActuationMappingList);
+            Assert.Equal(ControllerAssignment.LeftTrigger, levelQ.ControllerGroup.ControllerAssignment);
+            Assert.Equal(ControllerAssignment.RightTrigger, levelE.ControllerGroup.ControllerAssignment);
+            Assert.All(new[] { levelQ, levelE }, level => Assert.Equal(MappingGroup.AnalogMode, level.MappingGroup));
+
+            client.SetQuickMapping(new Mappings { MappingList = qe.Select(k => SentFor(mappingClient, k)).ToList() });
+            Assert.Equal(new[] { true }, isQeMapped);
         }
     }
 }
