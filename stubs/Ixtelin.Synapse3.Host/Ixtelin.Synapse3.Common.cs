@@ -185,9 +185,44 @@ namespace Ixtelin.Synapse3.Common
             return FindElementByName<FrameworkElement>(parent, name);
         }
 
-        public static void UpdateMappedKeyStyle(Border key, bool isDualMode, bool isMapped, bool isFocused, bool isDisabled, bool isDisableAltF4, bool isDisableAltTab, bool isInterDeviceNotConnected) { }
+        /// <summary>
+        /// Colours a key from its state, starting from its style's look: red when disabled; otherwise filled
+        /// when mapped and outlined when focused, orange in dual mode and green outside it. A null key is skipped.
+        /// </summary>
+        public static void UpdateMappedKeyStyle(Border key, bool isDualMode, bool isMapped, bool isFocused, bool isDisabled, bool isDisableAltF4, bool isDisableAltTab, bool isInterDeviceNotConnected)
+        {
+            if (key == null) return;
+            key.ClearValue(Border.BackgroundProperty);
+            key.ClearValue(Border.BorderBrushProperty);
+            Brush fill = MappedKeyFill(isDualMode, isMapped, isDisabled), outline = MappedKeyOutline(isDualMode, isFocused, isDisabled);
+            if (fill != null) key.Background = fill;
+            if (outline != null) key.BorderBrush = outline;
+        }
 
-        public static void UpdateMappedKeyStyleForEUEnterKey(Path key, bool isDualMode, bool isMapped, bool isFocused, bool isDisabled, bool isDisableAltF4, bool isDisableAltTab, bool isInterDeviceNotConnected) { }
+        /// <summary>Colours the Enter key, drawn as a Path, as <see cref="UpdateMappedKeyStyle"/> colours the other keys.</summary>
+        public static void UpdateMappedKeyStyleForEUEnterKey(Path key, bool isDualMode, bool isMapped, bool isFocused, bool isDisabled, bool isDisableAltF4, bool isDisableAltTab, bool isInterDeviceNotConnected)
+        {
+            if (key == null) return;
+            key.ClearValue(Shape.FillProperty);
+            key.ClearValue(Shape.StrokeProperty);
+            Brush fill = MappedKeyFill(isDualMode, isMapped, isDisabled), outline = MappedKeyOutline(isDualMode, isFocused, isDisabled);
+            if (fill != null) key.Fill = fill;
+            if (outline != null) key.Stroke = outline;
+        }
+
+        private static Brush MappedKeyFill(bool isDualMode, bool isMapped, bool isDisabled)
+        {
+            if (isDisabled) return (Brush)new BrushConverter().ConvertFromString("#8E0E0E");
+            if (isMapped) return (Brush)new BrushConverter().ConvertFromString(isDualMode ? "#e59400" : "#7F44D62C");
+            return null;
+        }
+
+        private static Brush MappedKeyOutline(bool isDualMode, bool isFocused, bool isDisabled)
+        {
+            if (isDisabled) return (Brush)new BrushConverter().ConvertFromString("#8E0E0E");
+            if (isFocused) return (Brush)new BrushConverter().ConvertFromString(isDualMode ? "#e59400" : "#FF44D62C");
+            return null;
+        }
 
         /// <summary>Shows or hides the host's button assignment panel.</summary>
         public static void ShowHideButtonMapping(FrameworkElement panel, bool show, bool isButtonListVisible, bool isButtonActionVisible, object caller, int width = 0)
