@@ -108,7 +108,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                             if (objMapping.DKMInput.ToString() == HardwareKeyType.Dial_Clockwise.GetStringValue() || objMapping.DKMInput.ToString() == HardwareKeyType.Dial_CounterClockwise.GetStringValue())
                                 continue;
                             // Joystick and mouse inputs are found by their fixed ButtonKey rather
-                            // than by the slot's trigger key.
+                            // than by HID usage and page.
                             if (objMapping.DKMInput.ToString() == HardwareKeyType.Joystick_Option_A.GetStringValue())
                             {
                                 objButton = group.ButtonList.Where(j => j.ButtonKey == "Joystick_Option_A").ToList();

@@ -516,9 +516,7 @@ namespace Ixtelin.MayaMiniAnalog.UI {
         private void TabItem_MouseEnter(object sender, MouseEventArgs e)
         {
             Label objLbl = (Label)sender;
-            // The control is looked up by the label's content text, unlike the press and leave
-            // handlers, which use the label's name.
-            var objTemp = (Control)this.tbPluginSubMenu.FindName(objLbl.Content.ToString());
+            var objTemp = (Control)this.tbPluginSubMenu.FindName(objLbl.Name.ToString());
             if (objTemp != null)
             {
                 objTemp.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));

@@ -88,11 +88,6 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
                 UtilityFunctions.FindElementByName<Grid>(Application.Current.MainWindow, "bottomProductCover").Margin = new System.Windows.Thickness(0, 0, 0, 0);
 
-                GamingModeControl.UpdateDisableKeys += GamingModeControl_UpdateDisableKeys;
-
-                custProfile.ReloadProfiles += ReloadProfiles;
-                custProfile.InvokeProfileActions += CustProfile_InvokeProfileActions;
-
                 UtilityFunctions.ThemeChange += UtilityFunctions_ThemeChange;
                 // The busy animation is shown after the background worker starts and stays until
                 // that work finishes.

@@ -13,6 +13,7 @@ using Ixtelin.Synapse3.ButtonAssignment;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.CommonControls.MacroRecorder;
 using Ixtelin.Synapse3.CommonVMs.Customize;
+using Ixtelin.Synapse3.DynamicTabMenuControl;
 using Ixtelin.Synapse3.Logging;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.SaveRemappedButton;
@@ -21,8 +22,7 @@ using Ixtelin.Synapse3.ViewModel;
 namespace Ixtelin.MayaMiniAnalog.UI
 {
     /// <summary>
-    /// Interaction logic for MainControl.xaml: the members the other pieces call that no piece
-    /// declares.
+    /// Interaction logic for MainControl.xaml
     /// </summary>
     public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro
     {
@@ -155,24 +155,17 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
         private void configureMacros_Click(int mappingIndex)
         {
-            UtilityFunctions.LoadModule("MACROS");
+            ((TabMenuVM)(Window.GetWindow(this).FindName("MainTabMenu") as TabMenu).DataContext).CurentPlugin = new PluginModel { Name = Application.Current.TryFindResource(Constants.IXTELIN_MACRO_MODULE).ToString().ToUpper(), PluginCode = Constants.IXTELIN_MACRO_MODULE, Type = UtilityFunctions.pluginListDictionary.Where(p => p.Value == 21).Select(p => p.Key).FirstOrDefault() };
         }
 
         private void configureLightpacs_Click(int mappingIndex)
         {
-            UtilityFunctions.LoadModule("LIGHTING");
+            ((TabMenuVM)(Window.GetWindow(this).FindName("MainTabMenu") as TabMenu).DataContext).CurentPlugin = new PluginModel { Name = Application.Current.TryFindResource(Constants.IXTELIN_CHROMA_MODULE).ToString().ToUpper(), PluginCode = Constants.IXTELIN_CHROMA_MODULE, Type = UtilityFunctions.pluginListDictionary.Where(p => p.Value == 21).Select(p => p.Key).FirstOrDefault() };
         }
 
         private void launchCharacterMap_Click(int mappingIndex)
         {
-            try
-            {
-                Process.Start("charmap.exe");
-            }
-            catch (Exception ex)
-            {
-                RzLogger.WriteLogs("Character map could not be started: " + ex.Message);
-            }
+            Process.Start("charmap.exe");
         }
 
         /// <summary>
@@ -314,7 +307,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
         {
             // The tab grid follows the main panel's height less 48 units, as on load. The macro-mode
             // control subscribes too but builds no view, so it has no grid to size.
-            if (TabMainGrid != null && MainPanel.ActualHeight > 48)
+            if (TabMainGrid != null)
             {
                 TabMainGrid.Height = MainPanel.ActualHeight - 48;
             }
@@ -339,12 +332,12 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     {
                         ApplicationSetting._instance.ActiveProfile = profile;
                         objCurrentSelectedProfile = profile;
-                        objMayaMiniAnalogVM.SetMemoryIconColor(profile);
                         if (((TabItem)this.tbPluginSubMenu.SelectedItem)?.Name == "tabLighting")
                         {
-                            this.BrightnessControl.OnLoad();
-                            this.LightingControl.OnLoad();
-                            this.LightingEffects.OnLoad();
+                            if (!this.workerLighting.IsBusy)
+                            {
+                                this.workerLighting.RunWorkerAsync();
+                            }
                             this.bCustomizeTab = true;
                         }
                         else
@@ -412,7 +405,6 @@ namespace Ixtelin.MayaMiniAnalog.UI
         /// </summary>
         private void ShowOBMErrorTooltip(int index)
         {
-            RzLogger.WriteLogs("On-board memory slot " + (index + 1) + " could not be saved");
             UpdateOBMErrorTooltip();
         }
 
@@ -429,7 +421,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 return;
             }
             this.customizeTabErrorIcon.ToolTip = string.Join(Environment.NewLine,
-                UtilityFunctions.OBMErrorsInfoList.Distinct().OrderBy(i => i).Select(i => "On-board memory slot " + (i + 1) + " could not be saved"));
+                UtilityFunctions.OBMErrorsInfoList.Distinct().OrderBy(i => i).Select(i => string.Format(Application.Current.TryFindResource("OBMSlotSaveFailed").ToString(), i + 1)));
             this.customizeTabErrorIcon.Visibility = Visibility.Visible;
         }
 

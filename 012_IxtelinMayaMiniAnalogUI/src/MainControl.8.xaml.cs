@@ -1,4 +1,3 @@
-using PropertyChanged;
 using Ixtelin.MayaMiniAnalog.UI.BinderControls;
 using Ixtelin.MayaMiniAnalog.UI.Common;
 using Ixtelin.Synapse3.ButtonAssignmentBaseModel;

@@ -219,9 +219,6 @@ namespace Ixtelin.Synapse3.Common
 
         public static bool IsNotNull(this object value) { return value != null; }
 
-        /// <summary>Opens another module of the configurator (macros, lighting).</summary>
-        public static void LoadModule(string moduleName) { }
-
         public static double ConvertToUIActuationPoints(double value) { return value; }
 
         public static uint ConvertFromUIActuationPoints(double value) { return (uint)value; }
@@ -413,9 +410,12 @@ namespace Ixtelin.Synapse3.Common
 
     public class ProfileControllerClient : IDisposable
     {
-        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile>(); }
+        /// <summary>The device's default profile: its one profile, and the active one.</summary>
+        private static readonly Contract.Common.Profile DefaultProfile = new Contract.Common.Profile { Name = "Default", ProfileId = Guid.NewGuid() };
 
-        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return new Contract.Common.Profile(); }
+        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile> { DefaultProfile }; }
+
+        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return DefaultProfile; }
 
         public bool Set(Contract.Common.Profile profile) { return true; }
 

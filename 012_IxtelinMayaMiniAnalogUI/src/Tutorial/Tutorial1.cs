@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
 {
     /// <summary>
-    /// Tutorial page 1 (a blank placeholder: its content is not in the repository).
+    /// Tutorial page 1.
     /// </summary>
     public class Tutorial1 : UserControl
     {

@@ -7,8 +7,7 @@ namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
     /// <summary>
     /// The tutorial window's DataContext: hands the window the tutorial content that
     /// TutorialContentLoader holds, one page at a time, and the page moves of its back and next
-    /// buttons. PropertyChanged (woven by PropertyChanged.Fody) reports a new TutorialIndex and
-    /// TutorialContent, which reads it.
+    /// buttons. A new TutorialIndex is reported for itself and for TutorialContent, which reads it.
     /// </summary>
     public class TutorialVm : INotifyPropertyChanged
     {
@@ -16,6 +15,8 @@ namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
         /// The loader's pages: 0, 1 and 2.
         /// </summary>
         private const int PageCount = 3;
+
+        private int tutorialIndex;
 
         public TutorialVm()
         {
@@ -28,7 +29,16 @@ namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
         /// <summary>
         /// Which of the loader's pages (0, 1 or 2) the window shows; the first one by default.
         /// </summary>
-        public int TutorialIndex { get; set; }
+        public int TutorialIndex
+        {
+            get { return tutorialIndex; }
+            set
+            {
+                tutorialIndex = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(TutorialIndex)));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(TutorialContent)));
+            }
+        }
 
         public Object TutorialContent
         {
