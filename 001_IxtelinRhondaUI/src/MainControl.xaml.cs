@@ -305,7 +305,7 @@ namespace Ixtelin.Rhonda.UI
                 UserNavigationModel objUserNavigationModel = new UserNavigationModel
                 {
                     MenuItem = UtilityFunctions.pluginListDictionary.Where(p => p.Value == 1).Select(p => p.Key).FirstOrDefault(),
-                    SubMenuItem = tabselected.Header.ToString(),
+                    SubMenuItem = ((Label)tabselected.Header).Content.ToString(),
                     SubMenuItemIndex = this.tbPluginSubMenu.SelectedIndex,
                     IsCurrent = true,
                     DeviceName = PluginModelObject.Name

@@ -135,6 +135,7 @@ namespace Ixtelin.Kitty.UI
             objKittyVM = new Synapse3.KittyViewModel.KittyViewModel(SynchronizationContext.Current);
             objKittyVM.StartApplicationInstallationCheck();
             DataContext = objKittyVM;
+            SetKittySurroundImage();
             dec = DeviceEventsClient.getInstance();
             dec.OnProfileChanged += Dec_OnProfileChanged;
             dec.OnEventResetOnboardMemChanged += Dec_OnEventResetOnboardMemChanged;

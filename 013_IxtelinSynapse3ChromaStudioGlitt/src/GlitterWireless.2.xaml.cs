@@ -170,7 +170,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             // the bottom strip's width.
             backgroundPath.Width = bottomStrip.Width + LED_WIDTH;
 
-            if (leftStrip.Height >= rightStrip.Height)
+            if (leftStrip.Height > rightStrip.Height)
             {
                 backgroundPath.Height = leftStrip.Height;
             }
@@ -526,7 +526,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 
             backgroundPath.Width = bottomStrip.Width + LED_WIDTH;
 
-            if (leftStrip.Height >= rightStrip.Height)
+            if (leftStrip.Height > rightStrip.Height)
             {
                 backgroundPath.Height = leftStrip.Height;
             }

@@ -245,12 +245,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 		}
 
 		/// <summary>
-		/// Draws the fan as a ring of LEDs in a square canvas, one for each entry of fanLEDs,
-		/// clockwise from the top. Each LED is a fill path, which effects and the preview colour,
-		/// under a transparent LED path used for selection; both carry the LED's row, column and
-		/// tag. The first-LED canvas, with the strip number and the rotate button, sits in the
-		/// middle. The ring's canvas marks itself as the parent canvas, so its LEDs are measured
-		/// from its own corner, which is the control's.
+		/// Replaces the strips with the fan: a ring of LEDs, one per entry of fanLEDs clockwise from
+		/// the top, each a fill path that shows its colour under a transparent path that takes the
+		/// selection, around the first-LED canvas with the rotate button.
 		/// </summary>
 		private void AddFanRing(List<Tuple<int, int>> fanLEDs)
 		{
@@ -480,42 +477,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 				y = top + Canvas.GetTop(child);
 				x = left + Canvas.GetLeft(child);
 
-				// At 0 and 180 degrees the strip runs horizontally, so only x needs the panel
-				// offset; at other angles only y does.
-				if (this.rotatedAngle == 0 || this.rotatedAngle == 180)
-				{
-					if (!Convert.ToBoolean((child.Parent as Canvas).GetValue(LED.IsParentCanvas)))
-					{
-						Point pt1 = (child.Parent as Canvas).TransformToAncestor((child.Parent as Canvas).Parent as WrapPanel).Transform(new Point(0, 0));
-						// In right-to-left flow the offset is measured from the far edge of the
-						// panel, after adding the position of the panel's parent canvas.
-						if (((child.Parent as Canvas).Parent as WrapPanel).FlowDirection == FlowDirection.RightToLeft)
-						{
-							x += Canvas.GetLeft(((child.Parent as Canvas).Parent as WrapPanel).Parent as Canvas) + (((child.Parent as Canvas).Parent as WrapPanel).ActualWidth - pt1.X - child.Width);
-						}
-						else
-						{
-							x += pt1.X;
-						}
-					}
-
-				}
-				else
-				{
-					if (!Convert.ToBoolean((child.Parent as Canvas).GetValue(LED.IsParentCanvas)))
-					{
-						Point pt1 = (child.Parent as Canvas).TransformToAncestor((child.Parent as Canvas).Parent as WrapPanel).Transform(new Point(0, 0));
-						if (((child.Parent as Canvas).Parent as WrapPanel).FlowDirection == FlowDirection.RightToLeft)
-						{
-							y += Canvas.GetTop(((child.Parent as Canvas).Parent as WrapPanel).Parent as Canvas) + (((child.Parent as Canvas).Parent as WrapPanel).ActualHeight - pt1.Y - child.Height);
-						}
-						else
-						{
-							y += pt1.Y;
-						}
-					}
-
-				}
+				GetLeftAndTopForLEDInCanvas(child, ref x, ref y);
 				Rect childRect = new Rect(x, y, child.Width, child.Height);
 				// Returns the first light that overlaps the area, so with overlapping lights the
 				// hit depends on visual tree order.

@@ -382,9 +382,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             var stackPanelBottom = AddBottomStrip_180(ref firstStripTotalLED, ref secondStripTotalLED, ref thirdStripTotalLED);
             var stackPanelRight = AddRightStrip_180(ref firstStripTotalLED, ref secondStripTotalLED, ref thirdStripTotalLED);
             double width = stackPanelLeft.Width;
-            // One LED_WIDTH is added only when the right panel is the wider one. Otherwise the
+            // One LED_WIDTH is added when the right panel is at least as wide. Otherwise the
             // left panel's width is used as is.
-            if (stackPanelLeft.Width < stackPanelRight.Width)
+            if (stackPanelLeft.Width <= stackPanelRight.Width)
             {
                 width = stackPanelRight.Width + LED_WIDTH;
             }
@@ -414,7 +414,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             var stackPanelBottom = AddBottomStrip_180(ref firstStripTotalLED, ref secondStripTotalLED, ref thirdStripTotalLED);
             var stackPanelRight = AddRightStrip_180(ref firstStripTotalLED, ref secondStripTotalLED, ref thirdStripTotalLED);
             double width = stackPanelLeft.Width;
-            if (stackPanelLeft.Width < stackPanelRight.Width)
+            if (stackPanelLeft.Width <= stackPanelRight.Width)
             {
                 width = stackPanelRight.Width + LED_WIDTH;
             }
@@ -446,9 +446,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             var stackPanelBottom = AddBottomStrip_270(ref firstStripTotalLED, ref secondStripTotalLED, ref thirdStripTotalLED);
             var stackPanelRight = AddRightStrip_270(ref firstStripTotalLED, ref secondStripTotalLED, ref thirdStripTotalLED);
             double width = stackPanelBottom.Width + 40;
-            // When the right panel is taller it gets an extra 40-pixel cap. The left panel's
-            // height is used without one.
-            double height = stackPanelLeft.Height < stackPanelRight.Height
+            // When the right panel is at least as tall it gets an extra 40-pixel cap. The left
+            // panel's height is used without one.
+            double height = stackPanelLeft.Height <= stackPanelRight.Height
                 ? stackPanelRight.Height + 40
                 : stackPanelLeft.Height;
             dummyCanvas.Children.Clear();

@@ -89,7 +89,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             double height = canvaBottom.Width + 40;
             // Only the right strip's height gets the 40 margin. With left 300 and right 200 the
             // width is 300; with right 320 it is 360.
-            double width = (canvasLstLeft.Height < canvasRight.Height) ? canvasRight.Height + 40 : canvasLstLeft.Height;
+            double width = (canvasLstLeft.Height <= canvasRight.Height) ? canvasRight.Height + 40 : canvasLstLeft.Height;
             dummyCanvas.Children.Clear();
             dummyCanvas.Children.Add(canvasLstLeft);
             dummyCanvas.Children.Add(canvaBottom);

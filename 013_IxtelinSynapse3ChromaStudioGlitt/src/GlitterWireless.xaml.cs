@@ -429,7 +429,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 			// The width is the wider of the left strip and the right strip plus one LED. The
 			// height is the bottom strip plus one LED.
 			backgroundPath.Width = leftStrip.Width;
-			if (leftStrip.Width<rightStrip.Width)
+			if (leftStrip.Width<=rightStrip.Width)
 			{
 				backgroundPath.Width = rightStrip.Width + LED_WIDTH;
 			}
@@ -494,7 +494,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 			WrapPanel topStrip = AddTopStrip_180(ref tagCounter, ref lastRowIndex, ref lastColIndex);
 
 			backgroundPath.Width = leftStrip.Width;
-			if (leftStrip.Width < rightStrip.Width)
+			if (leftStrip.Width <= rightStrip.Width)
 			{
 				backgroundPath.Width = rightStrip.Width + LED_WIDTH;
 			}

@@ -421,9 +421,14 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
                 if (path != null)
                 {
                     // rotatedAngle must be one of 0, 90, 180 or 270; any other value has no key in
-                    // offsets and the indexer throws. The list holds 12 entries per angle.
-                    path.SetValue(LED.Column, (int)offsets[rotatedAngle][index].X);
-                    path.SetValue(LED.Row, (int)offsets[rotatedAngle][index].Y);
+                    // offsets and the indexer throws. The list holds 12 entries per angle. The
+                    // fill path of the same tag takes the same cell, as the preview and the
+                    // effects find fills by cell.
+                    foreach (var cellPath in UtilityFunctions.FindVisualChildren<Path>(Product_Elsa).Where(c => (int)c.GetValue(LED.TagNumber) == (int)path.GetValue(LED.TagNumber)))
+                    {
+                        cellPath.SetValue(LED.Column, (int)offsets[rotatedAngle][index].X);
+                        cellPath.SetValue(LED.Row, (int)offsets[rotatedAngle][index].Y);
+                    }
                     index++;
                 }
             }

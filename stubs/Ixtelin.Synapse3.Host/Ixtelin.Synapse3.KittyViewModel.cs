@@ -37,6 +37,7 @@ namespace Ixtelin.Synapse3.KittyViewModel
 
         public void LanguageChanged() { }
 
-        public string GetKittyImageURL() { return string.Empty; }
+        /// <summary>The device picture: a blank placeholder here.</summary>
+        public string GetKittyImageURL() { return "pack://application:,,,/Ixtelin.Synapse3.Host;component/Images/Blank.png"; }
     }
 }
