@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Media;
 using Contract.Common;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
@@ -13,8 +14,9 @@ using Contract.LightingEffectsLib;
 namespace Example
 {
     /// <summary>
-    /// Does the host's part: creates the plug-in of the part whose number is given, hands it the
-    /// plug-in model, starts it and shows its content in a window holding "pluginContent".
+    /// Does the host's part: once the application runs, creates the plug-in of the part whose number
+    /// is given, hands it the plug-in model, starts it and shows its content in a window holding
+    /// "pluginContent" and the host's other elements that parts look up by name.
     /// </summary>
     public static class Program
     {
@@ -29,13 +31,45 @@ namespace Example
             });
 
             var window = new Window { Title = "Part " + part, Width = 1200, Height = 800 };
-            var pluginContent = new ContentControl();
+            window.SetResourceReference(Control.BackgroundProperty, "solidWindowBackground");
             NameScope.SetNameScope(window, new NameScope());
-            window.RegisterName("pluginContent", pluginContent);
-            window.RegisterName("MainTabMenu", new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenu { DataContext = new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenuVM() });
-            window.Content = pluginContent;
-            pluginContent.Content = Start(part);
-            app.Run(window);
+            var hostPanel = new StackPanel();
+            Hold(window, hostPanel, "MainTabMenu", new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenu { DataContext = new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenuVM() });
+            Hold(window, hostPanel, "cmbProfile", new ComboBox());
+            Hold(window, hostPanel, "txtEditProfile", new TextBox());
+            Hold(window, hostPanel, "lstButtonList", new ListBox());
+            var assignments = Hold(window, hostPanel, "pnlButtonAssignments", new StackPanel { Visibility = Visibility.Collapsed });
+            Hold(window, assignments, "ButtonAssignmentFunctions", new ListBox());
+            var shell = new DockPanel();
+            DockPanel.SetDock(hostPanel, Dock.Left);
+            shell.Children.Add(hostPanel);
+            DockPanel.SetDock(Hold(window, shell, "bottomProductCover", new Grid()), Dock.Bottom);
+            var pluginContent = Hold(window, shell, "pluginContent", new ContentControl());
+            var root = new Grid();
+            root.Children.Add(shell);
+            // Shown over the window while a part's tutorial window is active; a click on it closes that window.
+            Hold(window, root, "overlayBorder", new Border { Background = Brushes.Transparent, Visibility = Visibility.Hidden });
+            window.Content = root;
+
+            // The host creates plug-ins from its running UI thread: the workers a part starts report back on it.
+            app.Startup += (sender, e) =>
+            {
+                pluginContent.Content = Start(part);
+                window.Show();
+            };
+            app.Run();
+        }
+
+        /// <summary>
+        /// Holds one of the host's elements in the window under its name, where parts find it:
+        /// FindName looks in the window's name scope, FindElementByName in its logical tree.
+        /// </summary>
+        private static T Hold<T>(Window window, Panel panel, string name, T element) where T : FrameworkElement
+        {
+            element.Name = name;
+            window.RegisterName(name, element);
+            panel.Children.Add(element);
+            return element;
         }
 
         /// <summary>Creates and starts the part, as the host does, and returns its content.</summary>
@@ -48,7 +82,7 @@ namespace Example
                 case "002": return StartPlugin(new Ixtelin.Elsa.UI.DeviceUI(), model);
                 case "003": return StartPlugin(new Ixtelin.Chelsea.UI.RzChelseaUI(), model);
                 case "004": return StartPlugin(new Ixtelin.NoaT3.UI.RzNoaT3UI(), model);
-                case "005": return StartPlugin(Array.IndexOf(Environment.GetCommandLineArgs(), "macro") >= 0 ? new Ixtelin.Keyboard.UI.RzKeyboardUI("macro") : new Ixtelin.Keyboard.UI.RzKeyboardUI(), model);
+                case "005": return StartPlugin(Array.IndexOf(Environment.GetCommandLineArgs(), "macro") > 0 ? new Ixtelin.Keyboard.UI.RzKeyboardUI("macro") : new Ixtelin.Keyboard.UI.RzKeyboardUI(), model);
                 case "006": return StartPlugin(new Ixtelin.KrystalT2.UI.RzKrystalT2UI(), model);
                 case "007": return StartJamieChroma();
                 case "008": return StartMouse();
@@ -56,7 +90,7 @@ namespace Example
                 case "010": return StartPlugin(new Ixtelin.Device.UI.RzDeviceUI(), model);
                 case "011": return StartPlugin(new Ixtelin.Kitty.UI.RzKittyUI(), model);
                 case "012": return Array.IndexOf(Environment.GetCommandLineArgs(), "macro") > 0
-                        ? StartMacroPlugin(new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog("macro"), model)
+                        ? StartMayaMiniAnalogMacro(model)
                         : StartPlugin(new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog(), model);
                 case "013": return StartGlitterWireless(Environment.GetCommandLineArgs());
                 case "014": return StartElsa();
@@ -120,10 +154,23 @@ namespace Example
         }
 
         /// <summary>
+        /// Part 012 in the macro editor: the editor answers the plug-in's MacroDataLoaded by having
+        /// its MainControl load the key status (base layer) on the UI thread, for the customize view.
+        /// </summary>
+        private static UIElement StartMayaMiniAnalogMacro(PluginModel model)
+        {
+            var plugin = new Ixtelin.MayaMiniAnalog.UI.MayaMiniAnalog("macro");
+            var mainControl = (Ixtelin.MayaMiniAnalog.UI.MainControl)plugin.GetUiContent();
+            UtilityFunctions.MacroDataLoaded += () => mainControl.Dispatcher.Invoke(() => mainControl.LoadKeysStatus(false));
+            return StartMacroPlugin(plugin, model);
+        }
+
+        /// <summary>
         /// Starts a device's customize view as the host does: hands it the view model and a selected
-        /// profile holding the device's button groups, then binds the assignments once the view stands
-        /// in the window (it finds the host's panels there by name). With "macro" on the command line
-        /// the view opens as the macro editor's.
+        /// profile, which the view maps again as on the device's profile switch, then the button groups
+        /// of the profile it ends up with, and binds the assignments once the view stands in the window
+        /// (it finds the host's panels there by name). With "macro" on the command line the view opens
+        /// as the macro editor's.
         /// </summary>
         private static UIElement StartCustomizeView(IRzConfiguratorPlugin plugin, object viewModel, params ButtonGroup[] groups)
         {
@@ -135,6 +182,9 @@ namespace Example
             view.ClearProfileList();
             view.AddProfileInProfileList(profile, viewModel);
             view.SetSelectedProfile(profile, viewModel);
+            // The service reports the device's profile switch: the view maps the profile anew, and
+            // the groups handed over below belong to that mapped profile.
+            view.SetProfileOnProfileChangeMapping(profile.ProfileId, viewModel);
             view.SetIsDual(false, viewModel);
             view.SetIsFromMacro(forMacro, viewModel);
             if (forMacro)
@@ -142,12 +192,7 @@ namespace Example
             foreach (var group in groups)
                 ((ObservableCollection<ButtonGroup>)view.GetSetButtonGroup(viewModel)).Add(group);
             plugin.OnPluginStart();
-            view.GetUserContrl().Loaded += (sender, e) =>
-            {
-                view.AssignmentBinding();
-                // The service reports the device's profile switch: the view maps the new profile.
-                view.SetProfileOnProfileChangeMapping(profile.ProfileId, viewModel);
-            };
+            view.GetUserContrl().Loaded += (sender, e) => view.AssignmentBinding();
             return plugin.GetUiContent();
         }
 
@@ -162,8 +207,8 @@ namespace Example
         }
 
         /// <summary>
-        /// Part 007: the keyboard view, beside the host's assignment panels it looks up by name, with
-        /// the host's dial ("console view") switch driving ShowPanels/HidePanels.
+        /// Part 007: the keyboard view (the host's assignment panels it looks up by name stand in the
+        /// window), with the host's dial ("console view") switch driving ShowPanels/HidePanels.
         /// </summary>
         private static UIElement StartJamieChroma()
         {
@@ -184,9 +229,7 @@ namespace Example
                 if (vm.ConsolViewChecked) view.ShowPanels(); else view.HidePanels();
             };
             var host = new DockPanel();
-            var assignments = new StackPanel { Name = "pnlButtonAssignments", Visibility = Visibility.Collapsed };
-            assignments.Children.Add(new ListBox { Name = "ButtonAssignmentFunctions" });
-            host.Children.Add(new StackPanel { Children = { consoleView, new ListBox { Name = "lstButtonList" }, assignments } });
+            host.Children.Add(consoleView);
             host.Children.Add(content);
             return host;
         }

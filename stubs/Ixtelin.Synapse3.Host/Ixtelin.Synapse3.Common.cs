@@ -116,10 +116,10 @@ namespace Ixtelin.Synapse3.Common
         /// <summary>Saves the application settings.</summary>
         public static void UpdateSetting() { }
 
-        /// <summary>Finds a named element below parent; a new T where none is found.</summary>
-        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : class, new()
+        /// <summary>Finds a named element below parent in the logical tree; null where none is found.</summary>
+        public static T FindElementByName<T>(this DependencyObject parent, string name) where T : class
         {
-            return (parent == null ? null : LogicalTreeHelper.FindLogicalNode(parent, name) as T) ?? new T();
+            return parent == null ? null : LogicalTreeHelper.FindLogicalNode(parent, name) as T;
         }
 
         public static DeviceInfo ConvertToDeviceInfo(this Contract.Common.Device device)
