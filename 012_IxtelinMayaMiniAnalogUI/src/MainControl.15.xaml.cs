@@ -67,10 +67,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
         public void LoadKeysStatus(bool isHyperShift)
         {
             RefresButtonGroup(isHyperShift);
-            // Only mappings whose default flag is set pass this filter. For a mapping with
-            // actuation entries the flag of its last entry decides; otherwise the mapping's own
-            // IsDefault does.
-            foreach (var mapping in objKeyMappingList.MappingList.Where(m => m.ActuationMappingList.Count > 0 ? m.ActuationMappingList[m.ActuationMappingList.Count - 1].IsDefault : m.IsDefault))
+            // Only the mappings of the layer asked for pass this filter, by the layer flag of the
+            // key's mapping, which SaveNewAssignments and the quick mapping set and look up.
+            foreach (var mapping in objKeyMappingList.MappingList.Where(m => m.IsHyperShift == isHyperShift))
             {
                 // mappingIndex selects one assignment slot. The same index is used for
                 // ButtonTriggerList, AssignmentList, ButtonAssignmentModelList, the turbo lists
@@ -697,7 +696,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
                                         foreach (var assignment in objButton.FirstOrDefault().FunctionList)
                                         {
-                                            assignment.IsSelected = assignment.FunctionKey == "BRIGHTNESS" ? true : false;
+                                            assignment.IsSelected = assignment.FunctionKey == "DEVICE BRIGHTNESS" ? true : false;
                                         }
                                         objButton.FirstOrDefault().ButtonAssignmentModelList[mappingIndex] = new LightingBrightnessModel();
                                         objButton.FirstOrDefault().AssignmentList[mappingIndex].Assignment = AssignmentType.LightingBrightness.GetStringValue();

@@ -106,7 +106,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
         /// <summary>
         /// Puts every panel back to the models as they were loaded for the selected key, and its
-        /// actuation settings back to the key's stored ones.
+        /// actuation settings back to the key's stored ones, and shows the stored assignment's
+        /// editor again, as selecting the key does.
         /// </summary>
         private void btnButtonAssignmentCancel_Click(int mappingIndex)
         {
@@ -119,6 +120,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 if (this.lastSelectedButtonModel != null)
                 {
                     this.SetButtonAssignmentActuation(index, this.lastSelectedButtonModel);
+                    this.ButtonAssignmentsVMList[index].AssignmentFunctionsSelectedItem = null;
+                    this.DisplayUI(this.lastSelectedButtonModel.AssignmentList[index].Assignment, this.lastSelectedButtonModel.AssignmentList[index].AssignmentValue, index);
                 }
             }
             this.DisableCancelSaveButton();
@@ -228,17 +231,27 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// Adds to the shortcut list the Windows shortcuts it does not offer yet, so a stored value
-        /// naming one of them is found.
+        /// Adds to the shortcut list the Windows shortcuts it does not offer yet that
+        /// UpdateAssignmentUI maps by Id, each with that Id (1 Aero_Peek to 18 Next_PowerShell_Tab),
+        /// so a stored value naming one of them is found.
         /// </summary>
         private void AddMoreWindowsShortCut(WindowsShortcutsModel objWindowsShortcutsModel)
         {
-            foreach (WindowsShortcutAssignmentType shortcut in Enum.GetValues(typeof(WindowsShortcutAssignmentType)))
+            WindowsShortcutAssignment[] shortcuts =
             {
-                string name = shortcut.GetLocalizedValue();
+                WindowsShortcutAssignment.Aero_Peek, WindowsShortcutAssignment.Desktop, WindowsShortcutAssignment.Run,
+                WindowsShortcutAssignment.Switch_Windows, WindowsShortcutAssignment.Mandatory_Windows_Lock, WindowsShortcutAssignment.Task_Manager,
+                WindowsShortcutAssignment.View_As_Tiles, WindowsShortcutAssignment.View_As_Cascading_Windows, WindowsShortcutAssignment.View_As_Stack,
+                WindowsShortcutAssignment.Switch_Virtual_Side, WindowsShortcutAssignment.Move_Left, WindowsShortcutAssignment.Move_Right,
+                WindowsShortcutAssignment.Switch_Window_Up, WindowsShortcutAssignment.Switch_Window_Down, WindowsShortcutAssignment.Turn_Off_Display,
+                WindowsShortcutAssignment.Start_Dictation, WindowsShortcutAssignment.Open_PowerShell_Prompt, WindowsShortcutAssignment.Next_PowerShell_Tab
+            };
+            for (int index = 0; index < shortcuts.Length; index++)
+            {
+                string name = shortcuts[index].GetLocalizedValue();
                 if (!objWindowsShortcutsModel.ShortcutsList.Any(s => s.Shourtcut == name))
                 {
-                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Id = (int)shortcut, Shourtcut = name });
+                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Id = index + 1, Shourtcut = name });
                 }
             }
         }
@@ -377,7 +390,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
         /// <summary>
         /// Marks the keys that gaming mode turns off (Windows, Tab for Alt+Tab, F4 for Alt+F4) as
-        /// disabled while gaming mode is on or a game is running.
+        /// disabled while gaming mode is on or a game is running; a key its own assignment
+        /// disables stays disabled.
         /// </summary>
         private void UpdateDisabledKeys(bool isGameRunning)
         {
@@ -387,17 +401,18 @@ namespace Ixtelin.MayaMiniAnalog.UI
             {
                 foreach (ButtonModel button in buttonGroup.ButtonList)
                 {
+                    bool isAssignedDisable = button.AssignmentList.Any(a => a.Assignment == AssignmentType.Disable.GetStringValue());
                     if (button.ButtonKey == "Key_LWin" || button.ButtonKey == "Key_RWin")
                     {
-                        button.IsDisabled = isGamingModeOn && gamingMode.IsDisableWindowsKey;
+                        button.IsDisabled = isAssignedDisable || (isGamingModeOn && gamingMode.IsDisableWindowsKey);
                     }
                     else if (button.ButtonKey == "Key_Tab")
                     {
-                        button.IsDisabled = isGamingModeOn && gamingMode.IsDisableAltTab;
+                        button.IsDisabled = isAssignedDisable || (isGamingModeOn && gamingMode.IsDisableAltTab);
                     }
                     else if (button.ButtonKey == "Key_F4")
                     {
-                        button.IsDisabled = isGamingModeOn && gamingMode.IsDisableAltF4;
+                        button.IsDisabled = isAssignedDisable || (isGamingModeOn && gamingMode.IsDisableAltF4);
                     }
                 }
             }

@@ -167,9 +167,10 @@ namespace Contract.MappingsLib
     {
         public Mapping() { }
 
-        /// <summary>A copy of the given mapping (its groups and lists are shared with it).</summary>
+        /// <summary>A copy of the given mapping (its groups and lists are shared with it); when given null, a new mapping.</summary>
         public Mapping(Mapping mapping)
         {
+            if (mapping == null) { return; }
             foreach (var property in typeof(Mapping).GetProperties())
             {
                 property.SetValue(this, property.GetValue(mapping));
@@ -192,22 +193,22 @@ namespace Contract.MappingsLib
         public ushort MouseInput { get; set; }
         public int HIDInput { get; set; }
         public int PageInput { get; set; }
-        public KeyGroup KeyGroup { get; set; }
-        public JoystickGroup JoystickGroup { get; set; }
-        public WindowsShortcutGroup WindowsShortcutGroup { get; set; }
-        public InterDeviceGroup InterDeviceGroup { get; set; }
-        public MouseGroup MouseGroup { get; set; }
-        public MultimediaGroup MultimediaGroup { get; set; }
-        public Windows8CharmsGroup Windows8CharmsGroup { get; set; }
-        public SensitivityGroup SensitivityGroup { get; set; }
-        public MacroGroup MacroGroup { get; set; }
-        public ProfileNavigationGroup ProfileNavigationGroup { get; set; }
+        public KeyGroup KeyGroup { get; set; } = new KeyGroup();
+        public JoystickGroup JoystickGroup { get; set; } = new JoystickGroup();
+        public WindowsShortcutGroup WindowsShortcutGroup { get; set; } = new WindowsShortcutGroup();
+        public InterDeviceGroup InterDeviceGroup { get; set; } = new InterDeviceGroup();
+        public MouseGroup MouseGroup { get; set; } = new MouseGroup();
+        public MultimediaGroup MultimediaGroup { get; set; } = new MultimediaGroup();
+        public Windows8CharmsGroup Windows8CharmsGroup { get; set; } = new Windows8CharmsGroup();
+        public SensitivityGroup SensitivityGroup { get; set; } = new SensitivityGroup();
+        public MacroGroup MacroGroup { get; set; } = new MacroGroup();
+        public ProfileNavigationGroup ProfileNavigationGroup { get; set; } = new ProfileNavigationGroup();
         public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; }
-        public LaunchGroup LaunchGroup { get; set; }
-        public LightingGroup LightingGroup { get; set; }
-        public TextBlockGroup TextBlockGroup { get; set; }
+        public LaunchGroup LaunchGroup { get; set; } = new LaunchGroup();
+        public LightingGroup LightingGroup { get; set; } = new LightingGroup();
+        public TextBlockGroup TextBlockGroup { get; set; } = new TextBlockGroup();
         public Contract.Common.Profile ProfileGroup { get; set; }
-        public KeymapGroup KeymapGroup { get; set; }
+        public KeymapGroup KeymapGroup { get; set; } = new KeymapGroup();
 
         public bool IsValid() { return true; }
 
@@ -277,6 +278,7 @@ namespace Contract.MappingsLib
         Invalid
     }
 
+    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
     public enum WindowsShortcutAssignmentType
     {
         AccessBrowserBackButton,
@@ -286,7 +288,7 @@ namespace Contract.MappingsLib
         BrowserHome,
         BrowserRefresh,
         BrowserSearch,
-        Calculator,
+        [Ixtelin.Synapse3.Common.StringValue("CalculatorApplication")] Calculator,
         CalculatorApplication,
         CapsLock,
         ClearFocus,
@@ -295,10 +297,10 @@ namespace Contract.MappingsLib
         ClosedCurrentWindow,
         ControlPanel,
         Copy,
-        CopyHotkey,
+        [Ixtelin.Synapse3.Common.StringValue("Copy")] CopyHotkey,
         Cortana,
         Cut,
-        CutHotkey,
+        [Ixtelin.Synapse3.Common.StringValue("Cut")] CutHotkey,
         CycleThroughAllOpenWindows,
         DecreaseBrightness,
         DesktopNavigation,
@@ -332,19 +334,17 @@ namespace Contract.MappingsLib
         None, TaskView, DisplaySwitcher, VoiceCapture, Settings, SearchWindows, OpenWindows, All
     }
 
+    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
     public enum MouseAssignment
     {
         Back,
-        Back_Button_Press,
         DPIDown,
         DPI_Loop,
         DPI_Up,
         Double_Click,
         Forward,
-        Forward_Button_Press,
         Left,
         Left_Button,
-        Left_Button_Press,
         Left_Click,
         Middle,
         Middle_Button,
@@ -362,19 +362,18 @@ namespace Contract.MappingsLib
         Mouse_Forward,
         Right,
         Right_Button,
-        Right_Button_Press,
         Right_Click,
         ScrollDown,
         ScrollLeft,
         ScrollRight,
         ScrollUp,
-        Scroll_Down,
         Scroll_Left,
         Scroll_Right,
-        Scroll_Up,
-        LeftClick, MiddleClick, RightClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick
+        LeftClick, MiddleClick, RightClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick,
+        Back_Button_Press = Back, Forward_Button_Press = Forward, Left_Button_Press = Left, Right_Button_Press = Right, Scroll_Down = ScrollDown, Scroll_Up = ScrollUp
     }
 
+    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
     public enum MultimediaAssignment
     {
         Copy,
@@ -394,12 +393,9 @@ namespace Contract.MappingsLib
         MEDIA_UP,
         MEDIA_WEBSITE_LAUNCH,
         Mute,
-        Next_Track,
         Pause,
         PlayOrPause,
-        Play_Pause,
         Play_or_Pause_Song,
-        Previous_Track,
         Save,
         Show_Media_Player,
         Sleep_Mac,
@@ -407,12 +403,10 @@ namespace Contract.MappingsLib
         TrackNext,
         TrackPrevious,
         VolumeDown,
-        Volume_Down,
-        Volume_Mute,
-        Volume_Up,
         VoulmeUp,
         Wake_Mac,
-        PlayPauseMedia, StopMedia, MuteVolume, NextTrack, PreviousTrack, VolumeUp, LaunchMedia, CalculatorLaunch, ChangeMediaApp, WebBrowser
+        PlayPauseMedia, StopMedia, MuteVolume, NextTrack, PreviousTrack, VolumeUp, LaunchMedia, CalculatorLaunch, ChangeMediaApp, WebBrowser,
+        Next_Track = TrackNext, Play_Pause = PlayOrPause, Previous_Track = TrackPrevious, Volume_Down = VolumeDown, Volume_Mute = Mute, Volume_Up = VoulmeUp
     }
 
     public enum Windows8CharmsAssignment
@@ -501,6 +495,7 @@ namespace Contract.MappingsLib
         DownRight
     }
 
+    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
     public enum MouseAssignmentType
     {
         Back,
@@ -509,23 +504,24 @@ namespace Contract.MappingsLib
         DPI_Loop,
         Forward,
         LeftClick,
-        Left_Click,
+        [Ixtelin.Synapse3.Common.StringValue("LeftClick")] Left_Click,
         Middle,
         RightClick,
-        Right_Click,
+        [Ixtelin.Synapse3.Common.StringValue("RightClick")] Right_Click,
         ScrollDown,
         ScrollLeft,
         ScrollRight,
         ScrollUp,
-        Scroll_Down,
+        [Ixtelin.Synapse3.Common.StringValue("ScrollDown")] Scroll_Down,
         Scroll_Left,
         Scroll_Right,
-        Scroll_Up,
+        [Ixtelin.Synapse3.Common.StringValue("ScrollUp")] Scroll_Up,
         WheelDown,
         WheelUp,
         MiddleClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick
     }
 
+    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
     public enum MultimediaAssignmentType
     {
         AudioEnable_Disable,
@@ -533,19 +529,19 @@ namespace Contract.MappingsLib
         Launch_Safari,
         Mute,
         Next,
-        Next_Track,
+        [Ixtelin.Synapse3.Common.StringValue("Next")] Next_Track,
         Pause,
         PlayPause,
-        Play_Pause,
+        [Ixtelin.Synapse3.Common.StringValue("PlayPause")] Play_Pause,
         Previous,
-        Previous_Track,
+        [Ixtelin.Synapse3.Common.StringValue("Previous")] Previous_Track,
         Sleep_Mac,
         Stop,
         VolumeDown,
         VolumeUp,
-        Volume_Decrement,
-        Volume_Increment,
-        Volume_Mute,
+        [Ixtelin.Synapse3.Common.StringValue("VolumeDown")] Volume_Decrement,
+        [Ixtelin.Synapse3.Common.StringValue("VolumeUp")] Volume_Increment,
+        [Ixtelin.Synapse3.Common.StringValue("Mute")] Volume_Mute,
         Wake_Mac,
         StopMedia, MuteVolume, NextTrack, PrevTrack, LaunchMedia, MediaApp, WebBrowser
     }
@@ -644,11 +640,12 @@ namespace Contract.MappingsLib
 
     public enum HyperShiftAssignmentType
     {
-        HyperShift,
+        [Ixtelin.Synapse3.Common.StringValue("IXTELIN HYPERSHIFT")] HyperShift,
         HyperShiftAssignment,
         [Ixtelin.Synapse3.Common.StringValue("Ixtelin HyperShift")] IxtelinHyperShift
     }
 
+    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
     public enum WindowsShortcutAssignment
     {
         Aero_Peek,
@@ -657,7 +654,6 @@ namespace Contract.MappingsLib
         Back,
         BrowserHome,
         BrowserSearch,
-        Calculator,
         CalculatorApplication,
         CapsLock,
         ClearFocus,
@@ -666,10 +662,8 @@ namespace Contract.MappingsLib
         CloseMenusOrDialog,
         ControlPanel,
         Copy,
-        CopyHotkey,
         Cortana,
         Cut,
-        CutHotkey,
         CycleThroughAllOpenWindows,
         DecreaseBrightness,
         Desktop,
@@ -737,7 +731,8 @@ namespace Contract.MappingsLib
         WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS,
         WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS_EXPLORER,
         WINDOWS_SHORTCUT_WINDOWS_TASK_WINDOWS_RUN,
-        None, TaskViewWindowsshortcut, DisplaySwitcherWindowsshortcut, VoiceCapture, Settings, SearchWindows, OpenWindows, FileExplorer, All
+        None, TaskViewWindowsshortcut, DisplaySwitcherWindowsshortcut, VoiceCapture, Settings, SearchWindows, OpenWindows, FileExplorer, All,
+        Calculator = CalculatorApplication, CopyHotkey = Copy, CutHotkey = Cut
     }
 
     public enum ControllerAssignmentType
@@ -767,6 +762,7 @@ namespace Contract.MappingsLib
         Modifier_Fn
     }
 
+    /// <summary>The names on the last line are the groups part 012 saves under, equal to the ones its key status reads.</summary>
     public enum MappingGroup
     {
         AnalogMode,
@@ -782,28 +778,22 @@ namespace Contract.MappingsLib
         Gamepad,
         GamingMode,
         HyperShift,
-        InterDevice,
         InterDeviceMapping,
         Interdevice,
         Invalid,
         Joystick,
         Key,
-        KeyboardFunction,
         Keymap,
         Launch,
         Lighting,
         LightingBrightness,
         Lightpac,
-        LightpacActivation,
         Lightpack,
         Macro,
-        MacroHotKey,
         MacroMode,
         Mouse,
-        MouseFunction,
         MouseGroup,
         Multimedia,
-        MultimediaFunction,
         MultimediaGroup,
         PerformanceMode,
         PerformanceModeLegacy,
@@ -817,13 +807,13 @@ namespace Contract.MappingsLib
         SwitchLightPacGroup,
         Text,
         TextBlock,
-        TextBlockMapping,
         Windows8Charms,
         Windows8CharmsGroup,
         WindowsShortcut,
         WindowsShortcutGroup,
         WindowsShortcuts,
-        SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group
+        SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group,
+        InterDevice = Interdevice, KeyboardFunction = Key, LightpacActivation = Lightpack, MacroHotKey = Macro, MouseFunction = Mouse, MultimediaFunction = Multimedia, TextBlockMapping = Text
     }
 
     /// <summary>Same values as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment (the part casts between them).</summary>

@@ -222,9 +222,9 @@ namespace Ixtelin.Synapse3.Common
         /// <summary>Opens another module of the configurator (macros, lighting).</summary>
         public static void LoadModule(string moduleName) { }
 
-        public static double ConvertToUIActuationPoints(double value) { return value; }
+        public static double ConvertToUIActuationPoints(double value) { return value / 100; }
 
-        public static uint ConvertFromUIActuationPoints(double value) { return (uint)value; }
+        public static uint ConvertFromUIActuationPoints(double value) { return (uint)Math.Round(value * 100); }
 
         public static string GetDialType(string buttonKey) { return buttonKey; }
 
@@ -466,15 +466,26 @@ namespace Ixtelin.Synapse3.Common
         bool Set(Contract.MappingsLib.Mappings mappings);
     }
 
+    /// <summary>The service's mapping store: the mappings set, one per key and layer, each replacing the one set before it.</summary>
     public class MappingClient : IMappingClient, IDisposable
     {
+        private static readonly List<Contract.MappingsLib.Mapping> storedMappings = new List<Contract.MappingsLib.Mapping>();
+
         public void Dispose() { }
 
-        public Contract.MappingsLib.Mappings GetByDeviceHandle(long handle) { return new Contract.MappingsLib.Mappings(); }
+        public Contract.MappingsLib.Mappings GetByDeviceHandle(long handle) { return new Contract.MappingsLib.Mappings { MappingList = new List<Contract.MappingsLib.Mapping>(storedMappings) }; }
 
-        public Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(long handle) { return Task.FromResult(new Contract.MappingsLib.Mappings()); }
+        public Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(long handle) { return Task.FromResult(GetByDeviceHandle(handle)); }
 
-        public bool Set(Contract.MappingsLib.Mappings mappings) { return true; }
+        public bool Set(Contract.MappingsLib.Mappings mappings)
+        {
+            foreach (var mapping in mappings.MappingList)
+            {
+                storedMappings.RemoveAll(m => m.HIDInput == mapping.HIDInput && m.PageInput == mapping.PageInput && m.IsHyperShift == mapping.IsHyperShift);
+                storedMappings.Add(mapping);
+            }
+            return true;
+        }
     }
 
     /// <summary>A screen that can hand its key data to the macro editor.</summary>

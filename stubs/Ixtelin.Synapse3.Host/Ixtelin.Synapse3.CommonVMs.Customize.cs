@@ -19,6 +19,7 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         private bool assignmentCancelEnabled;
         private Visibility saveVisiblity;
         private Visibility cancelVisiblity;
+        private Ixtelin.Synapse3.Model.TurboModeModel turboModeDataContext = new Ixtelin.Synapse3.Model.TurboModeModel();
 
         public ButtonAssignmentsVM(DeviceInfo device, int mappingIndex, double maxActuation, double minActuation, MappingClient mappingClient, AssignmentFunctionsAssembler assignmentFunctionsAssembler, Ixtelin.Synapse3.CommonVMs.Actuationpoint.ActuationPointAssembler actuationPointAssembler)
         {
@@ -43,7 +44,14 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
 
         public AssignmentFunctionsAssembler AssignmentFunctionsAssembler { get; set; }
         public ActuationPointVM ActuationPointDataContext { get; set; }
-        public Ixtelin.Synapse3.Model.TurboModeModel TurboModeDataContext { get; set; } = new Ixtelin.Synapse3.Model.TurboModeModel();
+
+        /// <summary>The turbo settings the panel's turbo controls edit.</summary>
+        public Ixtelin.Synapse3.Model.TurboModeModel TurboModeDataContext
+        {
+            get { return turboModeDataContext; }
+            set { turboModeDataContext = value; OnPropertyChanged(nameof(TurboModeDataContext)); }
+        }
+
         public List<AssignmentFunctions> AssignmentFunctions { get; set; } = new List<AssignmentFunctions>();
 
         public List<AssignmentFunctions> AssignmentFunctionsItemsSource

@@ -163,10 +163,16 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Holds the shortcuts by the names part 012's save compares (no Id its validity check maps), the first one selected.</summary>
     public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        public WindowsShortcutsModel() { SelectedShortcut = ShortcutsList[0]; }
+
         public ShortcutDetails SelectedShortcut { get; set; }
-        public List<ShortcutDetails> ShortcutsList { get; set; } = new List<ShortcutDetails>();
+        public List<ShortcutDetails> ShortcutsList { get; set; } = new List<ShortcutDetails>
+        {
+            new ShortcutDetails { Shourtcut = "CalculatorApplication" }, new ShortcutDetails { Shourtcut = "Copy" }, new ShortcutDetails { Shourtcut = "Cut" }
+        };
 
         public IBaseModel Copy() { return (WindowsShortcutsModel)MemberwiseClone(); }
     
@@ -175,17 +181,26 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
     public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        public MouseFunctionModel() { SelectedFunction = Functions[0]; }
+
         public FunctionDetails SelectedFunction { get; set; }
-        public List<FunctionDetails> Functions { get; set; } = new List<FunctionDetails>();
+        public List<FunctionDetails> Functions { get; set; } = new List<FunctionDetails>
+        {
+            new FunctionDetails { Id = 0, Function = "LeftClick" }, new FunctionDetails { Id = 1, Function = "RightClick" },
+            new FunctionDetails { Id = 5, Function = "ScrollUp" }, new FunctionDetails { Id = 6, Function = "ScrollDown" },
+            new FunctionDetails { Id = 8, Function = "Back" }, new FunctionDetails { Id = 9, Function = "Forward" }
+        };
         public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
 
         public IBaseModel Copy() { return (MouseFunctionModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same function and turbo settings (the turbo model itself is a copy).</summary>
+        public bool Compare(IBaseModel model) { var other = model as MouseFunctionModel; return other != null && other.SelectedFunction?.Function == SelectedFunction?.Function && other.TurboMode.IsEnabled == TurboMode.IsEnabled && other.TurboMode.TurboSpeed == TurboMode.TurboSpeed; }
     }
 
     public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -215,10 +230,19 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
     public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        public MultimediaModel() { SelectedFunction = MultimediaFunctions[0]; }
+
         public FunctionDetails SelectedFunction { get; set; }
-        public List<FunctionDetails> MultimediaFunctions { get; set; } = new List<FunctionDetails>();
+        public List<FunctionDetails> MultimediaFunctions { get; set; } = new List<FunctionDetails>
+        {
+            new FunctionDetails { Id = 0, Function = "PlayPause" }, new FunctionDetails { Id = 1, Function = "Mute" },
+            new FunctionDetails { Id = 3, Function = "Stop" }, new FunctionDetails { Id = 4, Function = "Next" },
+            new FunctionDetails { Id = 5, Function = "Previous" }, new FunctionDetails { Id = 6, Function = "VolumeUp" },
+            new FunctionDetails { Id = 7, Function = "VolumeDown" }
+        };
 
         public IBaseModel Copy() { return (MultimediaModel)MemberwiseClone(); }
     
@@ -311,7 +335,8 @@ namespace Ixtelin.Synapse3.Model
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same key and turbo settings (the turbo model itself is a copy).</summary>
+        public bool Compare(IBaseModel model) { var other = model as KeyboardFunctionModel; return other != null && other.RebindKeyTo == RebindKeyTo && other.TurboMode.IsEnabled == TurboMode.IsEnabled && other.TurboMode.TurboSpeed == TurboMode.TurboSpeed; }
     }
 
     public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
