@@ -82,19 +82,21 @@ namespace Ixtelin.MayaMiniAnalog.UI {
             for (var i = 0; i < this.ButtonAssignmentsVMList.Count; i++)
             {
                 // Each slot i takes the actuation whose Level equals i + 1, so slot 0 reads Level
-                // 1 and slot 1 reads Level 2. When the mapping stores no actuation of that level
-                // (a level saved without its panel shown has none), the primary slot falls back to
-                // 1.5 and every other slot to 2.5.
-                objButton.ActuationPointList[i].PrimaryActuationLevel = !objMapping.KeyInputAnalog.Actuations.Any(a => (int)a.Level == i + 1)
+                // 1 and slot 1 reads Level 2. When the mapping stores no actuations at all, the
+                // primary slot falls back to 1.5 and every other slot to 2.5. If actuations exist
+                // but none has a matching level, FirstOrDefault returns null and reading Value
+                // throws.
+                objButton.ActuationPointList[i].PrimaryActuationLevel = objMapping.KeyInputAnalog.Actuations.Count == 0
                     ? (IsPrimaryIndex(i) ? 1.5 : 2.5)
                     : UtilityFunctions.ConvertToUIActuationPoints(objMapping.KeyInputAnalog.Actuations.FirstOrDefault(a => (int)a.Level == i + 1).Value);
-                // With no stored release of this slot's level, custom release is enabled by
-                // default. Otherwise a stored State of 0 disables it and any other State enables it.
-                objButton.ActuationPointList[i].CustomReleaseEnabled = !objMapping.KeyInputAnalog.ActuationReleases.Any(b => (int)b.Level == i + 1) ? true : (objMapping.KeyInputAnalog.ActuationReleases.FirstOrDefault(b => (int)b.Level == i + 1).State == 0 ? false : true);
+                // With no stored releases, custom release is enabled by default. Otherwise a
+                // stored State of 0 disables it and any other State enables it. As with
+                // actuations, a list that lacks this slot's level makes the lookup return null.
+                objButton.ActuationPointList[i].CustomReleaseEnabled = objMapping.KeyInputAnalog.ActuationReleases.Count == 0 ? true : (objMapping.KeyInputAnalog.ActuationReleases.FirstOrDefault(b => (int)b.Level == i + 1).State == 0 ? false : true);
                 // Release levels use the same fallback pair as actuation: 1.5 for the primary slot
                 // and 2.5 for the others. Stored values pass through ConvertToUIActuationPoints
                 // before they reach the UI.
-                objButton.ActuationPointList[i].CustomReleaseLevel = !objMapping.KeyInputAnalog.ActuationReleases.Any(b => (int)b.Level == i + 1)
+                objButton.ActuationPointList[i].CustomReleaseLevel = objMapping.KeyInputAnalog.ActuationReleases.Count == 0
                     ? (IsPrimaryIndex(i) ? 1.5 : 2.5)
                     : UtilityFunctions.ConvertToUIActuationPoints(objMapping.KeyInputAnalog.ActuationReleases.FirstOrDefault(b => (int)b.Level == i + 1).Value);
             }

@@ -149,9 +149,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     matchCollection = objKeyMappingList.MappingList.Where(p => p.HIDInput == Convert.ToInt32(objButtonModel.HID) && p.PageInput == Convert.ToInt32(objButtonModel.PageID));
                 }
 
-                // If nothing matches, the key's mapping starts as a new one holding the key's HID
-                // usage and page, which the key status looks the key up by.
-                Mapping mapping = matchCollection.FirstOrDefault() ?? new Mapping { HIDInput = Convert.ToInt32(objButtonModel.HID), PageInput = Convert.ToInt32(objButtonModel.PageID) };
+                // If nothing matches, mapping is null and is then passed to the Mapping copy
+                // constructor and GetNewMapping.
+                Mapping mapping = matchCollection.FirstOrDefault();
                 // In dual mode the shifted entry of the same key is edited when one exists;
                 // otherwise the first match is used.
                 if (objMayaMiniAnalogVM.GetMayaMiniAnalog.SelectedProfile.IsDualMode)

@@ -167,10 +167,9 @@ namespace Contract.MappingsLib
     {
         public Mapping() { }
 
-        /// <summary>A copy of the given mapping (its groups and lists are shared with it); when given null, a new mapping.</summary>
+        /// <summary>A copy of the given mapping (its groups and lists are shared with it).</summary>
         public Mapping(Mapping mapping)
         {
-            if (mapping == null) { return; }
             foreach (var property in typeof(Mapping).GetProperties())
             {
                 property.SetValue(this, property.GetValue(mapping));

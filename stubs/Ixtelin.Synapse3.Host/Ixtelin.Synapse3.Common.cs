@@ -501,25 +501,84 @@ namespace Ixtelin.Synapse3.Common
         bool Set(Contract.MappingsLib.Mappings mappings);
     }
 
-    /// <summary>The service's mapping store: the mappings set, one per key and layer, each replacing the one set before it.</summary>
+    /// <summary>
+    /// The service's mapping store: one mapping for every key of the device on each layer, the device's defaults
+    /// until a mapping is set for the key on that layer. Its answers and what it keeps are copies, so a caller's
+    /// later edits reach neither the store nor another layer.
+    /// </summary>
     public class MappingClient : IMappingClient, IDisposable
     {
-        private static readonly List<Contract.MappingsLib.Mapping> storedMappings = new List<Contract.MappingsLib.Mapping>();
+        private const ushort KeyboardPage = 7;
+
+        private static readonly List<Contract.MappingsLib.Mapping> storedMappings = DeviceDefaults();
 
         public void Dispose() { }
 
-        public Contract.MappingsLib.Mappings GetByDeviceHandle(long handle) { return new Contract.MappingsLib.Mappings { MappingList = new List<Contract.MappingsLib.Mapping>(storedMappings) }; }
+        public Contract.MappingsLib.Mappings GetByDeviceHandle(long handle) { return new Contract.MappingsLib.Mappings { MappingList = storedMappings.Select(m => DeepCopy(m)).ToList() }; }
 
         public Task<Contract.MappingsLib.Mappings> GetByDeviceHandleAsync(long handle) { return Task.FromResult(GetByDeviceHandle(handle)); }
 
+        /// <summary>Each mapping replaces the entry of its key on its layer.</summary>
         public bool Set(Contract.MappingsLib.Mappings mappings)
         {
             foreach (var mapping in mappings.MappingList)
             {
-                storedMappings.RemoveAll(m => m.HIDInput == mapping.HIDInput && m.PageInput == mapping.PageInput && m.IsHyperShift == mapping.IsHyperShift);
-                storedMappings.Add(mapping);
+                int index = storedMappings.FindIndex(m => m.HIDInput == mapping.HIDInput && m.PageInput == mapping.PageInput && m.IsHyperShift == mapping.IsHyperShift);
+                if (index >= 0) storedMappings[index] = DeepCopy(mapping);
+                else storedMappings.Add(DeepCopy(mapping));
             }
             return true;
+        }
+
+        /// <summary>
+        /// The device's default mappings: each key of the keyboard page (usages 0x04 to 0x65 and the modifiers
+        /// 0xE0 to 0xE7), on the base and on the hypershift layer, doing its own key on the first actuation level,
+        /// with the actuation and release points of both levels.
+        /// </summary>
+        public static List<Contract.MappingsLib.Mapping> DeviceDefaults()
+        {
+            var usages = Enumerable.Range(0x04, 0x62).Concat(Enumerable.Range(0xE0, 8));
+            return new[] { false, true }.SelectMany(isHyperShift => usages.Select(usage => DefaultMapping(usage, isHyperShift))).ToList();
+        }
+
+        private static Contract.MappingsLib.Mapping DefaultMapping(int usage, bool isHyperShift)
+        {
+            var keyInput = new Contract.MappingsLib.KeyInput { HID_Id = (ushort)usage, HID_Page = KeyboardPage };
+            for (uint level = 1; level <= 2; level++)
+            {
+                uint value = UtilityFunctions.ConvertFromUIActuationPoints(level == 1 ? 1.5 : 2.5);
+                keyInput.Actuations.Add(new Contract.MappingsLib.AnalogActuationPoint { Level = level, State = 1, Value = value });
+                keyInput.ActuationReleases.Add(new Contract.MappingsLib.AnalogActuationReleasePoint { Level = level, State = 1, Value = value });
+            }
+            return new Contract.MappingsLib.Mapping
+            {
+                HIDInput = usage,
+                PageInput = KeyboardPage,
+                MouseInput = (ushort)usage,
+                KeyInputAnalog = keyInput,
+                MappingGroup = Contract.MappingsLib.MappingGroup.Key,
+                IsDefault = true,
+                IsHyperShift = isHyperShift,
+                ActuationMappingList = { new Contract.MappingsLib.Mapping { MappingGroup = Contract.MappingsLib.MappingGroup.Key, IsDefault = true, IsHyperShift = isHyperShift, Level = 1 } }
+            };
+        }
+
+        /// <summary>A copy that shares no mapping, group or list with the given one; the profiles and lightpacks it names stay shared.</summary>
+        private static T DeepCopy<T>(T source)
+        {
+            if (source is System.Collections.IList list)
+            {
+                var listCopy = (System.Collections.IList)Activator.CreateInstance(list.GetType());
+                foreach (var item in list) listCopy.Add(DeepCopy(item));
+                return (T)listCopy;
+            }
+            if (source == null || source.GetType().IsValueType || source.GetType().Namespace != typeof(Contract.MappingsLib.Mapping).Namespace) return source;
+            object copy = Activator.CreateInstance(source.GetType());
+            foreach (var property in source.GetType().GetProperties().Where(p => p.CanWrite))
+            {
+                property.SetValue(copy, DeepCopy(property.GetValue(source)));
+            }
+            return (T)copy;
         }
     }
 
@@ -688,9 +747,10 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
+    /// <summary>The service's default mappings of the device: the ones its mapping store starts with.</summary>
     public class DefaultMappingClient : IDisposable
     {
-        public Task<Contract.DefaultMappingsLib.DefaultMappings> GetByDeviceHandle(long handle) { return Task.FromResult(new Contract.DefaultMappingsLib.DefaultMappings()); }
+        public Task<Contract.DefaultMappingsLib.DefaultMappings> GetByDeviceHandle(long handle) { return Task.FromResult(new Contract.DefaultMappingsLib.DefaultMappings { MappingList = MappingClient.DeviceDefaults() }); }
 
         public void Dispose() { }
     }

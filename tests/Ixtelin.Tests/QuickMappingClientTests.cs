@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Contract.DefaultMappingsLib;
 using Contract.MappingsLib;
 using Ixtelin.MayaMiniAnalog.UI;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.CommonModels.QuickMapping;
 using Ixtelin.Synapse3.Model;
 using Newtonsoft.Json;
@@ -15,245 +16,158 @@ namespace Ixtelin.Tests
 {
     /// <summary>
     /// The quick-mapping job (WASD/QE) through QuickMappingClient, joined as MainControl joins
-    /// it: the key list read from QuickMappingList.json, one mapping client, as many actuation
-    /// panels as MainControl has (2), and the device's default mappings.
+    /// it: the key list read from QuickMappingList.json, the service's mapping client, as many
+    /// actuation panels as MainControl has (2), and the device's default mappings. Each test
+    /// starts from the device's defaults.
     /// </summary>
     public class QuickMappingClientTests
     {
         private const int PanelCount = 2;
-        private const ushort KeyboardPage = 7;
 
-        private static QuickMapping LoadQuickMappingList()
+        private readonly MappingClient mappingClient = new MappingClient();
+        private readonly QuickMapping quickMapping;
+        private readonly DefaultMappings defaults;
+
+        public QuickMappingClientTests()
         {
             // MainControl.GetWASDMappingList reads the same file next to the part's assembly.
-            var filePath = Path.Combine(AppContext.BaseDirectory, "QuickMappingList.json");
-            return JsonConvert.DeserializeObject<QuickMapping>(File.ReadAllText(filePath));
+            quickMapping = JsonConvert.DeserializeObject<QuickMapping>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "QuickMappingList.json")));
+            defaults = new DefaultMappingClient().GetByDeviceHandle(0).Result;
+            mappingClient.Set(new Mappings { MappingList = defaults.MappingList });
         }
 
-        /// <summary>A key as the device holds it on one layer: two actuation levels, each with the given group.</summary>
-        private static Mapping DeviceKey(ButtonModel key, MappingGroup group, bool isHyperShift = false)
+        private QuickMappingClient NewClient(bool isDualMode)
         {
-            var keyInput = new KeyInput { HID_Id = Convert.ToUInt16(key.HID), HID_Page = Convert.ToUInt16(key.PageID) };
-            return new Mapping
-            {
-                KeyInputAnalog = keyInput,
-                MappingGroup = group,
-                IsDefault = true,
-                IsHyperShift = isHyperShift,
-                ActuationMappingList = new List<Mapping>
-                {
-                    new Mapping { KeyInputAnalog = keyInput, MappingGroup = group, Level = 1, IsDefault = true, IsHyperShift = isHyperShift },
-                    new Mapping { KeyInputAnalog = keyInput, MappingGroup = group, Level = 2, IsDefault = true, IsHyperShift = isHyperShift }
-                }
-            };
+            var client = new QuickMappingClient(quickMapping, new MappingClient(), PanelCount, defaults);
+            // MainControl answers with the selected profile's dual mode.
+            client.OnWasdMappingStarted += () => isDualMode;
+            return client;
         }
 
-        private static DefaultMappings Defaults(IEnumerable<ButtonModel> keys)
+        /// <summary>The key's entry on one layer, as the device now holds it.</summary>
+        private Mapping OnDevice(ButtonModel key, bool isHyperShift = false)
         {
-            return new DefaultMappings { MappingList = keys.Select(k => DeviceKey(k, MappingGroup.Key)).ToList() };
+            return mappingClient.GetByDeviceHandle(0).MappingList
+                                .Single(m => m.HIDInput == Convert.ToInt32(key.HID) && m.PageInput == Convert.ToInt32(key.PageID) && m.IsHyperShift == isHyperShift);
         }
 
-        private static ControllerAssignment AssignmentOf(ButtonModel key)
+        private static void AssertAnalog(Mapping mapping, ButtonModel key, bool isHyperShift)
         {
-            return (ControllerAssignment)Enum.Parse(typeof(ControllerAssignment), key.AssignmentValue);
+            Assert.Equal(isHyperShift, mapping.IsHyperShift);
+            var level = Assert.Single(mapping.ActuationMappingList);
+            Assert.Equal(1u, level.Level);
+            Assert.Equal(isHyperShift, level.IsHyperShift);
+            Assert.False(level.IsDefault);
+            Assert.Equal(MappingGroup.AnalogMode, level.MappingGroup);
+            Assert.True(level.ControllerGroup.AnalogMode.IsAnalog);
+            Assert.Equal(Enum.Parse<ControllerAssignment>(key.AssignmentValue), level.ControllerGroup.ControllerAssignment);
         }
 
-        private static Mapping SentFor(FakeMappingClient client, ButtonModel key)
+        private static void AssertDefault(Mapping mapping, bool isHyperShift)
         {
-            return client.SetCalls.Select(c => c.MappingList.Single())
-                         .Last(m => m.KeyInputAnalog.HID_Id == Convert.ToUInt16(key.HID));
+            Assert.Equal(isHyperShift, mapping.IsHyperShift);
+            var level = Assert.Single(mapping.ActuationMappingList);
+            Assert.Equal(1u, level.Level);
+            Assert.True(level.IsDefault);
+            Assert.Equal(MappingGroup.Key, level.MappingGroup);
         }
 
         [Fact]
         public async Task MapsWasdToAnalogThenRestoresTheDefaults()
         {
-            var quickMapping = LoadQuickMappingList();
-            var wasd = quickMapping.WasdList;
-            var mappingClient = new FakeMappingClient
-            {
-                DeviceMappings = new Mappings { MappingList = quickMapping.WasdList.Concat(quickMapping.QeList).Select(k => DeviceKey(k, MappingGroup.Key)).ToList() }
-            };
-            var defaults = Defaults(quickMapping.WasdList.Concat(quickMapping.QeList));
-            var client = new QuickMappingClient(quickMapping, mappingClient, PanelCount, defaults);
+            var client = NewClient(false);
             var wasdMappingChanged = new List<bool>();
             var isWasdMapped = new List<bool>();
             var isQeMapped = new List<bool>();
             client.OnWasdMappingChanged += wasdMappingChanged.Add;
             client.OnIsWasdMappingChanged += isWasdMapped.Add;
             client.OnIsQeMappingChanged += isQeMapped.Add;
-            // MainControl answers with the selected profile's dual mode: off here.
-            client.OnWasdMappingStarted += () => false;
 
-            // Map: one Set per WASD key, each holding the key with its analog level.
             Assert.True(await client.MapWasd(false));
 
-            Assert.Equal(4, mappingClient.SetCalls.Count);
             Assert.Equal(new[] { true }, wasdMappingChanged);
-            foreach (var key in wasd)
+            foreach (var key in quickMapping.WasdList)
             {
-                var sent = SentFor(mappingClient, key);
-                Assert.Equal(InputType.KEY, sent.InputType);
-                Assert.False(sent.IsHyperShift);
-                var level = Assert.Single(sent.ActuationMappingList);
-                Assert.Equal(1u, level.Level);
-                Assert.Equal(MappingGroup.AnalogMode, level.MappingGroup);
-                Assert.False(level.IsDefault);
-                Assert.True(level.ControllerGroup.AnalogMode.IsAnalog);
-                Assert.Equal(AssignmentOf(key), level.ControllerGroup.ControllerAssignment);
-                Assert.Equal(AnalogSensitivityType.DEFAULT, level.ControllerGroup.AnalogSensitivityType);
-                Assert.Equal(new[] { (0, 0), (87, 86), (177, 176), (255, 255) }, level.ControllerGroup.AnalogSensitivityList.Select(p => (p.x, p.y)));
+                AssertAnalog(OnDevice(key), key, false);
+                Assert.Equal(new[] { (0, 0), (87, 86), (177, 176), (255, 255) }, OnDevice(key).ActuationMappingList[0].ControllerGroup.AnalogSensitivityList.Select(p => (p.x, p.y)));
+                // The key keeps its actuation points, and its hypershift layer its default.
+                Assert.Equal(new uint[] { 1, 2 }, OnDevice(key).KeyInputAnalog.Actuations.Select(a => a.Level));
+                AssertDefault(OnDevice(key, true), true);
             }
-            // The device's own mappings are copied, not changed.
-            Assert.All(mappingClient.DeviceMappings.MappingList, m => Assert.Equal(MappingGroup.Key, m.ActuationMappingList[0].MappingGroup));
-
-            // The device now holds what was sent: the screen shows WASD mapped, QE not.
-            var mappedOnDevice = new Mappings
-            {
-                MappingList = wasd.Select(k => SentFor(mappingClient, k))
-                                  .Concat(quickMapping.QeList.Select(k => DeviceKey(k, MappingGroup.Key))).ToList()
-            };
-            client.SetQuickMapping(mappedOnDevice);
+            // MainControl shows what the device now holds: WASD mapped, QE not.
+            client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
             Assert.Equal(new[] { true }, isWasdMapped);
             Assert.Equal(new[] { false }, isQeMapped);
 
-            // Unmap: every key still holding this client's analog mapping gets its default back.
-            mappingClient.DeviceMappings = mappedOnDevice;
-            mappingClient.SetCalls.Clear();
             Assert.True(await client.MapWasd(true));
 
-            Assert.Equal(4, mappingClient.SetCalls.Count);
             Assert.Equal(new[] { true, true }, wasdMappingChanged);
-            foreach (var key in wasd)
-            {
-                var level = Assert.Single(SentFor(mappingClient, key).ActuationMappingList);
-                Assert.Equal(MappingGroup.Key, level.MappingGroup);
-                Assert.True(level.IsDefault);
-                Assert.Equal(1u, level.Level);
-                // A copy: the shared defaults are left as they were.
-                Assert.DoesNotContain(defaults.MappingList, d => d.ActuationMappingList.Contains(level));
-            }
-
-            var unmappedOnDevice = new Mappings { MappingList = wasd.Select(k => SentFor(mappingClient, k)).ToList() };
-            client.SetQuickMapping(unmappedOnDevice);
+            Assert.All(quickMapping.WasdList, key => AssertDefault(OnDevice(key), false));
+            client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
             Assert.Equal(new[] { true, false }, isWasdMapped);
         }
 
         [Fact]
         public async Task LeavesAKeyAloneThatNoLongerHoldsThisClientsMapping()
         {
-            var quickMapping = LoadQuickMappingList();
-            var wasd = quickMapping.WasdList;
-            var keyW = wasd.First(k => k.ButtonKey == "Key_W");
-            var defaults = Defaults(wasd);
-            var mappingClient = new FakeMappingClient
-            {
-                DeviceMappings = new Mappings { MappingList = wasd.Select(k => DeviceKey(k, MappingGroup.Key)).ToList() }
-            };
-            var client = new QuickMappingClient(quickMapping, mappingClient, PanelCount, defaults);
-            client.OnWasdMappingStarted += () => false;
-
-            // All four keys mapped by this client ...
+            var client = NewClient(false);
+            var keyW = quickMapping.WasdList.First(k => k.ButtonKey == "Key_W");
             await client.MapWasd(false);
-            var onDevice = wasd.Select(k => SentFor(mappingClient, k)).ToList();
-            // ... then the user put a mouse function on W.
-            var mouseOnW = DeviceKey(keyW, MappingGroup.Mouse);
-            onDevice[onDevice.FindIndex(m => m.KeyInputAnalog.HID_Id == mouseOnW.KeyInputAnalog.HID_Id)] = mouseOnW;
-            mappingClient.DeviceMappings = new Mappings { MappingList = onDevice };
-            mappingClient.SetCalls.Clear();
+            // The user then saved a mouse function on W.
+            var mouseOnW = OnDevice(keyW);
+            mouseOnW.ActuationMappingList[0].MappingGroup = MappingGroup.Mouse;
+            mappingClient.Set(new Mappings { MappingList = { mouseOnW } });
 
             await client.MapWasd(true);
 
-            // W keeps what the device holds (copied from its first level), not the default.
-            var levelW = Assert.Single(SentFor(mappingClient, keyW).ActuationMappingList);
+            // W keeps what the device holds; the other keys get their defaults.
+            var levelW = Assert.Single(OnDevice(keyW).ActuationMappingList);
             Assert.Equal(MappingGroup.Mouse, levelW.MappingGroup);
             Assert.Equal(1u, levelW.Level);
-            Assert.NotSame(mouseOnW.ActuationMappingList[0], levelW);
-            // The other keys still get their defaults.
-            foreach (var key in wasd.Where(k => k != keyW))
-            {
-                var level = Assert.Single(SentFor(mappingClient, key).ActuationMappingList);
-                Assert.Equal(MappingGroup.Key, level.MappingGroup);
-                Assert.True(level.IsDefault);
-            }
+            Assert.All(quickMapping.WasdList.Where(k => k != keyW), key => AssertDefault(OnDevice(key), false));
         }
 
         [Fact]
         public async Task MapsAndUnmapsWasdOnTheHypershiftLayerInDualMode()
         {
-            var quickMapping = LoadQuickMappingList();
-            var wasd = quickMapping.WasdList;
-            // Each key holds a normal-layer entry and, after it, a hypershift entry with a mouse function.
-            var normalLayer = wasd.Select(k => DeviceKey(k, MappingGroup.Key)).ToList();
-            var mappingClient = new FakeMappingClient
-            {
-                DeviceMappings = new Mappings { MappingList = normalLayer.Concat(wasd.Select(k => DeviceKey(k, MappingGroup.Mouse, true))).ToList() }
-            };
-            var client = new QuickMappingClient(quickMapping, mappingClient, PanelCount, Defaults(wasd));
+            var client = NewClient(true);
             var isWasdMapped = new List<bool>();
             client.OnIsWasdMappingChanged += isWasdMapped.Add;
-            // MainControl answers with the selected profile's dual mode: on here.
-            client.OnWasdMappingStarted += () => true;
 
             Assert.True(await client.MapWasd(false));
 
-            Assert.Equal(4, mappingClient.SetCalls.Count);
-            foreach (var key in wasd)
+            foreach (var key in quickMapping.WasdList)
             {
-                var sent = SentFor(mappingClient, key);
-                // Built on the key's hypershift entry and sent for the hypershift layer.
-                Assert.Equal(MappingGroup.Mouse, sent.MappingGroup);
-                Assert.True(sent.IsHyperShift);
-                var level = Assert.Single(sent.ActuationMappingList);
-                Assert.True(level.IsHyperShift);
-                Assert.Equal(MappingGroup.AnalogMode, level.MappingGroup);
-                Assert.Equal(AssignmentOf(key), level.ControllerGroup.ControllerAssignment);
+                AssertAnalog(OnDevice(key, true), key, true);
+                // The base layer is left as it was.
+                AssertDefault(OnDevice(key), false);
             }
-
-            // Only the hypershift layer counts: mapped there, while the normal layer holds no analog mapping.
-            var mappedOnDevice = new Mappings { MappingList = normalLayer.Concat(wasd.Select(k => SentFor(mappingClient, k))).ToList() };
-            client.SetQuickMapping(mappedOnDevice);
+            client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
             Assert.Equal(new[] { true }, isWasdMapped);
 
-            // Unmap: the hypershift layer gets the defaults back.
-            mappingClient.DeviceMappings = mappedOnDevice;
-            mappingClient.SetCalls.Clear();
             Assert.True(await client.MapWasd(true));
 
-            foreach (var key in wasd)
-            {
-                var sent = SentFor(mappingClient, key);
-                Assert.True(sent.IsHyperShift);
-                var level = Assert.Single(sent.ActuationMappingList);
-                Assert.True(level.IsDefault);
-                Assert.True(level.IsHyperShift);
-                Assert.Equal(1u, level.Level);
-            }
+            Assert.All(quickMapping.WasdList, key => AssertDefault(OnDevice(key, true), true));
+            client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
+            Assert.Equal(new[] { true, false }, isWasdMapped);
         }
 
         [Fact]
         public async Task MapsQeToTheTriggers()
         {
-            var quickMapping = LoadQuickMappingList();
-            var qe = quickMapping.QeList;
-            var mappingClient = new FakeMappingClient
-            {
-                DeviceMappings = new Mappings { MappingList = qe.Select(k => DeviceKey(k, MappingGroup.Key)).ToList() }
-            };
-            var client = new QuickMappingClient(quickMapping, mappingClient, PanelCount, Defaults(qe));
+            var client = NewClient(false);
             var isQeMapped = new List<bool>();
             client.OnIsQeMappingChanged += isQeMapped.Add;
-            client.OnWasdMappingStarted += () => false;
 
             Assert.True(await client.MapQe(false));
 
-            Assert.Equal(2, mappingClient.SetCalls.Count);
-            var levelQ = Assert.Single(SentFor(mappingClient, qe.Single(k => k.ButtonKey == "Key_Q")).ActuationMappingList);
-            var levelE = Assert.Single(SentFor(mappingClient, qe.Single(k => k.ButtonKey == "Key_E")).ActuationMappingList);
-            Assert.Equal(ControllerAssignment.LeftTrigger, levelQ.ControllerGroup.ControllerAssignment);
-            Assert.Equal(ControllerAssignment.RightTrigger, levelE.ControllerGroup.ControllerAssignment);
-            Assert.All(new[] { levelQ, levelE }, level => Assert.Equal(MappingGroup.AnalogMode, level.MappingGroup));
-
-            client.SetQuickMapping(new Mappings { MappingList = qe.Select(k => SentFor(mappingClient, k)).ToList() });
+            var keyQ = quickMapping.QeList.Single(k => k.ButtonKey == "Key_Q");
+            var keyE = quickMapping.QeList.Single(k => k.ButtonKey == "Key_E");
+            AssertAnalog(OnDevice(keyQ), keyQ, false);
+            AssertAnalog(OnDevice(keyE), keyE, false);
+            Assert.Equal(ControllerAssignment.LeftTrigger, OnDevice(keyQ).ActuationMappingList[0].ControllerGroup.ControllerAssignment);
+            Assert.Equal(ControllerAssignment.RightTrigger, OnDevice(keyE).ActuationMappingList[0].ControllerGroup.ControllerAssignment);
+            client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
             Assert.Equal(new[] { true }, isQeMapped);
         }
     }
