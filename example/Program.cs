@@ -32,6 +32,7 @@ namespace Example
 
             var window = new Window { Title = "Part " + part, Width = 1200, Height = 800 };
             window.SetResourceReference(Control.BackgroundProperty, "solidWindowBackground");
+            window.SetResourceReference(Control.ForegroundProperty, "solidStandardText");
             NameScope.SetNameScope(window, new NameScope());
             var hostPanel = new StackPanel();
             Hold(window, hostPanel, "MainTabMenu", new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenu { DataContext = new Ixtelin.Synapse3.DynamicTabMenuControl.TabMenuVM() });

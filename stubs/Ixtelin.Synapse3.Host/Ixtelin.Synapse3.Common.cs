@@ -234,7 +234,16 @@ namespace Ixtelin.Synapse3.Common
 
         public static string GetInterDeviceTooltip(Contract.Common.Device device, bool isNotConnected) { return device?.Name; }
 
-        public static Brush SetMouseButtonAssignmentColor(bool isDualMode, string assignmentValue, bool isInterDeviceNotConnected) { return SystemColors.ControlTextBrush; }
+        /// <summary>
+        /// Colours a mapped button's assignment text as <see cref="UpdateMappedKeyStyle"/> colours keys: red for a
+        /// disabling assignment or an inter-device one whose device is not connected; otherwise orange in dual mode, green outside it.
+        /// </summary>
+        public static Brush SetMouseButtonAssignmentColor(bool isDualMode, string assignmentValue, bool isInterDeviceNotConnected)
+        {
+            if (isInterDeviceNotConnected || assignmentValue == GetLocalizedValue(DisableAssignmentType.Disable))
+                return (Brush)new BrushConverter().ConvertFromString("#8E0E0E");
+            return (Brush)new BrushConverter().ConvertFromString(isDualMode ? "#e59400" : "#FF44D62C");
+        }
 
         public static event Action<SynapseUiTheme> ThemeChange;
 
