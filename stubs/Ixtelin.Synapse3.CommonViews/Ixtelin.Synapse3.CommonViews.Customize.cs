@@ -10,8 +10,8 @@ namespace Ixtelin.Synapse3.CommonViews.Customize
     /// <summary>
     /// The host's button-assignment panel. Its DataContext is a ButtonAssignmentsVM; it holds the
     /// named controls plug-ins look up (ddlAssignmentFunctions, ButtonAssignmentContent,
-    /// TurboModeControl with chkEnableTurbo, txtTurboSpeed and singleTickSlider, ddlKeysGroup, btnSave, btnButtonAssignmentCancel) and
-    /// reports its controls through the view model.
+    /// TurboModeControl with chkEnableTurbo, txtTurboSpeed and singleTickSlider, ddlKeysGroup, btnSave, btnButtonAssignmentCancel),
+    /// shows the chosen function's editor over the model it edits, and reports its controls through the view model.
     /// </summary>
     public class ButtonAssignments : UserControl
     {
@@ -26,8 +26,11 @@ namespace Ixtelin.Synapse3.CommonViews.Customize
             functions.SetBinding(ItemsControl.ItemsSourceProperty, nameof(ButtonAssignmentsVM.AssignmentFunctionsItemsSource));
             functions.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(ButtonAssignmentsVM.AssignmentFunctionsSelectedItem)) { Mode = BindingMode.TwoWay });
 
+            // The editor edits the view model's AssignmentContentDC: the content's DataContext (a binding of
+            // DataContext reads the panel's view model), while the editor itself is read from the panel's view model.
             var content = Add(panel, "ButtonAssignmentContent", new ContentControl());
-            content.SetBinding(ContentControl.ContentProperty, nameof(ButtonAssignmentsVM.AssignmentContent));
+            content.SetBinding(DataContextProperty, nameof(ButtonAssignmentsVM.AssignmentContentDC));
+            content.SetBinding(ContentControl.ContentProperty, new Binding("DataContext." + nameof(ButtonAssignmentsVM.AssignmentContent)) { Source = this });
             content.PreviewMouseDown += (sender, e) => ViewModel?.OnAssignmentContentPreviewMouseDown(e);
 
             Add(panel, "ddlKeysGroup", new ComboBox());

@@ -1,5 +1,9 @@
-// Stand-in for the configurator host: the keyboard-function editor helper of the button-assignment panel.
+// Stand-in for the configurator host: the editors of the button-assignment panel and their keyboard-function helper.
 using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.ButtonAssignment
@@ -65,8 +69,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>The mouse-function editor: a choice of the model's functions.</summary>
     public class MouseFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public MouseFunction()
+        {
+            Content = EditorControls.Choice("Functions", "SelectedFunction", "Function");
+        }
     }
 
     public class JoystickControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -146,5 +155,34 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         public bool IsXYSensitivity { get; set; }
         public int X { get; set; }
         public int Y { get; set; }
+    }
+
+    /// <summary>The plain controls the editors are made of, each bound to a member of the model the editor edits (its DataContext).</summary>
+    internal static class EditorControls
+    {
+        /// <summary>A choice of one item of the model's list, shown by the given member of the items.</summary>
+        public static ComboBox Choice(string itemsPath, string selectedPath, string displayMemberPath = null)
+        {
+            var choice = new ComboBox { DisplayMemberPath = displayMemberPath };
+            choice.SetBinding(ItemsControl.ItemsSourceProperty, itemsPath);
+            choice.SetBinding(Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
+            return choice;
+        }
+
+        /// <summary>A text the user types, handed to the model as it is typed.</summary>
+        public static TextBox Text(string path)
+        {
+            var text = new TextBox();
+            text.SetBinding(TextBox.TextProperty, new Binding(path) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            return text;
+        }
+
+        /// <summary>The given controls, one below the other.</summary>
+        public static StackPanel Stack(params UIElement[] controls)
+        {
+            var panel = new StackPanel();
+            foreach (var control in controls) panel.Children.Add(control);
+            return panel;
+        }
     }
 }

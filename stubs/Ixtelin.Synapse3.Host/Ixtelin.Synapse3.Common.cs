@@ -452,16 +452,27 @@ namespace Ixtelin.Synapse3.Common
         public List<UserNavigationModel> UserNavigation { get { return History; } }
     }
 
+    /// <summary>The service's profiles of the device: its default profile, active until another is set, and one more.</summary>
     public class ProfileControllerClient : IDisposable
     {
-        /// <summary>The device's default profile: its one profile, and the active one.</summary>
-        private static readonly Contract.Common.Profile DefaultProfile = new Contract.Common.Profile { Name = "Default", ProfileId = Guid.NewGuid() };
+        private static readonly List<Contract.Common.Profile> profiles = new List<Contract.Common.Profile>
+        {
+            new Contract.Common.Profile { Name = "Default", ProfileId = Guid.NewGuid() },
+            new Contract.Common.Profile { Name = "Profile 2", ProfileId = Guid.NewGuid() }
+        };
 
-        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile> { DefaultProfile }; }
+        private static Contract.Common.Profile activeProfile = profiles[0];
 
-        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return DefaultProfile; }
+        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile>(profiles); }
 
-        public bool Set(Contract.Common.Profile profile) { return true; }
+        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return activeProfile; }
+
+        /// <summary>Makes the profile the active one.</summary>
+        public bool Set(Contract.Common.Profile profile)
+        {
+            activeProfile = profile;
+            return true;
+        }
 
         public void Dispose() { }
     }
@@ -724,6 +735,13 @@ namespace Ixtelin.Synapse3.Common
         protected void OnPropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>Sets a property's field and reports the change.</summary>
+        protected void SetValue<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            field = value;
+            OnPropertyChanged(propertyName);
         }
 
         /// <summary>True when the other model is of the same type and its public properties hold equal values.</summary>

@@ -79,7 +79,14 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
             set { assignmentContent = value; OnPropertyChanged(nameof(AssignmentContent)); }
         }
 
-        public object AssignmentContentDC { get; set; }
+        private object assignmentContentDC;
+
+        /// <summary>The model the editor in AssignmentContent edits; the panel hands it to the editor as its DataContext.</summary>
+        public object AssignmentContentDC
+        {
+            get { return assignmentContentDC; }
+            set { SetValue(ref assignmentContentDC, value); }
+        }
         public CanSwitchProfilesMessage CanSwitchProfilesTag { get; set; }
         public bool ActuationEnabled { get; set; }
 

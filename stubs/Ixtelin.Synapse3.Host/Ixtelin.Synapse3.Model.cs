@@ -184,9 +184,11 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
     public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        private FunctionDetails selectedFunction;
+
         public MouseFunctionModel() { SelectedFunction = Functions[0]; }
 
-        public FunctionDetails SelectedFunction { get; set; }
+        public FunctionDetails SelectedFunction { get { return selectedFunction; } set { SetValue(ref selectedFunction, value); } }
         public List<FunctionDetails> Functions { get; set; } = new List<FunctionDetails>
         {
             new FunctionDetails { Id = 0, Function = "LeftClick" }, new FunctionDetails { Id = 1, Function = "RightClick" },
