@@ -29,7 +29,6 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     this.Dispatcher.Invoke(() =>
                     {
                         objMayaMiniAnalogVM.GetProfileList.Clear();
-                        objMayaMiniAnalogVM.GetMayaMiniAnalog.GetProfileList.Clear();
                     });
                     objProfileList = objProfileControllerClient.GetProfilesByDeviceHandle(selectedDevice.Handle);
                     Profile objProfileActive = objProfileControllerClient.GetActiveProfileByDeviceHandle(selectedDevice.Handle);

@@ -1,5 +1,6 @@
 // Stand-in for the configurator host: the device view model part 010 binds to.
 using System.ComponentModel;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 
 namespace Ixtelin.Synapse3.DeviceViewModel
@@ -16,13 +17,31 @@ namespace Ixtelin.Synapse3.DeviceViewModel
             set { selectedProfile = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedProfile))); }
         }
 
-        public void LoadProfiles() { }
+        /// <summary>Selects the current device's active profile among the profile service's profiles.</summary>
+        public void LoadProfiles()
+        {
+            using (var client = new ProfileControllerClient())
+            {
+                long handle = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle;
+                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(handle);
+                foreach (Contract.Common.Profile profile in client.GetProfilesByDeviceHandle(handle))
+                {
+                    if (profile.ProfileId == active.ProfileId)
+                    {
+                        SelectedProfile = new DeviceProfileModel { DeviceProfile = profile, ProfileNameLocal = profile.Name };
+                    }
+                }
+            }
+        }
 
         public void LoadPerformaceControls() { }
 
         public void SelectedProfileChanged() { }
 
-        public void ReloadProfiles() { }
+        public void ReloadProfiles()
+        {
+            LoadProfiles();
+        }
 
         public void LanguageChanged() { }
 

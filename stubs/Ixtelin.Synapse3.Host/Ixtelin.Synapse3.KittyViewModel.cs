@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Controls;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 
 namespace Ixtelin.Synapse3.KittyViewModel
@@ -11,7 +12,10 @@ namespace Ixtelin.Synapse3.KittyViewModel
     {
         private DeviceProfileModel selectedProfile;
 
-        public KittyViewModel(SynchronizationContext context) { }
+        public KittyViewModel(SynchronizationContext context)
+        {
+            ReloadProfiles();
+        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -33,7 +37,25 @@ namespace Ixtelin.Synapse3.KittyViewModel
 
         public void SetBusyCheckBox(CheckBox busyCheckbox) { }
 
-        public void ReloadProfiles() { }
+        /// <summary>Lists the current device's profiles from the profile service and selects the active one.</summary>
+        public void ReloadProfiles()
+        {
+            GetProfileList.Clear();
+            using (var client = new ProfileControllerClient())
+            {
+                long handle = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle;
+                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(handle);
+                foreach (Contract.Common.Profile profile in client.GetProfilesByDeviceHandle(handle))
+                {
+                    var item = new DeviceProfileModel { DeviceProfile = profile, ProfileNameLocal = profile.Name };
+                    GetProfileList.Add(item);
+                    if (profile.ProfileId == active.ProfileId)
+                    {
+                        SelectedProfile = item;
+                    }
+                }
+            }
+        }
 
         public void LanguageChanged() { }
 

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Controls;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.NoaT3Model;
 
 namespace Ixtelin.Synapse3.NoaT3ViewModel
@@ -11,7 +12,10 @@ namespace Ixtelin.Synapse3.NoaT3ViewModel
     {
         private NoaT3Profile selectedProfile;
 
-        public NoaT3ViewModel(SynchronizationContext context) { }
+        public NoaT3ViewModel(SynchronizationContext context)
+        {
+            ReloadProfiles();
+        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -34,7 +38,25 @@ namespace Ixtelin.Synapse3.NoaT3ViewModel
 
         public void SetBusyCheckBox(CheckBox busyCheckBox) { }
 
-        public void ReloadProfiles() { }
+        /// <summary>Lists the current device's profiles from the profile service and selects the active one.</summary>
+        public void ReloadProfiles()
+        {
+            GetProfileList.Clear();
+            using (var client = new ProfileControllerClient())
+            {
+                long handle = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle;
+                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(handle);
+                foreach (Contract.Common.Profile profile in client.GetProfilesByDeviceHandle(handle))
+                {
+                    var item = new NoaT3Profile { DeviceProfile = profile };
+                    GetProfileList.Add(item);
+                    if (profile.ProfileId == active.ProfileId)
+                    {
+                        SelectedProfile = item;
+                    }
+                }
+            }
+        }
 
         public void LanguageChanged() { }
     }

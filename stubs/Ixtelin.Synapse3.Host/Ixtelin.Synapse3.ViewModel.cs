@@ -56,7 +56,12 @@ namespace Ixtelin.Synapse3.ViewModel
             set { GetMayaMiniAnalog.SelectedProfile = value; }
         }
 
-        public ObservableCollection<MayaMiniAnalogProfile> GetProfileList { get; set; } = new ObservableCollection<MayaMiniAnalogProfile>();
+        /// <summary>The device's profile list, as the view model shows it.</summary>
+        public ObservableCollection<MayaMiniAnalogProfile> GetProfileList
+        {
+            get { return GetMayaMiniAnalog.GetProfileList; }
+            set { GetMayaMiniAnalog.GetProfileList = value; }
+        }
 
         public Ixtelin.Synapse3.CommonVMs.QuickMapping.QuickMappingVm QuickMappingVm { get; set; }
 
