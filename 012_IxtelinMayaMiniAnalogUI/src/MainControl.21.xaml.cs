@@ -280,11 +280,11 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 TabItem tabselected = this.tbPluginSubMenu.SelectedItem as TabItem;
                 UserNavigationModel objUserNavigationModel = new UserNavigationModel
                 {
-                    MenuItem = UtilityFunctions.pluginListDictionary.Where(p => p.Value == 1).Select(p => p.Key).FirstOrDefault(),
+                    MenuItem = UtilityFunctions.pluginListDictionary.Where(p => p.Value == 3).Select(p => p.Key).FirstOrDefault(),
                     SubMenuItem = ((Label)tabselected.Header).Content.ToString(),
                     SubMenuItemIndex = this.tbPluginSubMenu.SelectedIndex,
                     IsCurrent = true,
-                    DeviceName = PluginModelObject?.Name
+                    DeviceName = PluginModelObject.Name
                 };
                 objUserNavigationHistory.IsHistoryUpdate = false;
                 objUserNavigationModel.DeviceInfo = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
@@ -444,7 +444,6 @@ namespace Ixtelin.MayaMiniAnalog.UI
 
         #region Dial
 
-        // The members SetButtonAssignmentIsChanged (MainControl.19) works with.
         private MasterVM masterVM = new MasterVM();
         private IDialMultiFunctionInterface objDialMultiFunctionInterface;
         private MappingHelper objMappingHelper = new MappingHelper();
