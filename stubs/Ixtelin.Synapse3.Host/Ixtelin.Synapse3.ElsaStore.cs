@@ -34,8 +34,6 @@ namespace Ixtelin.Synapse3.ElsaStore
 
         public event Action<Contract.Common.Profile, bool> ProfileSelected;
 
-        public void SelectProfile(Contract.Common.Profile profile, bool load) { ProfileSelected?.Invoke(profile, load); }
-
         public Task LoadProfiles() { return Task.CompletedTask; }
 
         public void ResetLoadedProfiles() { }
