@@ -34,7 +34,15 @@ namespace Ixtelin.Synapse3.ElsaStore
 
         public event Action<Contract.Common.Profile, bool> ProfileSelected;
 
-        public Task LoadProfiles() { return Task.CompletedTask; }
+        /// <summary>Loads the device's profiles and reports the active one as selected.</summary>
+        public Task LoadProfiles()
+        {
+            using (var client = new Ixtelin.Synapse3.Common.ProfileControllerClient())
+            {
+                ProfileSelected?.Invoke(client.GetActiveProfileByDeviceHandle(Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle), true);
+            }
+            return Task.CompletedTask;
+        }
 
         public void ResetLoadedProfiles() { }
     }
