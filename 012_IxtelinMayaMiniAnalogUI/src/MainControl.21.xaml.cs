@@ -66,13 +66,15 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// The key selected in the button list. Before any key is selected, and once the action
-        /// panel is closed, an empty key: its values are read (the language refresh rebuilds the
-        /// panels' default text from its DefaultValue) and it matches no key of the device.
+        /// The key selected in the button list, as the groups shown now hold it (a reload of the
+        /// key status rebuilds the groups and focuses the selected key's new model). Before any key
+        /// is selected, and once the action panel is closed, an empty key: its values are read (the
+        /// language refresh rebuilds the panels' default text from its DefaultValue) and it matches
+        /// no key of the device.
         /// </summary>
         private ButtonModel GetButtonModel()
         {
-            return this.lastSelectedButtonModel ?? new ButtonModel();
+            return this.objMayaMiniAnalogVM.SelectedProfile.GetSetButtonGroup.SelectMany(g => g.ButtonList).FirstOrDefault(b => b.IsFocused) ?? new ButtonModel();
         }
 
         private bool IsPrimaryIndex(int mappingIndex)

@@ -8,19 +8,32 @@ using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.ButtonAssignment
 {
+    /// <summary>
+    /// The keyboard-function helper of one panel: records keys while its editor's record control is on, and keeps
+    /// the text of each key's keyboard assignment, by key and layer, as the key status reads it.
+    /// </summary>
     public class KeyboardFunctionCommon
     {
+        private readonly System.Collections.Generic.Dictionary<string, string> assignmentValues = new System.Collections.Generic.Dictionary<string, string>();
+
         public KeyboardFunctionCommon(Action enableCancelSaveButton, Action disableCancelSaveButton)
         {
         }
 
         public int MappingIndex { get; set; }
 
-        public bool IsKeyRecordingSelected() { return false; }
+        public bool IsKeyRecordingSelected() { return KeyboardFunction.IsRecording(MappingIndex); }
 
-        public string GetKeyboardFunctionAssignmentValue(Ixtelin.Synapse3.Model.ButtonKeyAssignment buttonKeyAssignment, int mappingIndex) { return string.Empty; }
+        public string GetKeyboardFunctionAssignmentValue(Ixtelin.Synapse3.Model.ButtonKeyAssignment buttonKeyAssignment, int mappingIndex)
+        {
+            string value;
+            return assignmentValues.TryGetValue(buttonKeyAssignment.ButtonKey + "|" + buttonKeyAssignment.IsHyperShift, out value) ? value : string.Empty;
+        }
 
-        public void SetKeyboardFunctionAssignmentValue(Contract.MappingsLib.Mapping mapping, string assignmentText, string buttonKey, int mappingIndex) { }
+        public void SetKeyboardFunctionAssignmentValue(Contract.MappingsLib.Mapping mapping, string assignmentText, string buttonKey, int mappingIndex)
+        {
+            assignmentValues[buttonKey + "|" + mapping.IsHyperShift] = assignmentText;
+        }
 
         public void UpdateKeyboardFunctionMapping(Contract.MappingsLib.Mapping mapping) { }
 
@@ -102,20 +115,39 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
-    /// <summary>The keyboard-function editor: a StackPanel holding the recorded key's text block, txtKeyCode.</summary>
+    /// <summary>
+    /// The keyboard-function editor: a StackPanel holding the recorded key's text block, txtKeyCode (the model's
+    /// RebindKeyTo), and the record control, on at first.
+    /// </summary>
     public class KeyboardFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        /// <summary>The editor shown last for each mapping index.</summary>
+        private static readonly System.Collections.Generic.Dictionary<int, KeyboardFunction> shownEditors = new System.Collections.Generic.Dictionary<int, KeyboardFunction>();
+
+        private readonly ToggleButton record = new ToggleButton { Content = "Record", IsChecked = true };
+        private int mappingIndex;
+
         public KeyboardFunction()
         {
-            var panel = new System.Windows.Controls.StackPanel();
-            var keyCode = new System.Windows.Controls.TextBlock { Name = "txtKeyCode" };
-            panel.Children.Add(keyCode);
+            var keyCode = new TextBlock { Name = "txtKeyCode" };
+            keyCode.SetBinding(TextBlock.TextProperty, new Binding("RebindKeyTo") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             System.Windows.NameScope.SetNameScope(this, new System.Windows.NameScope());
             RegisterName(keyCode.Name, keyCode);
-            Content = panel;
+            Content = EditorControls.Stack(keyCode, record);
         }
 
-        public int MappingIndex { get; set; }
+        public int MappingIndex
+        {
+            get { return mappingIndex; }
+            set { mappingIndex = value; shownEditors[value] = this; }
+        }
+
+        /// <summary>Whether the record control of the editor shown for this mapping index is on.</summary>
+        internal static bool IsRecording(int mappingIndex)
+        {
+            KeyboardFunction editor;
+            return shownEditors.TryGetValue(mappingIndex, out editor) && editor.record.IsChecked == true;
+        }
 
         public void SetFocus() { }
     }

@@ -767,9 +767,19 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
+    /// <summary>The names of the keyboard's keys, as Windows gives them.</summary>
     public class KeyboardKeysClient : IDisposable
     {
-        public string GetKeyName(ushort scancode, bool isExtended, uint layout) { return string.Empty; }
+        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        private static extern int GetKeyNameText(int lParam, System.Text.StringBuilder lpString, int cchSize);
+
+        /// <summary>The name of the key with this scan code (of its extended key when isExtended), in the system's keyboard layout.</summary>
+        public string GetKeyName(ushort scancode, bool isExtended, uint layout)
+        {
+            var name = new System.Text.StringBuilder(64);
+            GetKeyNameText(scancode << 16 | (isExtended ? 1 << 24 : 0), name, name.Capacity);
+            return name.ToString();
+        }
 
         public void Dispose() { }
     }

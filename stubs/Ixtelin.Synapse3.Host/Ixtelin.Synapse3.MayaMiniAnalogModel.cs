@@ -31,7 +31,8 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
             set { isButtonListVisible = value; OnPropertyChanged(nameof(IsButtonListVisible)); }
         }
 
-        public string ButtonActionName { get; set; }
+        /// <summary>The key whose assignment is being edited, as the host records the selected key.</summary>
+        public string ButtonActionName { get { return Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().ButtonAction; } }
 
         public AssignmentVM GetAssignment { get; set; } = new AssignmentVM();
 
