@@ -224,27 +224,25 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// Adds to the shortcut list the Windows shortcuts it does not offer yet that
-        /// UpdateAssignmentUI maps by Id, each with that Id (1 Aero_Peek to 18 Next_PowerShell_Tab),
-        /// so a stored value naming one of them is found.
+        /// Adds to the shortcut list the Windows shortcuts it does not offer yet that go through a
+        /// save and back: those whose name SaveNewAssignments maps to a shortcut and whose shortcut
+        /// LoadKeysStatus names again, by the names LoadKeysStatus gives them, so a stored value
+        /// naming one of them is found. A shortcut only one of the two knows is not offered: the
+        /// save would store the group's first shortcut for it and the key would read back as its
+        /// default text.
         /// </summary>
         private void AddMoreWindowsShortCut(WindowsShortcutsModel objWindowsShortcutsModel)
         {
-            WindowsShortcutAssignment[] shortcuts =
+            WindowsShortcutAssignmentType[] shortcuts =
             {
-                WindowsShortcutAssignment.Aero_Peek, WindowsShortcutAssignment.Desktop, WindowsShortcutAssignment.Run,
-                WindowsShortcutAssignment.Switch_Windows, WindowsShortcutAssignment.Mandatory_Windows_Lock, WindowsShortcutAssignment.Task_Manager,
-                WindowsShortcutAssignment.View_As_Tiles, WindowsShortcutAssignment.View_As_Cascading_Windows, WindowsShortcutAssignment.View_As_Stack,
-                WindowsShortcutAssignment.Switch_Virtual_Side, WindowsShortcutAssignment.Move_Left, WindowsShortcutAssignment.Move_Right,
-                WindowsShortcutAssignment.Switch_Window_Up, WindowsShortcutAssignment.Switch_Window_Down, WindowsShortcutAssignment.Turn_Off_Display,
-                WindowsShortcutAssignment.Start_Dictation, WindowsShortcutAssignment.Open_PowerShell_Prompt, WindowsShortcutAssignment.Next_PowerShell_Tab
+                WindowsShortcutAssignmentType.Calculator, WindowsShortcutAssignmentType.CopyHotkey, WindowsShortcutAssignmentType.CutHotkey
             };
-            for (int index = 0; index < shortcuts.Length; index++)
+            foreach (WindowsShortcutAssignmentType shortcut in shortcuts)
             {
-                string name = shortcuts[index].GetLocalizedValue();
+                string name = shortcut.GetLocalizedValue();
                 if (!objWindowsShortcutsModel.ShortcutsList.Any(s => s.Shourtcut == name))
                 {
-                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Id = index + 1, Shourtcut = name });
+                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Shourtcut = name });
                 }
             }
         }

@@ -86,8 +86,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>The multimedia editor: a choice of the model's functions.</summary>
     public class MultiMedia : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public MultiMedia()
+        {
+            Content = EditorControls.Choice("MultimediaFunctions", "SelectedFunction", "Function");
+        }
     }
 
     public class DialMultiFunctionControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -98,8 +103,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>The Windows-shortcuts editor: a choice of the model's shortcuts.</summary>
     public class WindowsShortCuts : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public WindowsShortCuts()
+        {
+            Content = EditorControls.Choice("ShortcutsList", "SelectedShortcut", "Shourtcut");
+        }
     }
 
     /// <summary>The keyboard-function editor: a StackPanel holding the recorded key's text block, txtKeyCode.</summary>
@@ -132,8 +142,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>The device-brightness editor: a choice of the model's brightness levels.</summary>
     public class LightingBrightness : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public LightingBrightness()
+        {
+            Content = EditorControls.Choice("AllLightingAssignments", "SelectedLightingAssignment", "Function");
+        }
     }
 
     public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -141,12 +156,37 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         public MouseDPIModel GetMouseDPIModel { get; set; } = new MouseDPIModel();
     }
 
+    /// <summary>
+    /// The launch-program editor: a program with the path of the file to launch, or a website with its address.
+    /// The path the user types is handed to the model as the file to launch as well, as the host's file picker hands
+    /// the file it picks; a path only shown (read back from a stored mapping) is not.
+    /// </summary>
     public class LaunchProgram : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public LaunchProgram()
+        {
+            var programPath = new TextBox();
+            programPath.SetBinding(TextBox.TextProperty, new Binding("ProgramPath") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged, NotifyOnSourceUpdated = true });
+            programPath.SourceUpdated += (sender, e) => ((Ixtelin.Synapse3.Model.LaunchProgramsModel)programPath.DataContext).FileName = programPath.Text;
+            Content = EditorControls.Stack(Option("Program", "SelectedProgram"), programPath, Option("Website", "SelectedWebsite"), EditorControls.Text("SiteAddress"));
+        }
+
+        /// <summary>One of the two options, checked while the model's flag is set.</summary>
+        private static RadioButton Option(string label, string path)
+        {
+            var option = new RadioButton { Content = label };
+            option.SetBinding(ToggleButton.IsCheckedProperty, new Binding(path) { Mode = BindingMode.TwoWay });
+            return option;
+        }
     }
 
+    /// <summary>The text-function editor: the text the key types.</summary>
     public class TextFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public TextFunction()
+        {
+            Content = EditorControls.Text("TextValue");
+        }
     }
 
     /// <summary>The sensitivity an inter-device assignment sets.</summary>

@@ -166,9 +166,11 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>Holds the shortcuts by the names part 012's save compares (no Id its validity check maps), the first one selected.</summary>
     public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        private ShortcutDetails selectedShortcut;
+
         public WindowsShortcutsModel() { SelectedShortcut = ShortcutsList[0]; }
 
-        public ShortcutDetails SelectedShortcut { get; set; }
+        public ShortcutDetails SelectedShortcut { get { return selectedShortcut; } set { SetValue(ref selectedShortcut, value); } }
         public List<ShortcutDetails> ShortcutsList { get; set; } = new List<ShortcutDetails>
         {
             new ShortcutDetails { Shourtcut = "CalculatorApplication" }, new ShortcutDetails { Shourtcut = "Copy" }, new ShortcutDetails { Shourtcut = "Cut" }
@@ -197,7 +199,13 @@ namespace Ixtelin.Synapse3.Model
         };
         public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
 
-        public IBaseModel Copy() { return (MouseFunctionModel)MemberwiseClone(); }
+        /// <summary>A copy holding its own selected function (the list is shared), so renaming the copy's selection leaves the list as it is.</summary>
+        public IBaseModel Copy()
+        {
+            var copy = (MouseFunctionModel)MemberwiseClone();
+            copy.selectedFunction = selectedFunction == null ? null : new FunctionDetails { Id = selectedFunction.Id, Function = selectedFunction.Function };
+            return copy;
+        }
     
         public void UpdateTranslations() { }
 
@@ -207,11 +215,16 @@ namespace Ixtelin.Synapse3.Model
 
     public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public string SiteAddress { get; set; }
-        public string ProgramPath { get; set; }
+        private string siteAddress;
+        private string programPath;
+        private bool selectedWebsite;
+        private bool selectedProgram;
+
+        public string SiteAddress { get { return siteAddress; } set { SetValue(ref siteAddress, value); } }
+        public string ProgramPath { get { return programPath; } set { SetValue(ref programPath, value); } }
         public string FileName { get; set; }
-        public bool SelectedWebsite { get; set; }
-        public bool SelectedProgram { get; set; }
+        public bool SelectedWebsite { get { return selectedWebsite; } set { SetValue(ref selectedWebsite, value); } }
+        public bool SelectedProgram { get { return selectedProgram; } set { SetValue(ref selectedProgram, value); } }
 
         public IBaseModel Copy() { return (LaunchProgramsModel)MemberwiseClone(); }
     
@@ -235,9 +248,11 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
     public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        private FunctionDetails selectedFunction;
+
         public MultimediaModel() { SelectedFunction = MultimediaFunctions[0]; }
 
-        public FunctionDetails SelectedFunction { get; set; }
+        public FunctionDetails SelectedFunction { get { return selectedFunction; } set { SetValue(ref selectedFunction, value); } }
         public List<FunctionDetails> MultimediaFunctions { get; set; } = new List<FunctionDetails>
         {
             new FunctionDetails { Id = 0, Function = "PlayPause" }, new FunctionDetails { Id = 1, Function = "Mute" },
@@ -316,10 +331,18 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Holds the device's brightness levels, each named by its level, as part 012's key status shows a stored one.</summary>
     public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public LightingAssignmentDetails SelectedLightingAssignment { get; set; }
-        public List<LightingAssignmentDetails> AllLightingAssignments { get; set; } = new List<LightingAssignmentDetails>();
+        private LightingAssignmentDetails selectedLightingAssignment;
+
+        public LightingAssignmentDetails SelectedLightingAssignment { get { return selectedLightingAssignment; } set { SetValue(ref selectedLightingAssignment, value); } }
+        public List<LightingAssignmentDetails> AllLightingAssignments { get; set; } = new List<LightingAssignmentDetails>
+        {
+            new LightingAssignmentDetails { Key = 0, Function = "0" }, new LightingAssignmentDetails { Key = 25, Function = "25" },
+            new LightingAssignmentDetails { Key = 50, Function = "50" }, new LightingAssignmentDetails { Key = 75, Function = "75" },
+            new LightingAssignmentDetails { Key = 100, Function = "100" }
+        };
 
         public IBaseModel Copy() { return (LightingBrightnessModel)MemberwiseClone(); }
     
@@ -355,7 +378,9 @@ namespace Ixtelin.Synapse3.Model
 
     public class TextFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public string TextValue { get; set; }
+        private string textValue;
+
+        public string TextValue { get { return textValue; } set { SetValue(ref textValue, value); } }
 
         public IBaseModel Copy() { return (TextFunctionModel)MemberwiseClone(); }
     
