@@ -801,10 +801,10 @@ namespace Ixtelin.MayaMiniAnalog.UI
                                     {
                                         if (objMapping.JoystickGroup.JoystickMode == JoystickMode.Button)
                                         {
-                                            // The label is the last two characters of the enum
-                                            // name; for example, a name ending in "12" shows "12".
-                                            // The name must be at least two characters long.
-                                            objButton.FirstOrDefault().AssignmentList[mappingIndex].AssignmentValue = objMapping.JoystickGroup.JoystickButtonAssignment.ToString().Substring((objMapping.JoystickGroup.JoystickButtonAssignment.ToString().Length - 2));
+                                            // The label is the button's two-digit code, the one
+                                            // SetJoyStickButtonModeProperties maps to it; for
+                                            // example, Button1 shows "09".
+                                            objButton.FirstOrDefault().AssignmentList[mappingIndex].AssignmentValue = ((int)objMapping.JoystickGroup.JoystickButtonAssignment).ToString("00");
                                         }
                                         else if (objMapping.JoystickGroup.JoystickMode == JoystickMode.Analog)
                                         {

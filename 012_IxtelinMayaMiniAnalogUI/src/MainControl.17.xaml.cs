@@ -198,6 +198,11 @@ namespace Ixtelin.MayaMiniAnalog.UI {
                         }
 
                         DisplayUI(obButtonModel.AssignmentList[index].Assignment, val, index);
+                    } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(ControllerAssignmentModel)) {
+                        // A controller assignment is passed as
+                        // "assignment|analog|sensitivity|x1,y1|x2,y2|x3,y3|x4,y4", as choosing the
+                        // function passes it.
+                        DisplayUI(obButtonModel.AssignmentList[index].Assignment, GetControllerAssignmentDetails((ControllerAssignmentModel)obButtonModel.ButtonAssignmentModelList[index]), index);
                     } else {
                         // Any other model type is shown from its assignment name and raw value
                         // only.

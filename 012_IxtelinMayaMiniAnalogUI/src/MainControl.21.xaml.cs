@@ -121,10 +121,38 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 {
                     this.SetButtonAssignmentActuation(index, this.lastSelectedButtonModel);
                     this.ButtonAssignmentsVMList[index].AssignmentFunctionsSelectedItem = null;
-                    this.DisplayUI(this.lastSelectedButtonModel.AssignmentList[index].Assignment, this.lastSelectedButtonModel.AssignmentList[index].AssignmentValue, index);
+                    this.DisplayUI(this.lastSelectedButtonModel.AssignmentList[index].Assignment, this.GetAssignmentDetails(this.lastSelectedButtonModel, index), index);
                 }
             }
             this.DisableCancelSaveButton();
+        }
+
+        /// <summary>
+        /// The value a key's stored assignment on the layer is shown from, as selecting the key
+        /// hands it to DisplayUI: a switch-profile or controller assignment in the form
+        /// UpdateAssignmentUI reads, any other as its text.
+        /// </summary>
+        private string GetAssignmentDetails(ButtonModel buttonModel, int mappingIndex)
+        {
+            if (buttonModel.ButtonAssignmentModelList[mappingIndex] is SwitchProfileModel)
+            {
+                return Ixtelin.Synapse3.SwitchProfile.SwitchProfileHelper.GetAssignmentFromSwitchProfileSecondaryButtonModel(buttonModel, mappingIndex);
+            }
+            if (buttonModel.ButtonAssignmentModelList[mappingIndex] is ControllerAssignmentModel controllerModel)
+            {
+                return GetControllerAssignmentDetails(controllerModel);
+            }
+            return buttonModel.AssignmentList[mappingIndex].AssignmentValue;
+        }
+
+        /// <summary>
+        /// A controller assignment as UpdateAssignmentUI reads it:
+        /// "assignment|analog|sensitivity|x1,y1|x2,y2|x3,y3|x4,y4".
+        /// </summary>
+        private static string GetControllerAssignmentDetails(ControllerAssignmentModel model)
+        {
+            return string.Join("|", model.SelectedControllerAssignment, model.IsAnalogMode, model.SelectedAnalogSensitivity,
+                model.Point1.X + "," + model.Point1.Y, model.Point2.X + "," + model.Point2.Y, model.Point3.X + "," + model.Point3.Y, model.Point4.X + "," + model.Point4.Y);
         }
 
         /// <summary>

@@ -202,11 +202,11 @@ namespace Contract.MappingsLib
         public SensitivityGroup SensitivityGroup { get; set; } = new SensitivityGroup();
         public MacroGroup MacroGroup { get; set; } = new MacroGroup();
         public ProfileNavigationGroup ProfileNavigationGroup { get; set; } = new ProfileNavigationGroup();
-        public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; }
+        public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; } = new Contract.LightingEffectsLib.LightingEffects();
         public LaunchGroup LaunchGroup { get; set; } = new LaunchGroup();
         public LightingGroup LightingGroup { get; set; } = new LightingGroup();
         public TextBlockGroup TextBlockGroup { get; set; } = new TextBlockGroup();
-        public Contract.Common.Profile ProfileGroup { get; set; }
+        public Contract.Common.Profile ProfileGroup { get; set; } = new Contract.Common.Profile();
         public KeymapGroup KeymapGroup { get; set; } = new KeymapGroup();
 
         public bool IsValid() { return true; }
@@ -466,9 +466,10 @@ namespace Contract.MappingsLib
         SensorResolutionX, SensorResolutionY, SensitivityStageDown, SensitivityStageDownCycle, SensitivityStageUp, SensitivityStageUpCycle
     }
 
+    /// <summary>Valued by the two-digit code part 012's joystick save maps to each (01 to 08 the directions, 09 to 24 the buttons).</summary>
     public enum JoystickButtonAssignment
     {
-        Button1,
+        Button1 = 9,
         Button2,
         Button3,
         Button4,
@@ -484,14 +485,14 @@ namespace Contract.MappingsLib
         Button14,
         Button15,
         Button16,
-        Up,
-        Down,
-        Left,
-        Right,
-        UpLeft,
-        UpRight,
-        DownLeft,
-        DownRight
+        Up = 4,
+        Down = 2,
+        Left = 1,
+        Right = 3,
+        UpLeft = 5,
+        UpRight = 6,
+        DownLeft = 7,
+        DownRight = 8
     }
 
     /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
@@ -557,17 +558,15 @@ namespace Contract.MappingsLib
         SwitchProfile
     }
 
+    /// <summary>The names on the last line are what part 012's key status reads for the navigations its save writes.</summary>
     public enum ProfileNavigationAssignment
     {
         None,
-        DirectionalDown,
-        DirectionalUp,
         Loop,
         Next,
-        NextProfile,
         Previous,
-        PreviousProfile,
-        Reverse
+        Reverse,
+        NextProfile = Next, PreviousProfile = Previous, DirectionalUp = Loop, DirectionalDown = Reverse
     }
 
     public enum MacroPlaybackOption
@@ -625,16 +624,13 @@ namespace Contract.MappingsLib
         None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight
     }
 
+    /// <summary>Button mode and direction (axis) mode, each under the names part 012's save, key status, editor check and reselect use.</summary>
     public enum JoystickMode
     {
         Analog,
         Button,
-        ButtonMapping,
-        Buttons,
-        Direction,
-        DirectionMapping,
-        Mouse_Mode_Button = Buttons,
-        Mouse_Mode_Directional = Direction
+        ButtonMapping = Button, Buttons = Button, Mouse_Mode_Button = Button,
+        Direction = Analog, DirectionMapping = Analog, Mouse_Mode_Directional = Analog
     }
 
     public enum HyperShiftAssignmentType
@@ -761,7 +757,7 @@ namespace Contract.MappingsLib
         Modifier_Fn
     }
 
-    /// <summary>The names on the last line are the groups part 012 saves under, equal to the ones its key status reads.</summary>
+    /// <summary>The names on the last two lines are the groups part 012 saves under, equal to the ones its key status reads.</summary>
     public enum MappingGroup
     {
         AnalogMode,
@@ -798,10 +794,7 @@ namespace Contract.MappingsLib
         PerformanceModeLegacy,
         Poll_Rate,
         Profile,
-        ProfileActivation,
         ProfileControl,
-        ProfileLightpacActivation,
-        ProfileNavigation,
         Sensitivity,
         SwitchLightPacGroup,
         Text,
@@ -812,6 +805,7 @@ namespace Contract.MappingsLib
         WindowsShortcutGroup,
         WindowsShortcuts,
         SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group,
+        ProfileActivation = ProfileControl, ProfileLightpacActivation = ProfileControl, ProfileNavigation = ProfileControl,
         InterDevice = Interdevice, KeyboardFunction = Key, LightpacActivation = Lightpack, MacroHotKey = Macro, MouseFunction = Mouse, MultimediaFunction = Multimedia, TextBlockMapping = Text
     }
 

@@ -78,12 +78,29 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
     }
 
+    /// <summary>The joystick editor: the mode (button or direction; fixed while the model's DisableDirection is set), the button function and the direction function.</summary>
     public class JoystickControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public JoystickControl()
+        {
+            var mode = new ComboBox { ItemsSource = new[] { Contract.MappingsLib.JoystickMode.Buttons, Contract.MappingsLib.JoystickMode.Direction } };
+            mode.SetBinding(Selector.SelectedItemProperty, new Binding("JoystickModeProp") { Mode = BindingMode.TwoWay });
+            mode.Style = EditorControls.DisabledWhen("DisableDirection", typeof(ComboBox));
+            Content = EditorControls.Stack(mode,
+                EditorControls.Choice("JoystickButtonFunctions", "SelectedButtonFunction", "Function"),
+                EditorControls.Choice("JoystickDirectionFunctions", "SelectedDirectionFunction", "Function"));
+        }
     }
 
+    /// <summary>The controller editor: a choice of the model's controller functions and its analog mode (fixed while the model's DisableAnalog is set).</summary>
     public class ControllerAssignmentUI : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public ControllerAssignmentUI()
+        {
+            var analog = EditorControls.Check("IsAnalogMode", "Analog");
+            analog.Style = EditorControls.DisabledWhen("DisableAnalog", typeof(CheckBox));
+            Content = EditorControls.Stack(EditorControls.Choice("ControllerAssignments", "SelectedControllerAssignment"), analog);
+        }
     }
 
     public class MultiMedia : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -124,12 +141,22 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>The switch-profile editor: a choice of the model's actions and of its profiles.</summary>
     public class SwitchProfile : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public SwitchProfile()
+        {
+            Content = EditorControls.Stack(EditorControls.Choice("ProfileActions", "SelectedProfileAction"), EditorControls.Choice("AllProfiles", "SelectedProfile", "Name"));
+        }
     }
 
+    /// <summary>The switch-lighting editor: a choice of the model's lightpacks.</summary>
     public class SwitchLighting : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public SwitchLighting()
+        {
+            Content = EditorControls.Choice("AllLightpacs", "SelectedLightpac", "Name");
+        }
     }
 
     public class LightingBrightness : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -183,6 +210,24 @@ namespace Ixtelin.Synapse3.ButtonAssignment
             var panel = new StackPanel();
             foreach (var control in controls) panel.Children.Add(control);
             return panel;
+        }
+
+        /// <summary>A flag of the model the user sets on or off.</summary>
+        public static CheckBox Check(string path, string content)
+        {
+            var check = new CheckBox { Content = content };
+            check.SetBinding(ToggleButton.IsCheckedProperty, new Binding(path) { Mode = BindingMode.TwoWay });
+            return check;
+        }
+
+        /// <summary>A style that disables a control of the given type while the model's flag is set.</summary>
+        public static Style DisabledWhen(string flagPath, Type controlType)
+        {
+            var disabled = new DataTrigger { Binding = new Binding(flagPath), Value = true };
+            disabled.Setters.Add(new Setter(UIElement.IsEnabledProperty, false));
+            var style = new Style(controlType);
+            style.Triggers.Add(disabled);
+            return style;
         }
     }
 }

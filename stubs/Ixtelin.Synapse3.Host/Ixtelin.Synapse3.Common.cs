@@ -477,11 +477,14 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
+    /// <summary>The service's lightpacks: one, the active one.</summary>
     public class LightingEffectsClient : IDisposable
     {
-        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects>(); }
+        private static readonly Contract.LightingEffectsLib.LightingEffects lightpack = new Contract.LightingEffectsLib.LightingEffects { Name = "Lightpack 1", Guid = Guid.NewGuid() };
 
-        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return new Contract.LightingEffectsLib.LightingEffects(); }
+        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects> { lightpack }; }
+
+        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return lightpack; }
 
         public void Dispose() { }
     }
@@ -638,6 +641,7 @@ namespace Ixtelin.Synapse3.Common
         _Switch
     }
 
+    /// <summary>The names on the last two lines are the switch-profile actions under the names part 012's save and key status use, equal to the ones its editor and reselect use.</summary>
     public enum InterDevice_ProfileNavigationAssignment
     {
         /// <summary>No action chosen; the part also tests it as -1.</summary>
@@ -659,23 +663,15 @@ namespace Ixtelin.Synapse3.Common
         Cycle_KeyMapping_Reverse,
         Cycle_Key_Mapping,
         Cycle_Key_Mapping_Reverse,
-        Cycle_Loop,
-        Cycle_Next,
-        Cycle_Previous,
         Cycle_Profile,
         Cycle_Profile_Reverse,
-        Cycle_Reverse,
-        DirectionalDown,
-        DirectionalUp,
         Key_Mapping,
         Mute,
         Next_Key_Mapping,
         Next_Profile,
-        Nextprofile,
         PlayPause,
         Previous_Key_Mapping,
         Previous_Profile,
-        Previousprofile,
         Specific_Profile,
         SwitchKeymap,
         SwitchKeymap_ByName,
@@ -683,16 +679,16 @@ namespace Ixtelin.Synapse3.Common
         SwitchKeymap_Last,
         SwitchKeymap_Next,
         SwitchKeymap_Previous,
-        SwitchProfile,
         SwitchProfile_ByName,
         SwitchProfile_First,
         SwitchProfile_Last,
         SwitchProfile_Next,
         SwitchProfile_Previous,
         Switch_KeyMapping,
-        Switch_Profile,
         VolumeDown,
-        VolumeUp
+        VolumeUp,
+        Switch_Profile = Specific_Profile, SwitchProfile = Specific_Profile, Cycle_Next = Next_Profile, Nextprofile = Next_Profile, Cycle_Previous = Previous_Profile, Previousprofile = Previous_Profile,
+        Cycle_Loop = Cycle_Profile, DirectionalUp = Cycle_Profile, Cycle_Reverse = Cycle_Profile_Reverse, DirectionalDown = Cycle_Profile_Reverse
     }
 
     public enum CallBackType

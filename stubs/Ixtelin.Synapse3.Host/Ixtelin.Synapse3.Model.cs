@@ -124,26 +124,62 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>
+    /// Holds the host's joystick functions: the buttons by the codes part 012's save maps ("01" to "24") and the
+    /// directions by the texts its save compares (the Left, Right, Up, Down, TopLeft, ... resources with their axes).
+    /// Button mode with the first button selected, and the first direction selected.
+    /// </summary>
     public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public FunctionDetails SelectedButtonFunction { get; set; }
-        public FunctionDetails SelectedDirectionFunction { get; set; }
-        public Contract.MappingsLib.JoystickMode JoystickModeProp { get; set; }
-        public bool DisableDirection { get; set; }
-        public List<FunctionDetails> JoystickButtonFunctions { get; set; } = new List<FunctionDetails>();
-        public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = new List<FunctionDetails>();
+        private static readonly List<FunctionDetails> buttonFunctions = new List<int>(System.Linq.Enumerable.Range(1, 24)).ConvertAll(code => new FunctionDetails { Id = code, Function = code.ToString("00") });
+
+        private static readonly List<FunctionDetails> directionFunctions = new List<string>
+        {
+            "Right (X+)", "Left (X-)", "Up (Y-)", "Down (Y+)", "Top Right (X+, Y-)", "Top Left (X-, Y-)", "Bottom Right (X+, Y+)", "Bottom Left (X-, Y+)",
+            "Z+", "Z-", "rX+", "rX-", "rY+", "rY-", "rZ+", "rZ-"
+        }.ConvertAll(function => new FunctionDetails { Function = function });
+
+        private FunctionDetails selectedButtonFunction;
+        private FunctionDetails selectedDirectionFunction;
+        private Contract.MappingsLib.JoystickMode joystickModeProp;
+        private bool disableDirection;
+
+        public JoystickModel()
+        {
+            JoystickModeProp = Contract.MappingsLib.JoystickMode.Buttons;
+            SelectedButtonFunction = JoystickButtonFunctions[0];
+            SelectedDirectionFunction = JoystickDirectionFunctions[0];
+        }
+
+        public FunctionDetails SelectedButtonFunction { get { return selectedButtonFunction; } set { SetValue(ref selectedButtonFunction, value); } }
+        public FunctionDetails SelectedDirectionFunction { get { return selectedDirectionFunction; } set { SetValue(ref selectedDirectionFunction, value); } }
+        public Contract.MappingsLib.JoystickMode JoystickModeProp { get { return joystickModeProp; } set { SetValue(ref joystickModeProp, value); } }
+        public bool DisableDirection { get { return disableDirection; } set { SetValue(ref disableDirection, value); } }
+        public List<FunctionDetails> JoystickButtonFunctions { get; set; } = buttonFunctions;
+        public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = directionFunctions;
 
         public IBaseModel Copy() { return (JoystickModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same mode and functions (the secondary layer's DisableDirection is not a value of the assignment).</summary>
+        public bool Compare(IBaseModel model) { var other = model as JoystickModel; return other != null && other.JoystickModeProp == JoystickModeProp && other.SelectedButtonFunction?.Function == SelectedButtonFunction?.Function && other.SelectedDirectionFunction?.Function == SelectedDirectionFunction?.Function; }
     }
 
+    /// <summary>Offers the host's controller functions (every ControllerAssignment but None); None selected.</summary>
     public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get; set; } = Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None;
-        public bool IsAnalogMode { get; set; }
+        private static readonly List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment> controllerAssignments = new List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment>(
+            (Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment[])System.Enum.GetValues(typeof(Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment)))
+            .FindAll(assignment => assignment != Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None);
+
+        private Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment selectedControllerAssignment = Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None;
+        private bool isAnalogMode;
+        private bool disableAnalog;
+
+        public List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment> ControllerAssignments { get; } = controllerAssignments;
+        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get { return selectedControllerAssignment; } set { SetValue(ref selectedControllerAssignment, value); } }
+        public bool IsAnalogMode { get { return isAnalogMode; } set { SetValue(ref isAnalogMode, value); } }
         public Point Point1 { get; set; }
         public Point Point2 { get; set; }
         public Point Point3 { get; set; }
@@ -151,16 +187,29 @@ namespace Ixtelin.Synapse3.Model
         public Contract.MappingsLib.AnalogSensitivityType SelectedAnalogSensitivity { get; set; }
         public List<string> MappedJoystickFunctions { get; set; } = new List<string>();
         public byte AnimationValue { get; set; }
-        public bool DisableAnalog { get; set; }
+        public bool DisableAnalog { get { return disableAnalog; } set { SetValue(ref disableAnalog, value); } }
 
-        public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points) { }
+        /// <summary>Takes the curve's points, in order, from the service's points (the same scale as the UI's).</summary>
+        public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points)
+        {
+            if (points.Count > 0) Point1 = new Point(points[0].x, points[0].y);
+            if (points.Count > 1) Point2 = new Point(points[1].x, points[1].y);
+            if (points.Count > 2) Point3 = new Point(points[2].x, points[2].y);
+            if (points.Count > 3) Point4 = new Point(points[3].x, points[3].y);
+        }
 
 
         public IBaseModel Copy() { return (ControllerAssignmentModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same function, mode, sensitivity and curve (the joystick exclusions and the secondary layer's DisableAnalog are not values of the assignment).</summary>
+        public bool Compare(IBaseModel model)
+        {
+            var other = model as ControllerAssignmentModel;
+            return other != null && other.SelectedControllerAssignment == SelectedControllerAssignment && other.IsAnalogMode == IsAnalogMode && other.SelectedAnalogSensitivity == SelectedAnalogSensitivity
+                && other.Point1 == Point1 && other.Point2 == Point2 && other.Point3 == Point3 && other.Point4 == Point4;
+        }
     }
 
     /// <summary>Holds the shortcuts by the names part 012's save compares (no Id its validity check maps), the first one selected.</summary>
@@ -286,11 +335,22 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Offers the switch-profile actions part 012's save writes (a chosen profile, next, previous, cycle and cycle back); no action selected.</summary>
     public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; } = InterDevice_ProfileNavigationAssignment.None;
+        private static readonly List<InterDevice_ProfileNavigationAssignment> profileActions = new List<InterDevice_ProfileNavigationAssignment>
+        {
+            InterDevice_ProfileNavigationAssignment.Switch_Profile, InterDevice_ProfileNavigationAssignment.Cycle_Next, InterDevice_ProfileNavigationAssignment.Cycle_Previous,
+            InterDevice_ProfileNavigationAssignment.Cycle_Loop, InterDevice_ProfileNavigationAssignment.Cycle_Reverse
+        };
+
+        private InterDevice_ProfileNavigationAssignment selectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+        private Contract.Common.Profile selectedProfile;
+
+        public List<InterDevice_ProfileNavigationAssignment> ProfileActions { get; } = profileActions;
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get { return selectedProfileAction; } set { SetValue(ref selectedProfileAction, value); } }
         public List<Contract.Common.Profile> AllProfiles { get; set; } = new List<Contract.Common.Profile>();
-        public Contract.Common.Profile SelectedProfile { get; set; }
+        public Contract.Common.Profile SelectedProfile { get { return selectedProfile; } set { SetValue(ref selectedProfile, value); } }
         public List<Contract.LightingEffectsLib.LightingEffects> LightPacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
         public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
         public bool SwitchLightpacsProfile { get; set; }
@@ -300,7 +360,13 @@ namespace Ixtelin.Synapse3.Model
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same action, profile and lightpack switch (the lists offered are not values of the assignment).</summary>
+        public bool Compare(IBaseModel model)
+        {
+            var other = model as SwitchProfileModel;
+            return other != null && other.SelectedProfileAction == SelectedProfileAction && other.SelectedProfile?.ProfileId == SelectedProfile?.ProfileId
+                && other.SwitchLightpacsProfile == SwitchLightpacsProfile && other.SelectedLightPac?.Guid == SelectedLightPac?.Guid;
+        }
     }
 
     public class DefaultModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -343,7 +409,9 @@ namespace Ixtelin.Synapse3.Model
 
     public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public Contract.LightingEffectsLib.LightingEffects SelectedLightpac { get; set; }
+        private Contract.LightingEffectsLib.LightingEffects selectedLightpac;
+
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightpac { get { return selectedLightpac; } set { SetValue(ref selectedLightpac, value); } }
         public List<Contract.LightingEffectsLib.LightingEffects> AllLightpacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
 
         public IBaseModel Copy() { return (SwitchLightingModel)MemberwiseClone(); }
