@@ -93,119 +93,127 @@ namespace Ixtelin.MayaMiniAnalog.UI {
                     UtilityFunctions.ShowHideButtonMapping(this.ButtonAssignmentsDoublePanels, true, ((MayaMiniAnalogVM)this.DataContext).GetMayaMiniAnalog.IsButtonListVisible, ((MayaMiniAnalogVM)this.DataContext).GetMayaMiniAnalog.IsButtonActionVisible, (Rectangle)null, 227);
                 }
 
-                // A null assignment model means the key has no detailed settings. Only the raw
-                // assignment value is passed to DisplayUI (see the else branch).
-                if (obButtonModel.ButtonAssignmentModelList[index] != null) {
-                    // The on-the-fly control is shown only for a sensitivity assignment set to
-                    // "next sensitivity level". All other assignments hide it.
-                    if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(SensitivityModel) && obButtonModel.AssignmentList[index].AssignmentValue == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.NextSensitivityLevel)) {
-                        this.ButtonAssignmentsVMList[index].OntheflyVisibility = Visibility.Visible;
+                this.DisplayStoredAssignment(obButtonModel, index);
+            }
+        }
+
+        /// <summary>
+        /// Shows the editor of a key's stored assignment on one layer, handing DisplayUI the stored
+        /// details as UpdateAssignmentUI reads them. Selecting the key and Cancel both show it so.
+        /// </summary>
+        private void DisplayStoredAssignment(ButtonModel obButtonModel, int index) {
+            // A null assignment model means the key has no detailed settings. Only the raw
+            // assignment value is passed to DisplayUI (see the else branch).
+            if (obButtonModel.ButtonAssignmentModelList[index] != null) {
+                // The on-the-fly control is shown only for a sensitivity assignment set to
+                // "next sensitivity level". All other assignments hide it.
+                if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(SensitivityModel) && obButtonModel.AssignmentList[index].AssignmentValue == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.NextSensitivityLevel)) {
+                    this.ButtonAssignmentsVMList[index].OntheflyVisibility = Visibility.Visible;
+                } else {
+                    this.ButtonAssignmentsVMList[index].OntheflyVisibility = Visibility.Collapsed;
+                }
+
+                // For an enabled sensitivity assignment, DisplayUI receives
+                // "value|xyEnabled|x|y", for example "Enabled|True|800|800". The comparison
+                // ignores case on both sides.
+                if ((obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(SensitivityModel)) && obButtonModel.AssignmentList[index].AssignmentValue.ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.Enabled).ToUpper()) {
+                    string sensitivityDetails = obButtonModel.AssignmentList[index].AssignmentValue;
+                    sensitivityDetails += "|" + (((SensitivityModel)obButtonModel.ButtonAssignmentModelList[index]).Stage.IsXYSensitivityEnabled).ToString();
+                    sensitivityDetails += "|" + (((SensitivityModel)obButtonModel.ButtonAssignmentModelList[index]).Stage.XValue).ToString();
+                    sensitivityDetails += "|" + (((SensitivityModel)obButtonModel.ButtonAssignmentModelList[index]).Stage.YValue).ToString();
+                    DisplayUI(obButtonModel.AssignmentList[index].Assignment, sensitivityDetails, index);
+                } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(MacrosConfigrationModel)) {
+                    // A macro is passed as "value|playbackId|playbackOption|repeatCount". The
+                    // repeat count is the last field.
+                    string macroDetails = obButtonModel.AssignmentList[index].AssignmentValue;
+                    macroDetails += "|" + ((MacrosConfigrationModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedPlybackOption.Id;
+                    macroDetails += "|" + ((MacrosConfigrationModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedPlybackOption.Option;
+                    macroDetails += "|" + ((MacrosConfigrationModel)obButtonModel.ButtonAssignmentModelList[index]).RepeatCount.ToString();
+                    DisplayUI(obButtonModel.AssignmentList[index].Assignment, macroDetails, index);
+                } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(SwitchProfileModel)) {
+                    // The switch-profile value string is built by SwitchProfileHelper from
+                    // this key and layer.
+                    string value = SwitchProfileHelper.GetAssignmentFromSwitchProfileSecondaryButtonModel(obButtonModel, index);
+                    DisplayUI(obButtonModel.AssignmentList[index].Assignment, value, index);
+                } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(InterdeviceModel)) {
+                    // An inter-device assignment starts with "productId|editionId|option".
+                    // Further fields depend on the option chosen.
+                    string val = ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedDevice.Device.Product_ID.ToString();
+                    val += "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedDevice.Device.Edition_ID.ToString();
+                    val += "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option;
+
+                    // The sensitivity option appends the assignment value. When that value is
+                    // "enabled" it also appends the XY flag and the X and Y values, in the
+                    // same order as a plain sensitivity assignment.
+                    if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SENSITIVITY").ToString()) {
+                        val += "|" + obButtonModel.AssignmentList[index].AssignmentValue;
+                        if (obButtonModel.AssignmentList[index].AssignmentValue.ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.Enabled).ToUpper()) {
+                            val += "|" + (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).ObjSensitivityModel.Stage.IsXYSensitivityEnabled).ToString();
+                            val += "|" + (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).ObjSensitivityModel.Stage.XValue).ToString();
+                            val += "|" + (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).ObjSensitivityModel.Stage.YValue).ToString();
+                        }
                     } else {
-                        this.ButtonAssignmentsVMList[index].OntheflyVisibility = Visibility.Collapsed;
-                    }
+                        // The keymap option appends a "KEYMAPNAVIGATION" tag and the value for
+                        // next, previous, first or last. For a named keymap it appends a
+                        // "SWITCHKEYMAP" tag and the keymap id. Any other profile action adds
+                        // nothing.
+                        if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP").ToString()) {
+                            InterDevice_ProfileNavigationAssignment profileAssignmentAction = ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfileAction;
+                            switch (profileAssignmentAction) {
+                                case InterDevice_ProfileNavigationAssignment.SwitchKeymap_Next:
+                                case InterDevice_ProfileNavigationAssignment.SwitchKeymap_Previous:
+                                case InterDevice_ProfileNavigationAssignment.SwitchKeymap_First:
+                                case InterDevice_ProfileNavigationAssignment.SwitchKeymap_Last: {
+                                        val += "|KEYMAPNAVIGATION|" + obButtonModel.AssignmentList[index].AssignmentValue;
+                                    }
+                                    break;
 
-                    // For an enabled sensitivity assignment, DisplayUI receives
-                    // "value|xyEnabled|x|y", for example "Enabled|True|800|800". The comparison
-                    // ignores case on both sides.
-                    if ((obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(SensitivityModel)) && obButtonModel.AssignmentList[index].AssignmentValue.ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.Enabled).ToUpper()) {
-                        string sensitivityDetails = obButtonModel.AssignmentList[index].AssignmentValue;
-                        sensitivityDetails += "|" + (((SensitivityModel)obButtonModel.ButtonAssignmentModelList[index]).Stage.IsXYSensitivityEnabled).ToString();
-                        sensitivityDetails += "|" + (((SensitivityModel)obButtonModel.ButtonAssignmentModelList[index]).Stage.XValue).ToString();
-                        sensitivityDetails += "|" + (((SensitivityModel)obButtonModel.ButtonAssignmentModelList[index]).Stage.YValue).ToString();
-                        DisplayUI(obButtonModel.AssignmentList[index].Assignment, sensitivityDetails, index);
-                    } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(MacrosConfigrationModel)) {
-                        // A macro is passed as "value|playbackId|playbackOption|repeatCount". The
-                        // repeat count is the last field.
-                        string macroDetails = obButtonModel.AssignmentList[index].AssignmentValue;
-                        macroDetails += "|" + ((MacrosConfigrationModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedPlybackOption.Id;
-                        macroDetails += "|" + ((MacrosConfigrationModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedPlybackOption.Option;
-                        macroDetails += "|" + ((MacrosConfigrationModel)obButtonModel.ButtonAssignmentModelList[index]).RepeatCount.ToString();
-                        DisplayUI(obButtonModel.AssignmentList[index].Assignment, macroDetails, index);
-                    } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(SwitchProfileModel)) {
-                        // The switch-profile value string is built by SwitchProfileHelper from
-                        // this key and layer.
-                        string value = SwitchProfileHelper.GetAssignmentFromSwitchProfileSecondaryButtonModel(obButtonModel, index);
-                        DisplayUI(obButtonModel.AssignmentList[index].Assignment, value, index);
-                    } else if (obButtonModel.ButtonAssignmentModelList[index].GetType() == typeof(InterdeviceModel)) {
-                        // An inter-device assignment starts with "productId|editionId|option".
-                        // Further fields depend on the option chosen.
-                        string val = ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedDevice.Device.Product_ID.ToString();
-                        val += "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedDevice.Device.Edition_ID.ToString();
-                        val += "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option;
-
-                        // The sensitivity option appends the assignment value. When that value is
-                        // "enabled" it also appends the XY flag and the X and Y values, in the
-                        // same order as a plain sensitivity assignment.
-                        if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SENSITIVITY").ToString()) {
-                            val += "|" + obButtonModel.AssignmentList[index].AssignmentValue;
-                            if (obButtonModel.AssignmentList[index].AssignmentValue.ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.Enabled).ToUpper()) {
-                                val += "|" + (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).ObjSensitivityModel.Stage.IsXYSensitivityEnabled).ToString();
-                                val += "|" + (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).ObjSensitivityModel.Stage.XValue).ToString();
-                                val += "|" + (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).ObjSensitivityModel.Stage.YValue).ToString();
+                                case InterDevice_ProfileNavigationAssignment.SwitchKeymap_ByName: {
+                                        // The lighting pack guid is appended only when a pack
+                                        // is chosen and its guid is not empty. Otherwise the
+                                        // string ends at the keymap id.
+                                        if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac != null && ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid != Guid.Empty) {
+                                            val += "|SWITCHKEYMAP|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedKeyMappingProfile.Id + "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid;
+                                        } else {
+                                            val += "|SWITCHKEYMAP|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedKeyMappingProfile.Id;
+                                        }
+                                    }
+                                    break;
                             }
-                        } else {
-                            // The keymap option appends a "KEYMAPNAVIGATION" tag and the value for
-                            // next, previous, first or last. For a named keymap it appends a
-                            // "SWITCHKEYMAP" tag and the keymap id. Any other profile action adds
-                            // nothing.
-                            if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP").ToString()) {
-                                InterDevice_ProfileNavigationAssignment profileAssignmentAction = ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfileAction;
-                                switch (profileAssignmentAction) {
-                                    case InterDevice_ProfileNavigationAssignment.SwitchKeymap_Next:
-                                    case InterDevice_ProfileNavigationAssignment.SwitchKeymap_Previous:
-                                    case InterDevice_ProfileNavigationAssignment.SwitchKeymap_First:
-                                    case InterDevice_ProfileNavigationAssignment.SwitchKeymap_Last: {
-                                            val += "|KEYMAPNAVIGATION|" + obButtonModel.AssignmentList[index].AssignmentValue;
-                                        }
-                                        break;
+                        } else if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE").ToString()) {
+                            // The same layout applies to profiles: "PROFILENAVIGATION" for
+                            // relative moves, or "SWITCHPROFILE" with the profile id and an
+                            // optional lighting pack guid.
+                            InterDevice_ProfileNavigationAssignment profileAssignmentAction = ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfileAction;
+                            switch (profileAssignmentAction) {
+                                case InterDevice_ProfileNavigationAssignment.SwitchProfile_Next:
+                                case InterDevice_ProfileNavigationAssignment.SwitchProfile_Previous:
+                                case InterDevice_ProfileNavigationAssignment.SwitchProfile_First:
+                                case InterDevice_ProfileNavigationAssignment.SwitchProfile_Last: {
+                                        val += "|PROFILENAVIGATION|" + obButtonModel.AssignmentList[index].AssignmentValue;
+                                    }
+                                    break;
 
-                                    case InterDevice_ProfileNavigationAssignment.SwitchKeymap_ByName: {
-                                            // The lighting pack guid is appended only when a pack
-                                            // is chosen and its guid is not empty. Otherwise the
-                                            // string ends at the keymap id.
-                                            if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac != null && ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid != Guid.Empty) {
-                                                val += "|SWITCHKEYMAP|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedKeyMappingProfile.Id + "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid;
-                                            } else {
-                                                val += "|SWITCHKEYMAP|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedKeyMappingProfile.Id;
-                                            }
+                                case InterDevice_ProfileNavigationAssignment.SwitchProfile_ByName: {
+                                        if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac != null && ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid != Guid.Empty) {
+                                            val += "|SWITCHPROFILE|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfile.ProfileId + "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid;
+                                        } else {
+                                            val += "|SWITCHPROFILE|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfile.ProfileId;
                                         }
-                                        break;
-                                }
-                            } else if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE").ToString()) {
-                                // The same layout applies to profiles: "PROFILENAVIGATION" for
-                                // relative moves, or "SWITCHPROFILE" with the profile id and an
-                                // optional lighting pack guid.
-                                InterDevice_ProfileNavigationAssignment profileAssignmentAction = ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfileAction;
-                                switch (profileAssignmentAction) {
-                                    case InterDevice_ProfileNavigationAssignment.SwitchProfile_Next:
-                                    case InterDevice_ProfileNavigationAssignment.SwitchProfile_Previous:
-                                    case InterDevice_ProfileNavigationAssignment.SwitchProfile_First:
-                                    case InterDevice_ProfileNavigationAssignment.SwitchProfile_Last: {
-                                            val += "|PROFILENAVIGATION|" + obButtonModel.AssignmentList[index].AssignmentValue;
-                                        }
-                                        break;
-
-                                    case InterDevice_ProfileNavigationAssignment.SwitchProfile_ByName: {
-                                            if (((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac != null && ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid != Guid.Empty) {
-                                                val += "|SWITCHPROFILE|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfile.ProfileId + "|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedLightPac.Guid;
-                                            } else {
-                                                val += "|SWITCHPROFILE|" + ((InterdeviceModel)obButtonModel.ButtonAssignmentModelList[index]).SelectedProfile.ProfileId;
-                                            }
-                                        }
-                                        break;
-                                }
+                                    }
+                                    break;
                             }
                         }
-
-                        DisplayUI(obButtonModel.AssignmentList[index].Assignment, val, index);
-                    } else {
-                        // Any other model type is shown from its assignment name and raw value
-                        // only.
-                        DisplayUI(obButtonModel.AssignmentList[index].Assignment, obButtonModel.AssignmentList[index].AssignmentValue, index);
                     }
+
+                    DisplayUI(obButtonModel.AssignmentList[index].Assignment, val, index);
                 } else {
+                    // Any other model type is shown from its assignment name and raw value
+                    // only.
                     DisplayUI(obButtonModel.AssignmentList[index].Assignment, obButtonModel.AssignmentList[index].AssignmentValue, index);
                 }
+            } else {
+                DisplayUI(obButtonModel.AssignmentList[index].Assignment, obButtonModel.AssignmentList[index].AssignmentValue, index);
             }
         }
 

@@ -121,7 +121,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 {
                     this.SetButtonAssignmentActuation(index, this.lastSelectedButtonModel);
                     this.ButtonAssignmentsVMList[index].AssignmentFunctionsSelectedItem = null;
-                    this.DisplayUI(this.lastSelectedButtonModel.AssignmentList[index].Assignment, this.lastSelectedButtonModel.AssignmentList[index].AssignmentValue, index);
+                    this.DisplayStoredAssignment(this.lastSelectedButtonModel, index);
                 }
             }
             this.DisableCancelSaveButton();
@@ -195,7 +195,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
         /// <summary>
         /// Fills a macro panel from the stored macro, as UpdateAssignmentUI does for the other
         /// functions. The assignment is "name|playbackId|playbackOption|repeatCount", as
-        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone.
+        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone. A new
+        /// macro assignment starts with the first macro and playback option.
         /// </summary>
         private void UpdateMacroSettings(string assignment, int mappingIndex)
         {
@@ -203,6 +204,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             MacrosConfigrationModel objMacrosConfigrationModel = new MacrosConfigrationModel
             {
                 AvailableMacros = macroModel.AvailableMacros,
+                SelectedMacro = macroModel.AvailableMacros.FirstOrDefault(),
                 PlaybackOptions = macroModel.PlaybackOptions,
                 SelectedPlybackOption = macroModel.PlaybackOptions.FirstOrDefault(),
                 RepeatCount = macroModel.RepeatCount

@@ -545,18 +545,21 @@ namespace Contract.MappingsLib
         StopMedia, MuteVolume, NextTrack, PrevTrack, LaunchMedia, MediaApp, WebBrowser
     }
 
+    /// <summary>
+    /// The names on the last line are the types the key status reads, equal to the ones the save writes:
+    /// a profile switch, a profile switch with its lightpack, a keymap switch.
+    /// </summary>
     public enum InterDeviceType
     {
         Activation,
         ActivationLightpac,
         Keymap,
-        Keymapping,
-        Lighting,
         ProfileNavigation,
         Sensitivity,
-        SwitchProfile
+        SwitchProfile = Activation, Lighting = ActivationLightpac, Keymapping = Keymap
     }
 
+    /// <summary>The names on the last line are the ones the key status reads, equal to the ones the save writes.</summary>
     public enum ProfileNavigationAssignment
     {
         None,
@@ -564,10 +567,9 @@ namespace Contract.MappingsLib
         DirectionalUp,
         Loop,
         Next,
-        NextProfile,
         Previous,
-        PreviousProfile,
-        Reverse
+        Reverse,
+        NextProfile = Next, PreviousProfile = Previous
     }
 
     public enum MacroPlaybackOption

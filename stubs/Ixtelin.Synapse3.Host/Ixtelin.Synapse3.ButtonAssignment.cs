@@ -120,8 +120,16 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         public void SetFocus() { }
     }
 
+    /// <summary>The macro editor: a choice of the recorded macros, a choice of the playback options and the repeat count.</summary>
     public class AssignMacro : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public AssignMacro()
+        {
+            Content = EditorControls.Stack(
+                EditorControls.Choice("AvailableMacros", "SelectedMacro", "Name"),
+                EditorControls.Choice("PlaybackOptions", "SelectedPlybackOption", "Option"),
+                EditorControls.Text("RepeatCount"));
+        }
     }
 
     public class SwitchProfile : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
@@ -136,8 +144,31 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     {
     }
 
+    /// <summary>
+    /// The inter-device editor: choices of the connected device, the option, the action (switch to the chosen
+    /// profile, next or previous profile, switch to the chosen keymap), and the device's profile and keymap.
+    /// </summary>
     public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
+        public InterDevice()
+        {
+            var action = new ComboBox
+            {
+                ItemsSource = new[]
+                {
+                    InterDevice_ProfileNavigationAssignment.Switch_Profile, InterDevice_ProfileNavigationAssignment.Cycle_Next,
+                    InterDevice_ProfileNavigationAssignment.Cycle_Previous, InterDevice_ProfileNavigationAssignment.Switch_KeyMapping
+                }
+            };
+            action.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedProfileAction") { Mode = BindingMode.TwoWay });
+            Content = EditorControls.Stack(
+                EditorControls.Choice("ConnectedDevices", "SelectedDevice", "Device.Name"),
+                EditorControls.Choice("Options", "SelectedOption", "Option"),
+                action,
+                EditorControls.Choice("DeviceProfiles", "SelectedProfile", "Name"),
+                EditorControls.Choice("KeyMappingProfiles", "SelectedKeyMappingProfile", "Name"));
+        }
+
         public MouseDPIModel GetMouseDPIModel { get; set; } = new MouseDPIModel();
     }
 

@@ -25,7 +25,11 @@ namespace Ixtelin.Synapse3.Common
         /// <summary>True until the first-load pop-up has been dismissed.</summary>
         public bool IsCameraFirstLoad { get; set; } = true;
 
-        public System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device> PlugedDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device>();
+        /// <summary>The devices plugged in besides the one being customized: a keypad.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device> PlugedDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device>
+        {
+            new Contract.Common.Device { Name = "Keypad", Product_ID = 2, Edition_ID = 0, Handle = 2 }
+        };
 
         public bool IsFirstLoad { get; set; }
 
@@ -621,6 +625,7 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
+    /// <summary>_Switch, as the key status reads a keymap switch, is the KeymapActivation the save writes.</summary>
     public enum KeymapAssignmentType
     {
         CycleKeymapLoop,
@@ -635,64 +640,50 @@ namespace Ixtelin.Synapse3.Common
         Reset_Mappings,
         Volume_Down,
         Volume_Up,
-        _Switch
+        _Switch = KeymapActivation
     }
 
+    /// <summary>
+    /// The action of a profile or keymap switch. The names on the last lines equal the member of the same
+    /// action: the save writes one name, the key status and a selected key's details read others.
+    /// </summary>
     public enum InterDevice_ProfileNavigationAssignment
     {
         /// <summary>No action chosen; the part also tests it as -1.</summary>
         None = -1,
-        Default,
         Assignment_DeviceSpecificKeyMap,
         Assignment_DeviceSpecificProfile,
-        Assignment_NextKeyMap,
-        Assignment_NextProfile,
-        Assignment_PreviousKeyMap,
-        Assignment_PreviousProfile,
         Assignment_Same,
         Assignment_SameKeyMap,
-        Assignment_SwitchKeyMap,
-        Assignment_SwitchProfile,
         Cycle_KeyMapping_Loop,
         Cycle_KeyMapping_Next,
         Cycle_KeyMapping_Previous,
         Cycle_KeyMapping_Reverse,
-        Cycle_Key_Mapping,
-        Cycle_Key_Mapping_Reverse,
         Cycle_Loop,
         Cycle_Next,
         Cycle_Previous,
-        Cycle_Profile,
-        Cycle_Profile_Reverse,
         Cycle_Reverse,
         DirectionalDown,
         DirectionalUp,
-        Key_Mapping,
         Mute,
-        Next_Key_Mapping,
-        Next_Profile,
-        Nextprofile,
         PlayPause,
-        Previous_Key_Mapping,
-        Previous_Profile,
-        Previousprofile,
-        Specific_Profile,
-        SwitchKeymap,
-        SwitchKeymap_ByName,
         SwitchKeymap_First,
         SwitchKeymap_Last,
-        SwitchKeymap_Next,
-        SwitchKeymap_Previous,
-        SwitchProfile,
-        SwitchProfile_ByName,
         SwitchProfile_First,
         SwitchProfile_Last,
-        SwitchProfile_Next,
-        SwitchProfile_Previous,
         Switch_KeyMapping,
         Switch_Profile,
         VolumeDown,
-        VolumeUp
+        VolumeUp,
+        Default = None,
+        SwitchProfile = Switch_Profile, SwitchProfile_ByName = Switch_Profile, Specific_Profile = Switch_Profile, Assignment_SwitchProfile = Switch_Profile,
+        Nextprofile = Cycle_Next, Next_Profile = Cycle_Next, SwitchProfile_Next = Cycle_Next, Assignment_NextProfile = Cycle_Next,
+        Previousprofile = Cycle_Previous, Previous_Profile = Cycle_Previous, SwitchProfile_Previous = Cycle_Previous, Assignment_PreviousProfile = Cycle_Previous,
+        Cycle_Profile = Cycle_Loop, Cycle_Profile_Reverse = Cycle_Reverse,
+        SwitchKeymap = Switch_KeyMapping, SwitchKeymap_ByName = Switch_KeyMapping, Key_Mapping = Switch_KeyMapping, Assignment_SwitchKeyMap = Switch_KeyMapping,
+        Next_Key_Mapping = Cycle_KeyMapping_Next, SwitchKeymap_Next = Cycle_KeyMapping_Next, Assignment_NextKeyMap = Cycle_KeyMapping_Next,
+        Previous_Key_Mapping = Cycle_KeyMapping_Previous, SwitchKeymap_Previous = Cycle_KeyMapping_Previous, Assignment_PreviousKeyMap = Cycle_KeyMapping_Previous,
+        Cycle_Key_Mapping = Cycle_KeyMapping_Loop, Cycle_Key_Mapping_Reverse = Cycle_KeyMapping_Reverse
     }
 
     public enum CallBackType
@@ -754,15 +745,25 @@ namespace Ixtelin.Synapse3.Common
 
     public static class InterdeviceHelper
     {
-        public static List<Ixtelin.Synapse3.Model.ConnectedDevice> GetConnectedDevices() { return new List<Ixtelin.Synapse3.Model.ConnectedDevice>(); }
+        /// <summary>The other devices plugged in, each one an inter-device target that can be chosen.</summary>
+        public static List<Ixtelin.Synapse3.Model.ConnectedDevice> GetConnectedDevices()
+        {
+            return ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Select(device => new Ixtelin.Synapse3.Model.ConnectedDevice { Device = device, Enabled = true }).ToList();
+        }
     }
 
-    /// <summary>The service's macro store.</summary>
+    /// <summary>The service's macro store: one recorded macro.</summary>
     public class MacroClient : IDisposable
     {
-        public List<Contract.MacroLib.Macro> GetAllNameAndIdOnly() { return new List<Contract.MacroLib.Macro>(); }
+        private static readonly List<Contract.MacroLib.Macro> macros = new List<Contract.MacroLib.Macro>
+        {
+            new Contract.MacroLib.Macro { Guid = Guid.NewGuid(), Name = "Macro 1" }
+        };
 
-        public Contract.MacroLib.Macro Get(Guid macroId) { return new Contract.MacroLib.Macro(); }
+        public List<Contract.MacroLib.Macro> GetAllNameAndIdOnly() { return new List<Contract.MacroLib.Macro>(macros); }
+
+        /// <summary>The macro with this id; null where the store holds none.</summary>
+        public Contract.MacroLib.Macro Get(Guid macroId) { return macros.FirstOrDefault(m => m.Guid == macroId); }
 
         public void Dispose() { }
     }

@@ -61,6 +61,22 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
     {
         public bool isEnabled { get; set; }
 
-        public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel();
+        /// <summary>
+        /// The macros the service holds and the playback options a macro key offers, each by the text
+        /// the save compares and, as its Id, the playback value the save writes for it; played once.
+        /// </summary>
+        public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel
+        {
+            AvailableMacros = new Ixtelin.Synapse3.Common.MacroClient().GetAllNameAndIdOnly(),
+            PlaybackOptions = new System.Collections.Generic.List<PlaybackOptionDetails>
+            {
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.RepeatCount, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.RepeatCountOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.RepeatWhileHeld, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.RepeatWhileHeldOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.UntilKeyUp, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.UntilKeyUpOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.UntilKeyDown, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.UntilKeyDownOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.Continuous, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.ContinuousOption) }
+            },
+            RepeatCount = 1
+        };
     }
 }

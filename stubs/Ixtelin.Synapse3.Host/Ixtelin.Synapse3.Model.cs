@@ -93,22 +93,57 @@ namespace Ixtelin.Synapse3.Model
         public bool IsDisabled { get; set; }
     }
 
+    /// <summary>
+    /// An inter-device assignment. It offers what the other connected device (a keypad) offers: switching its
+    /// profile or its keymap, with its two profiles and two keymaps, the first option, profile and keymap
+    /// selected and no action chosen. SelectedDevice starts as an empty entry, which a stored mapping's
+    /// product and edition ids are written into.
+    /// </summary>
     public class InterdeviceModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public InterdeviceModel() { }
+        private static readonly List<InterdeviceOptions> otherDeviceOptions = new List<InterdeviceOptions>
+        {
+            new InterdeviceOptions { Option = Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE") as string },
+            new InterdeviceOptions { Option = Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP") as string }
+        };
 
-        public InterdeviceModel(bool isHyperShift) { }
+        private static readonly List<Contract.Common.Profile> otherDeviceProfiles = new List<Contract.Common.Profile>
+        {
+            new Contract.Common.Profile { Name = "Default", ProfileId = System.Guid.NewGuid() },
+            new Contract.Common.Profile { Name = "Profile 2", ProfileId = System.Guid.NewGuid() }
+        };
 
-        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        private static readonly List<Contract.KeymappingsLib.Keymapping> otherDeviceKeymaps = new List<Contract.KeymappingsLib.Keymapping>
+        {
+            new Contract.KeymappingsLib.Keymapping { Name = "Keymap 1", Id = System.Guid.NewGuid() },
+            new Contract.KeymappingsLib.Keymapping { Name = "Keymap 2", Id = System.Guid.NewGuid() }
+        };
+
+        private InterDevice_ProfileNavigationAssignment selectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+        private InterdeviceOptions selectedOption;
+        private Contract.Common.Profile selectedProfile;
+        private ConnectedDevice selectedDevice = new ConnectedDevice { Device = new Contract.Common.Device() };
+        private Contract.KeymappingsLib.Keymapping selectedKeyMappingProfile;
+
+        public InterdeviceModel() : this(false) { }
+
+        public InterdeviceModel(bool isHyperShift)
+        {
+            SelectedOption = Options[0];
+            SelectedProfile = DeviceProfiles[0];
+            SelectedKeyMappingProfile = KeyMappingProfiles[0];
+        }
+
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get { return selectedProfileAction; } set { SetValue(ref selectedProfileAction, value); } }
         public SensitivityModel ObjSensitivityModel { get; set; } = new SensitivityModel();
-        public InterdeviceOptions SelectedOption { get; set; }
-        public List<InterdeviceOptions> Options { get; set; } = new List<InterdeviceOptions>();
-        public Contract.Common.Profile SelectedProfile { get; set; }
-        public ConnectedDevice SelectedDevice { get; set; }
+        public InterdeviceOptions SelectedOption { get { return selectedOption; } set { SetValue(ref selectedOption, value); } }
+        public List<InterdeviceOptions> Options { get; set; } = otherDeviceOptions;
+        public Contract.Common.Profile SelectedProfile { get { return selectedProfile; } set { SetValue(ref selectedProfile, value); } }
+        public ConnectedDevice SelectedDevice { get { return selectedDevice; } set { SetValue(ref selectedDevice, value); } }
         public List<ConnectedDevice> ConnectedDevices { get; set; } = new List<ConnectedDevice>();
-        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get; set; }
-        public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = new List<Contract.KeymappingsLib.Keymapping>();
-        public List<Contract.Common.Profile> DeviceProfiles { get; set; } = new List<Contract.Common.Profile>();
+        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get { return selectedKeyMappingProfile; } set { SetValue(ref selectedKeyMappingProfile, value); } }
+        public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = otherDeviceKeymaps;
+        public List<Contract.Common.Profile> DeviceProfiles { get; set; } = otherDeviceProfiles;
         public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
         public bool IsSelectedDeviceMapped { get; set; }
         public bool SwitchLightpacsProfile { get; set; }
@@ -273,11 +308,15 @@ namespace Ixtelin.Synapse3.Model
 
     public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public PlaybackOptionDetails SelectedPlybackOption { get; set; } = new PlaybackOptionDetails();
+        private PlaybackOptionDetails selectedPlybackOption = new PlaybackOptionDetails();
+        private Contract.MacroLib.Macro selectedMacro;
+        private uint repeatCount;
+
+        public PlaybackOptionDetails SelectedPlybackOption { get { return selectedPlybackOption; } set { SetValue(ref selectedPlybackOption, value); } }
         public List<PlaybackOptionDetails> PlaybackOptions { get; set; } = new List<PlaybackOptionDetails>();
-        public Contract.MacroLib.Macro SelectedMacro { get; set; }
+        public Contract.MacroLib.Macro SelectedMacro { get { return selectedMacro; } set { SetValue(ref selectedMacro, value); } }
         public List<Contract.MacroLib.Macro> AvailableMacros { get; set; } = new List<Contract.MacroLib.Macro>();
-        public uint RepeatCount { get; set; }
+        public uint RepeatCount { get { return repeatCount; } set { SetValue(ref repeatCount, value); } }
 
         public IBaseModel Copy() { return (MacrosConfigrationModel)MemberwiseClone(); }
     
@@ -443,9 +482,14 @@ namespace Ixtelin.Synapse3.Model
         public MayaMiniAnalogProfile Profile { get; set; }
     }
 
+    /// <summary>An option of the inter-device function; two with the same text are one, as the part compares them.</summary>
     public class InterdeviceOptions
     {
         public string Option { get; set; }
+
+        public override bool Equals(object obj) { return obj is InterdeviceOptions other && other.Option == Option; }
+
+        public override int GetHashCode() { return Option?.GetHashCode() ?? 0; }
     }
 
     public class ConnectedDevice
