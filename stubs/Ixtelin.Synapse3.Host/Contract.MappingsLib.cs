@@ -559,17 +559,15 @@ namespace Contract.MappingsLib
         SwitchProfile = Activation, Lighting = ActivationLightpac, Keymapping = Keymap
     }
 
-    /// <summary>The names on the last line are the ones the key status reads, equal to the ones the save writes.</summary>
+    /// <summary>The names on the last line are what part 012's key status reads for the navigations its save writes.</summary>
     public enum ProfileNavigationAssignment
     {
         None,
-        DirectionalDown,
-        DirectionalUp,
         Loop,
         Next,
         Previous,
         Reverse,
-        NextProfile = Next, PreviousProfile = Previous
+        NextProfile = Next, PreviousProfile = Previous, DirectionalUp = Loop, DirectionalDown = Reverse
     }
 
     public enum MacroPlaybackOption

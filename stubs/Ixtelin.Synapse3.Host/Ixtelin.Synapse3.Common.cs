@@ -644,8 +644,8 @@ namespace Ixtelin.Synapse3.Common
     }
 
     /// <summary>
-    /// The action of a profile or keymap switch. The names on the last lines equal the member of the same
-    /// action: the save writes one name, the key status and a selected key's details read others.
+    /// The action of a profile or keymap switch. The names on the last lines equal the member of the same action:
+    /// part 012's save and key status use some names, its editor, reselect and inter-device details others.
     /// </summary>
     public enum InterDevice_ProfileNavigationAssignment
     {
@@ -659,28 +659,25 @@ namespace Ixtelin.Synapse3.Common
         Cycle_KeyMapping_Next,
         Cycle_KeyMapping_Previous,
         Cycle_KeyMapping_Reverse,
-        Cycle_Loop,
-        Cycle_Next,
-        Cycle_Previous,
-        Cycle_Reverse,
-        DirectionalDown,
-        DirectionalUp,
+        Cycle_Profile,
+        Cycle_Profile_Reverse,
         Mute,
+        Next_Profile,
         PlayPause,
+        Previous_Profile,
+        Specific_Profile,
         SwitchKeymap_First,
         SwitchKeymap_Last,
         SwitchProfile_First,
         SwitchProfile_Last,
         Switch_KeyMapping,
-        Switch_Profile,
         VolumeDown,
         VolumeUp,
+        Switch_Profile = Specific_Profile, SwitchProfile = Specific_Profile, Cycle_Next = Next_Profile, Nextprofile = Next_Profile, Cycle_Previous = Previous_Profile, Previousprofile = Previous_Profile,
+        Cycle_Loop = Cycle_Profile, DirectionalUp = Cycle_Profile, Cycle_Reverse = Cycle_Profile_Reverse, DirectionalDown = Cycle_Profile_Reverse,
         Default = None,
-        SwitchProfile = Switch_Profile, SwitchProfile_ByName = Switch_Profile, Specific_Profile = Switch_Profile, Assignment_SwitchProfile = Switch_Profile,
-        Nextprofile = Cycle_Next, Next_Profile = Cycle_Next, SwitchProfile_Next = Cycle_Next, Assignment_NextProfile = Cycle_Next,
-        Previousprofile = Cycle_Previous, Previous_Profile = Cycle_Previous, SwitchProfile_Previous = Cycle_Previous, Assignment_PreviousProfile = Cycle_Previous,
-        Cycle_Profile = Cycle_Loop, Cycle_Profile_Reverse = Cycle_Reverse,
-        SwitchKeymap = Switch_KeyMapping, SwitchKeymap_ByName = Switch_KeyMapping, Key_Mapping = Switch_KeyMapping, Assignment_SwitchKeyMap = Switch_KeyMapping,
+        SwitchProfile_ByName = Specific_Profile, Assignment_SwitchProfile = Specific_Profile, SwitchProfile_Next = Next_Profile, Assignment_NextProfile = Next_Profile, SwitchProfile_Previous = Previous_Profile, Assignment_PreviousProfile = Previous_Profile,
+        Key_Mapping = Switch_KeyMapping, SwitchKeymap = Switch_KeyMapping, SwitchKeymap_ByName = Switch_KeyMapping, Assignment_SwitchKeyMap = Switch_KeyMapping,
         Next_Key_Mapping = Cycle_KeyMapping_Next, SwitchKeymap_Next = Cycle_KeyMapping_Next, Assignment_NextKeyMap = Cycle_KeyMapping_Next,
         Previous_Key_Mapping = Cycle_KeyMapping_Previous, SwitchKeymap_Previous = Cycle_KeyMapping_Previous, Assignment_PreviousKeyMap = Cycle_KeyMapping_Previous,
         Cycle_Key_Mapping = Cycle_KeyMapping_Loop, Cycle_Key_Mapping_Reverse = Cycle_KeyMapping_Reverse
