@@ -121,30 +121,12 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 }
                 if (this.lastSelectedButtonModel != null)
                 {
-                    this.SetButtonAssignmentActuation(index, this.lastSelectedButtonModel);
+                    this.SetButtonAssignmentActuation(index, this.GetButtonModel());
                     this.ButtonAssignmentsVMList[index].AssignmentFunctionsSelectedItem = null;
-                    this.DisplayUI(this.lastSelectedButtonModel.AssignmentList[index].Assignment, this.GetAssignmentDetails(this.lastSelectedButtonModel, index), index);
+                    this.DisplayStoredAssignment(this.GetButtonModel(), index);
                 }
             }
             this.DisableCancelSaveButton();
-        }
-
-        /// <summary>
-        /// The value a key's stored assignment on the layer is shown from, as selecting the key
-        /// hands it to DisplayUI: a switch-profile or controller assignment in the form
-        /// UpdateAssignmentUI reads, any other as its text.
-        /// </summary>
-        private string GetAssignmentDetails(ButtonModel buttonModel, int mappingIndex)
-        {
-            if (buttonModel.ButtonAssignmentModelList[mappingIndex] is SwitchProfileModel)
-            {
-                return Ixtelin.Synapse3.SwitchProfile.SwitchProfileHelper.GetAssignmentFromSwitchProfileSecondaryButtonModel(buttonModel, mappingIndex);
-            }
-            if (buttonModel.ButtonAssignmentModelList[mappingIndex] is ControllerAssignmentModel controllerModel)
-            {
-                return GetControllerAssignmentDetails(controllerModel);
-            }
-            return buttonModel.AssignmentList[mappingIndex].AssignmentValue;
         }
 
         /// <summary>
@@ -225,7 +207,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
         /// <summary>
         /// Fills a macro panel from the stored macro, as UpdateAssignmentUI does for the other
         /// functions. The assignment is "name|playbackId|playbackOption|repeatCount", as
-        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone.
+        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone. A new
+        /// macro assignment starts with the first macro and playback option.
         /// </summary>
         private void UpdateMacroSettings(string assignment, int mappingIndex)
         {
@@ -233,6 +216,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             MacrosConfigrationModel objMacrosConfigrationModel = new MacrosConfigrationModel
             {
                 AvailableMacros = macroModel.AvailableMacros,
+                SelectedMacro = macroModel.AvailableMacros.FirstOrDefault(),
                 PlaybackOptions = macroModel.PlaybackOptions,
                 SelectedPlybackOption = macroModel.PlaybackOptions.FirstOrDefault(),
                 RepeatCount = macroModel.RepeatCount

@@ -546,16 +546,18 @@ namespace Contract.MappingsLib
         StopMedia, MuteVolume, NextTrack, PrevTrack, LaunchMedia, MediaApp, WebBrowser
     }
 
+    /// <summary>
+    /// The names on the last line are the types the key status reads, equal to the ones the save writes:
+    /// a profile switch, a profile switch with its lightpack, a keymap switch.
+    /// </summary>
     public enum InterDeviceType
     {
         Activation,
         ActivationLightpac,
         Keymap,
-        Keymapping,
-        Lighting,
         ProfileNavigation,
         Sensitivity,
-        SwitchProfile
+        SwitchProfile = Activation, Lighting = ActivationLightpac, Keymapping = Keymap
     }
 
     /// <summary>The names on the last line are what part 012's key status reads for the navigations its save writes.</summary>
