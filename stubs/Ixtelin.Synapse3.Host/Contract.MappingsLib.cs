@@ -277,7 +277,7 @@ namespace Contract.MappingsLib
         Invalid
     }
 
-    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
+    /// <summary>The Windows shortcuts by the names shown for them; a member named twice carries the other name's text.</summary>
     public enum WindowsShortcutAssignmentType
     {
         AccessBrowserBackButton,
@@ -333,7 +333,7 @@ namespace Contract.MappingsLib
         None, TaskView, DisplaySwitcher, VoiceCapture, Settings, SearchWindows, OpenWindows, All
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
+    /// <summary>The mouse functions a key can do; the names on the last line are other names of members above.</summary>
     public enum MouseAssignment
     {
         Back,
@@ -372,7 +372,7 @@ namespace Contract.MappingsLib
         Back_Button_Press = Back, Forward_Button_Press = Forward, Left_Button_Press = Left, Right_Button_Press = Right, Scroll_Down = ScrollDown, Scroll_Up = ScrollUp
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
+    /// <summary>The multimedia functions a key can do; the names on the last line are other names of members above.</summary>
     public enum MultimediaAssignment
     {
         Copy,
@@ -466,7 +466,7 @@ namespace Contract.MappingsLib
         SensorResolutionX, SensorResolutionY, SensitivityStageDown, SensitivityStageDownCycle, SensitivityStageUp, SensitivityStageUpCycle
     }
 
-    /// <summary>Valued by the two-digit code part 012's joystick save maps to each (01 to 08 the directions, 09 to 24 the buttons).</summary>
+    /// <summary>The joystick buttons a key can press, valued by their codes: 01 to 08 the directions, 09 to 24 the buttons.</summary>
     public enum JoystickButtonAssignment
     {
         Button1 = 9,
@@ -495,7 +495,7 @@ namespace Contract.MappingsLib
         DownRight = 8
     }
 
-    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
+    /// <summary>The mouse functions by the names shown for them; a member named twice carries the other name's text.</summary>
     public enum MouseAssignmentType
     {
         Back,
@@ -521,7 +521,7 @@ namespace Contract.MappingsLib
         MiddleClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick
     }
 
-    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
+    /// <summary>The multimedia functions by the names shown for them; a member named twice carries the other name's text.</summary>
     public enum MultimediaAssignmentType
     {
         AudioEnable_Disable,
@@ -546,10 +546,7 @@ namespace Contract.MappingsLib
         StopMedia, MuteVolume, NextTrack, PrevTrack, LaunchMedia, MediaApp, WebBrowser
     }
 
-    /// <summary>
-    /// The names on the last line are the types the key status reads, equal to the ones the save writes:
-    /// a profile switch, a profile switch with its lightpack, a keymap switch.
-    /// </summary>
+    /// <summary>What an inter-device assignment switches on the other device; the names on the last line are other names of members above.</summary>
     public enum InterDeviceType
     {
         Activation,
@@ -560,7 +557,7 @@ namespace Contract.MappingsLib
         SwitchProfile = Activation, Lighting = ActivationLightpac, Keymapping = Keymap
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the navigations its save writes.</summary>
+    /// <summary>The profile navigations a key can do; the names on the last line are other names of members above.</summary>
     public enum ProfileNavigationAssignment
     {
         None,
@@ -626,7 +623,7 @@ namespace Contract.MappingsLib
         None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight
     }
 
-    /// <summary>Button mode and direction (axis) mode, each under the names part 012's save, key status, editor check and reselect use.</summary>
+    /// <summary>The joystick's button mode and direction (axis) mode, each under its other names.</summary>
     public enum JoystickMode
     {
         Analog,
@@ -642,7 +639,7 @@ namespace Contract.MappingsLib
         [Ixtelin.Synapse3.Common.StringValue("Ixtelin HyperShift")] IxtelinHyperShift
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
+    /// <summary>The Windows shortcuts a key can do; the names on the last line are other names of members above.</summary>
     public enum WindowsShortcutAssignment
     {
         Aero_Peek,
@@ -759,7 +756,7 @@ namespace Contract.MappingsLib
         Modifier_Fn
     }
 
-    /// <summary>The names on the last two lines are the groups part 012 saves under, equal to the ones its key status reads.</summary>
+    /// <summary>The kind of a mapping; the names on the last two lines are other names of members above.</summary>
     public enum MappingGroup
     {
         AnalogMode,
@@ -811,7 +808,7 @@ namespace Contract.MappingsLib
         InterDevice = Interdevice, KeyboardFunction = Key, LightpacActivation = Lightpack, MacroHotKey = Macro, MouseFunction = Mouse, MultimediaFunction = Multimedia, TextBlockMapping = Text
     }
 
-    /// <summary>Same values as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment (the part casts between them).</summary>
+    /// <summary>The controller functions, valued as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.</summary>
     public enum ControllerAssignment
     {
         None = -1,

@@ -10,7 +10,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 {
     /// <summary>
     /// The keyboard-function helper of one panel: records keys while its editor's record control is on, and keeps
-    /// the text of each key's keyboard assignment, by key and layer, as the key status reads it.
+    /// the text of each key's keyboard assignment, by key and layer.
     /// </summary>
     public class KeyboardFunctionCommon
     {

@@ -327,10 +327,7 @@ namespace Ixtelin.Synapse3.Common
 
     public enum DisableAssignmentType { Disable, JOYSTICK }
 
-    /// <summary>
-    /// The kind of a key's assignment. The members part 012 writes carry the name of the function
-    /// they stand for, which its panels are chosen by (the Function_* resources, compared ignoring case).
-    /// </summary>
+    /// <summary>The kind of a key's assignment, each carrying the name of its function.</summary>
     public enum AssignmentType
     {
         DefaultAssignment, [StringValue("DISABLE")] Disable, IxtelinHyperShift, KeyboardFunction, LanchProgram,
@@ -628,7 +625,7 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
-    /// <summary>_Switch, as the key status reads a keymap switch, is the KeymapActivation the save writes.</summary>
+    /// <summary>What a keymap assignment does; _Switch is another name of KeymapActivation.</summary>
     public enum KeymapAssignmentType
     {
         CycleKeymapLoop,
@@ -646,13 +643,10 @@ namespace Ixtelin.Synapse3.Common
         _Switch = KeymapActivation
     }
 
-    /// <summary>
-    /// The action of a profile or keymap switch. The names on the last lines equal the member of the same action:
-    /// part 012's save and key status use some names, its editor, reselect and inter-device details others.
-    /// </summary>
+    /// <summary>The action of a profile or keymap switch; the names on the last lines are other names of members above.</summary>
     public enum InterDevice_ProfileNavigationAssignment
     {
-        /// <summary>No action chosen; the part also tests it as -1.</summary>
+        /// <summary>No action chosen.</summary>
         None = -1,
         Assignment_DeviceSpecificKeyMap,
         Assignment_DeviceSpecificProfile,

@@ -1,7 +1,7 @@
 // Stand-in for the configurator host: the controller-assignment editor's model.
 namespace Ixtelin.Synapse3.ControllerAssignmentModel
 {
-    /// <summary>Same values as Contract.MappingsLib.ControllerAssignment (the part casts between them).</summary>
+    /// <summary>The controller functions, valued as Contract.MappingsLib.ControllerAssignment.</summary>
     public enum ControllerAssignment
     {
         None = -1,

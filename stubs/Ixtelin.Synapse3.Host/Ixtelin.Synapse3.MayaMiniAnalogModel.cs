@@ -64,7 +64,7 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
 
         /// <summary>
         /// The macros the service holds and the playback options a macro key offers, each by the text
-        /// the save compares and, as its Id, the playback value the save writes for it; played once.
+        /// it is shown by and, as its Id, its playback value; played once.
         /// </summary>
         public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel
         {

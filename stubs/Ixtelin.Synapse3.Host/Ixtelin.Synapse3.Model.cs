@@ -160,8 +160,8 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>
-    /// Holds the host's joystick functions: the buttons by the codes part 012's save maps ("01" to "24") and the
-    /// directions by the texts its save compares (the Left, Right, Up, Down, TopLeft, ... resources with their axes).
+    /// Holds the host's joystick functions: the buttons by their codes ("01" to "24") and the directions by
+    /// their texts (the Left, Right, Up, Down, TopLeft, ... resources with their axes).
     /// Button mode with the first button selected, and the first direction selected.
     /// </summary>
     public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -247,7 +247,7 @@ namespace Ixtelin.Synapse3.Model
         }
     }
 
-    /// <summary>Holds the shortcuts by the names part 012's save compares (no Id its validity check maps), the first one selected.</summary>
+    /// <summary>Holds the host's Windows shortcuts, the first one selected.</summary>
     public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
         private ShortcutDetails selectedShortcut;
@@ -267,7 +267,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
+    /// <summary>Holds the host's mouse functions, the first one selected.</summary>
     public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
         private FunctionDetails selectedFunction;
@@ -329,7 +329,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
+    /// <summary>Holds the host's multimedia functions, the first one selected.</summary>
     public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
         private FunctionDetails selectedFunction;
@@ -389,7 +389,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    /// <summary>Offers the switch-profile actions part 012's save writes (a chosen profile, next, previous, cycle and cycle back); no action selected.</summary>
+    /// <summary>Offers the switch-profile actions (a chosen profile, next, previous, cycle and cycle back); no action selected.</summary>
     public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
         private static readonly List<InterDevice_ProfileNavigationAssignment> profileActions = new List<InterDevice_ProfileNavigationAssignment>
@@ -436,7 +436,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    /// <summary>Holds the device's brightness levels, each named by its level, as part 012's key status shows a stored one.</summary>
+    /// <summary>Holds the device's brightness levels, each named by its level.</summary>
     public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
         private LightingAssignmentDetails selectedLightingAssignment;
@@ -575,7 +575,7 @@ namespace Ixtelin.Synapse3.Model
         public MayaMiniAnalogProfile Profile { get; set; }
     }
 
-    /// <summary>An option of the inter-device function; two with the same text are one, as the part compares them.</summary>
+    /// <summary>An option of the inter-device function; two with the same text are one.</summary>
     public class InterdeviceOptions
     {
         public string Option { get; set; }
