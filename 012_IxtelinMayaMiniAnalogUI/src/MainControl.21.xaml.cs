@@ -66,13 +66,15 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// The key selected in the button list. Before any key is selected, and once the action
-        /// panel is closed, an empty key: its values are read (the language refresh rebuilds the
-        /// panels' default text from its DefaultValue) and it matches no key of the device.
+        /// The key selected in the button list, as the groups shown now hold it (a reload of the
+        /// key status rebuilds the groups and focuses the selected key's new model). Before any key
+        /// is selected, and once the action panel is closed, an empty key: its values are read (the
+        /// language refresh rebuilds the panels' default text from its DefaultValue) and it matches
+        /// no key of the device.
         /// </summary>
         private ButtonModel GetButtonModel()
         {
-            return this.lastSelectedButtonModel ?? new ButtonModel();
+            return this.objMayaMiniAnalogVM.SelectedProfile.GetSetButtonGroup.SelectMany(g => g.ButtonList).FirstOrDefault(b => b.IsFocused) ?? new ButtonModel();
         }
 
         private bool IsPrimaryIndex(int mappingIndex)
@@ -119,12 +121,22 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 }
                 if (this.lastSelectedButtonModel != null)
                 {
-                    this.SetButtonAssignmentActuation(index, this.lastSelectedButtonModel);
+                    this.SetButtonAssignmentActuation(index, this.GetButtonModel());
                     this.ButtonAssignmentsVMList[index].AssignmentFunctionsSelectedItem = null;
-                    this.DisplayUI(this.lastSelectedButtonModel.AssignmentList[index].Assignment, this.lastSelectedButtonModel.AssignmentList[index].AssignmentValue, index);
+                    this.DisplayStoredAssignment(this.GetButtonModel(), index);
                 }
             }
             this.DisableCancelSaveButton();
+        }
+
+        /// <summary>
+        /// A controller assignment as UpdateAssignmentUI reads it:
+        /// "assignment|analog|sensitivity|x1,y1|x2,y2|x3,y3|x4,y4".
+        /// </summary>
+        private static string GetControllerAssignmentDetails(ControllerAssignmentModel model)
+        {
+            return string.Join("|", model.SelectedControllerAssignment, model.IsAnalogMode, model.SelectedAnalogSensitivity,
+                model.Point1.X + "," + model.Point1.Y, model.Point2.X + "," + model.Point2.Y, model.Point3.X + "," + model.Point3.Y, model.Point4.X + "," + model.Point4.Y);
         }
 
         /// <summary>
@@ -195,7 +207,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
         /// <summary>
         /// Fills a macro panel from the stored macro, as UpdateAssignmentUI does for the other
         /// functions. The assignment is "name|playbackId|playbackOption|repeatCount", as
-        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone.
+        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone. A new
+        /// macro assignment starts with the first macro and playback option.
         /// </summary>
         private void UpdateMacroSettings(string assignment, int mappingIndex)
         {
@@ -203,6 +216,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
             MacrosConfigrationModel objMacrosConfigrationModel = new MacrosConfigrationModel
             {
                 AvailableMacros = macroModel.AvailableMacros,
+                SelectedMacro = macroModel.AvailableMacros.FirstOrDefault(),
                 PlaybackOptions = macroModel.PlaybackOptions,
                 SelectedPlybackOption = macroModel.PlaybackOptions.FirstOrDefault(),
                 RepeatCount = macroModel.RepeatCount
@@ -224,27 +238,25 @@ namespace Ixtelin.MayaMiniAnalog.UI
         }
 
         /// <summary>
-        /// Adds to the shortcut list the Windows shortcuts it does not offer yet that
-        /// UpdateAssignmentUI maps by Id, each with that Id (1 Aero_Peek to 18 Next_PowerShell_Tab),
-        /// so a stored value naming one of them is found.
+        /// Adds to the shortcut list the Windows shortcuts it does not offer yet that go through a
+        /// save and back: those whose name SaveNewAssignments maps to a shortcut and whose shortcut
+        /// LoadKeysStatus names again, by the names LoadKeysStatus gives them, so a stored value
+        /// naming one of them is found. A shortcut only one of the two knows is not offered: the
+        /// save would store the group's first shortcut for it and the key would read back as its
+        /// default text.
         /// </summary>
         private void AddMoreWindowsShortCut(WindowsShortcutsModel objWindowsShortcutsModel)
         {
-            WindowsShortcutAssignment[] shortcuts =
+            WindowsShortcutAssignmentType[] shortcuts =
             {
-                WindowsShortcutAssignment.Aero_Peek, WindowsShortcutAssignment.Desktop, WindowsShortcutAssignment.Run,
-                WindowsShortcutAssignment.Switch_Windows, WindowsShortcutAssignment.Mandatory_Windows_Lock, WindowsShortcutAssignment.Task_Manager,
-                WindowsShortcutAssignment.View_As_Tiles, WindowsShortcutAssignment.View_As_Cascading_Windows, WindowsShortcutAssignment.View_As_Stack,
-                WindowsShortcutAssignment.Switch_Virtual_Side, WindowsShortcutAssignment.Move_Left, WindowsShortcutAssignment.Move_Right,
-                WindowsShortcutAssignment.Switch_Window_Up, WindowsShortcutAssignment.Switch_Window_Down, WindowsShortcutAssignment.Turn_Off_Display,
-                WindowsShortcutAssignment.Start_Dictation, WindowsShortcutAssignment.Open_PowerShell_Prompt, WindowsShortcutAssignment.Next_PowerShell_Tab
+                WindowsShortcutAssignmentType.Calculator, WindowsShortcutAssignmentType.CopyHotkey, WindowsShortcutAssignmentType.CutHotkey
             };
-            for (int index = 0; index < shortcuts.Length; index++)
+            foreach (WindowsShortcutAssignmentType shortcut in shortcuts)
             {
-                string name = shortcuts[index].GetLocalizedValue();
+                string name = shortcut.GetLocalizedValue();
                 if (!objWindowsShortcutsModel.ShortcutsList.Any(s => s.Shourtcut == name))
                 {
-                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Id = index + 1, Shourtcut = name });
+                    objWindowsShortcutsModel.ShortcutsList.Add(new ShortcutDetails { Shourtcut = name });
                 }
             }
         }

@@ -202,11 +202,11 @@ namespace Contract.MappingsLib
         public SensitivityGroup SensitivityGroup { get; set; } = new SensitivityGroup();
         public MacroGroup MacroGroup { get; set; } = new MacroGroup();
         public ProfileNavigationGroup ProfileNavigationGroup { get; set; } = new ProfileNavigationGroup();
-        public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; }
+        public Contract.LightingEffectsLib.LightingEffects LightpacGroup { get; set; } = new Contract.LightingEffectsLib.LightingEffects();
         public LaunchGroup LaunchGroup { get; set; } = new LaunchGroup();
         public LightingGroup LightingGroup { get; set; } = new LightingGroup();
         public TextBlockGroup TextBlockGroup { get; set; } = new TextBlockGroup();
-        public Contract.Common.Profile ProfileGroup { get; set; }
+        public Contract.Common.Profile ProfileGroup { get; set; } = new Contract.Common.Profile();
         public KeymapGroup KeymapGroup { get; set; } = new KeymapGroup();
 
         public bool IsValid() { return true; }
@@ -277,7 +277,7 @@ namespace Contract.MappingsLib
         Invalid
     }
 
-    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
+    /// <summary>The Windows shortcuts by the names shown for them; a member named twice carries the other name's text.</summary>
     public enum WindowsShortcutAssignmentType
     {
         AccessBrowserBackButton,
@@ -333,7 +333,7 @@ namespace Contract.MappingsLib
         None, TaskView, DisplaySwitcher, VoiceCapture, Settings, SearchWindows, OpenWindows, All
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
+    /// <summary>The mouse functions a key can do; the names on the last line are other names of members above.</summary>
     public enum MouseAssignment
     {
         Back,
@@ -372,7 +372,7 @@ namespace Contract.MappingsLib
         Back_Button_Press = Back, Forward_Button_Press = Forward, Left_Button_Press = Left, Right_Button_Press = Right, Scroll_Down = ScrollDown, Scroll_Up = ScrollUp
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
+    /// <summary>The multimedia functions a key can do; the names on the last line are other names of members above.</summary>
     public enum MultimediaAssignment
     {
         Copy,
@@ -466,9 +466,10 @@ namespace Contract.MappingsLib
         SensorResolutionX, SensorResolutionY, SensitivityStageDown, SensitivityStageDownCycle, SensitivityStageUp, SensitivityStageUpCycle
     }
 
+    /// <summary>The joystick buttons a key can press, valued by their codes: 01 to 08 the directions, 09 to 24 the buttons.</summary>
     public enum JoystickButtonAssignment
     {
-        Button1,
+        Button1 = 9,
         Button2,
         Button3,
         Button4,
@@ -484,17 +485,17 @@ namespace Contract.MappingsLib
         Button14,
         Button15,
         Button16,
-        Up,
-        Down,
-        Left,
-        Right,
-        UpLeft,
-        UpRight,
-        DownLeft,
-        DownRight
+        Up = 4,
+        Down = 2,
+        Left = 1,
+        Right = 3,
+        UpLeft = 5,
+        UpRight = 6,
+        DownLeft = 7,
+        DownRight = 8
     }
 
-    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
+    /// <summary>The mouse functions by the names shown for them; a member named twice carries the other name's text.</summary>
     public enum MouseAssignmentType
     {
         Back,
@@ -520,7 +521,7 @@ namespace Contract.MappingsLib
         MiddleClick, MouseButton4, MouseButton5, ClickNoCycle, RightClickNoCycle, DoubleClick
     }
 
-    /// <summary>The names part 012's key status shows carry the text of the names its save compares.</summary>
+    /// <summary>The multimedia functions by the names shown for them; a member named twice carries the other name's text.</summary>
     public enum MultimediaAssignmentType
     {
         AudioEnable_Disable,
@@ -545,29 +546,26 @@ namespace Contract.MappingsLib
         StopMedia, MuteVolume, NextTrack, PrevTrack, LaunchMedia, MediaApp, WebBrowser
     }
 
+    /// <summary>What an inter-device assignment switches on the other device; the names on the last line are other names of members above.</summary>
     public enum InterDeviceType
     {
         Activation,
         ActivationLightpac,
         Keymap,
-        Keymapping,
-        Lighting,
         ProfileNavigation,
         Sensitivity,
-        SwitchProfile
+        SwitchProfile = Activation, Lighting = ActivationLightpac, Keymapping = Keymap
     }
 
+    /// <summary>The profile navigations a key can do; the names on the last line are other names of members above.</summary>
     public enum ProfileNavigationAssignment
     {
         None,
-        DirectionalDown,
-        DirectionalUp,
         Loop,
         Next,
-        NextProfile,
         Previous,
-        PreviousProfile,
-        Reverse
+        Reverse,
+        NextProfile = Next, PreviousProfile = Previous, DirectionalUp = Loop, DirectionalDown = Reverse
     }
 
     public enum MacroPlaybackOption
@@ -625,16 +623,13 @@ namespace Contract.MappingsLib
         None, OpenCharmsBar, DeviceCharm, GameClipCommandCharm, ScreenCaptureCharm, GameBroadcastingCharm, SearchCharm, ShareCharm, ShowExtendedQuickLaunchCharmLeft, ShowExtendedQuickLaunchCharmRight, WindowsStartScreen, WindowsSwitcherLeft, WindowsSwitcherRight
     }
 
+    /// <summary>The joystick's button mode and direction (axis) mode, each under its other names.</summary>
     public enum JoystickMode
     {
         Analog,
         Button,
-        ButtonMapping,
-        Buttons,
-        Direction,
-        DirectionMapping,
-        Mouse_Mode_Button = Buttons,
-        Mouse_Mode_Directional = Direction
+        ButtonMapping = Button, Buttons = Button, Mouse_Mode_Button = Button,
+        Direction = Analog, DirectionMapping = Analog, Mouse_Mode_Directional = Analog
     }
 
     public enum HyperShiftAssignmentType
@@ -644,7 +639,7 @@ namespace Contract.MappingsLib
         [Ixtelin.Synapse3.Common.StringValue("Ixtelin HyperShift")] IxtelinHyperShift
     }
 
-    /// <summary>The names on the last line are what part 012's key status reads for the assignments its save writes.</summary>
+    /// <summary>The Windows shortcuts a key can do; the names on the last line are other names of members above.</summary>
     public enum WindowsShortcutAssignment
     {
         Aero_Peek,
@@ -761,7 +756,7 @@ namespace Contract.MappingsLib
         Modifier_Fn
     }
 
-    /// <summary>The names on the last line are the groups part 012 saves under, equal to the ones its key status reads.</summary>
+    /// <summary>The kind of a mapping; the names on the last two lines are other names of members above.</summary>
     public enum MappingGroup
     {
         AnalogMode,
@@ -798,10 +793,7 @@ namespace Contract.MappingsLib
         PerformanceModeLegacy,
         Poll_Rate,
         Profile,
-        ProfileActivation,
         ProfileControl,
-        ProfileLightpacActivation,
-        ProfileNavigation,
         Sensitivity,
         SwitchLightPacGroup,
         Text,
@@ -812,10 +804,11 @@ namespace Contract.MappingsLib
         WindowsShortcutGroup,
         WindowsShortcuts,
         SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group,
+        ProfileActivation = ProfileControl, ProfileLightpacActivation = ProfileControl, ProfileNavigation = ProfileControl,
         InterDevice = Interdevice, KeyboardFunction = Key, LightpacActivation = Lightpack, MacroHotKey = Macro, MouseFunction = Mouse, MultimediaFunction = Multimedia, TextBlockMapping = Text
     }
 
-    /// <summary>Same values as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment (the part casts between them).</summary>
+    /// <summary>The controller functions, valued as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.</summary>
     public enum ControllerAssignment
     {
         None = -1,

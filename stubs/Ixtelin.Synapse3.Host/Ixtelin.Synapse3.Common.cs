@@ -25,7 +25,11 @@ namespace Ixtelin.Synapse3.Common
         /// <summary>True until the first-load pop-up has been dismissed.</summary>
         public bool IsCameraFirstLoad { get; set; } = true;
 
-        public System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device> PlugedDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device>();
+        /// <summary>The devices plugged in besides the one being customized: a keypad.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device> PlugedDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Contract.Common.Device>
+        {
+            new Contract.Common.Device { Name = "Keypad", Product_ID = 2, Edition_ID = 0, Handle = 2 }
+        };
 
         public bool IsFirstLoad { get; set; }
 
@@ -323,10 +327,7 @@ namespace Ixtelin.Synapse3.Common
 
     public enum DisableAssignmentType { Disable, JOYSTICK }
 
-    /// <summary>
-    /// The kind of a key's assignment. The members part 012 writes carry the name of the function
-    /// they stand for, which its panels are chosen by (the Function_* resources, compared ignoring case).
-    /// </summary>
+    /// <summary>The kind of a key's assignment, each carrying the name of its function.</summary>
     public enum AssignmentType
     {
         DefaultAssignment, [StringValue("DISABLE")] Disable, IxtelinHyperShift, KeyboardFunction, LanchProgram,
@@ -452,25 +453,39 @@ namespace Ixtelin.Synapse3.Common
         public List<UserNavigationModel> UserNavigation { get { return History; } }
     }
 
+    /// <summary>The service's profiles of the device: its default profile, active until another is set, and one more.</summary>
     public class ProfileControllerClient : IDisposable
     {
-        /// <summary>The device's default profile: its one profile, and the active one.</summary>
-        private static readonly Contract.Common.Profile DefaultProfile = new Contract.Common.Profile { Name = "Default", ProfileId = Guid.NewGuid() };
+        private static readonly List<Contract.Common.Profile> profiles = new List<Contract.Common.Profile>
+        {
+            new Contract.Common.Profile { Name = "Default", ProfileId = Guid.NewGuid() },
+            new Contract.Common.Profile { Name = "Profile 2", ProfileId = Guid.NewGuid() }
+        };
 
-        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile> { DefaultProfile }; }
+        private static Contract.Common.Profile activeProfile = profiles[0];
 
-        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return DefaultProfile; }
+        public List<Contract.Common.Profile> GetProfilesByDeviceHandle(long handle) { return new List<Contract.Common.Profile>(profiles); }
 
-        public bool Set(Contract.Common.Profile profile) { return true; }
+        public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return activeProfile; }
+
+        /// <summary>Makes the profile the active one.</summary>
+        public bool Set(Contract.Common.Profile profile)
+        {
+            activeProfile = profile;
+            return true;
+        }
 
         public void Dispose() { }
     }
 
+    /// <summary>The service's lightpacks: one, the active one.</summary>
     public class LightingEffectsClient : IDisposable
     {
-        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects>(); }
+        private static readonly Contract.LightingEffectsLib.LightingEffects lightpack = new Contract.LightingEffectsLib.LightingEffects { Name = "Lightpack 1", Guid = Guid.NewGuid() };
 
-        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return new Contract.LightingEffectsLib.LightingEffects(); }
+        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects> { lightpack }; }
+
+        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return lightpack; }
 
         public void Dispose() { }
     }
@@ -610,6 +625,7 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
+    /// <summary>What a keymap assignment does; _Switch is another name of KeymapActivation.</summary>
     public enum KeymapAssignmentType
     {
         CycleKeymapLoop,
@@ -624,64 +640,44 @@ namespace Ixtelin.Synapse3.Common
         Reset_Mappings,
         Volume_Down,
         Volume_Up,
-        _Switch
+        _Switch = KeymapActivation
     }
 
+    /// <summary>The action of a profile or keymap switch; the names on the last lines are other names of members above.</summary>
     public enum InterDevice_ProfileNavigationAssignment
     {
-        /// <summary>No action chosen; the part also tests it as -1.</summary>
+        /// <summary>No action chosen.</summary>
         None = -1,
-        Default,
         Assignment_DeviceSpecificKeyMap,
         Assignment_DeviceSpecificProfile,
-        Assignment_NextKeyMap,
-        Assignment_NextProfile,
-        Assignment_PreviousKeyMap,
-        Assignment_PreviousProfile,
         Assignment_Same,
         Assignment_SameKeyMap,
-        Assignment_SwitchKeyMap,
-        Assignment_SwitchProfile,
         Cycle_KeyMapping_Loop,
         Cycle_KeyMapping_Next,
         Cycle_KeyMapping_Previous,
         Cycle_KeyMapping_Reverse,
-        Cycle_Key_Mapping,
-        Cycle_Key_Mapping_Reverse,
-        Cycle_Loop,
-        Cycle_Next,
-        Cycle_Previous,
         Cycle_Profile,
         Cycle_Profile_Reverse,
-        Cycle_Reverse,
-        DirectionalDown,
-        DirectionalUp,
-        Key_Mapping,
         Mute,
-        Next_Key_Mapping,
         Next_Profile,
-        Nextprofile,
         PlayPause,
-        Previous_Key_Mapping,
         Previous_Profile,
-        Previousprofile,
         Specific_Profile,
-        SwitchKeymap,
-        SwitchKeymap_ByName,
         SwitchKeymap_First,
         SwitchKeymap_Last,
-        SwitchKeymap_Next,
-        SwitchKeymap_Previous,
-        SwitchProfile,
-        SwitchProfile_ByName,
         SwitchProfile_First,
         SwitchProfile_Last,
-        SwitchProfile_Next,
-        SwitchProfile_Previous,
         Switch_KeyMapping,
-        Switch_Profile,
         VolumeDown,
-        VolumeUp
+        VolumeUp,
+        Switch_Profile = Specific_Profile, SwitchProfile = Specific_Profile, Cycle_Next = Next_Profile, Nextprofile = Next_Profile, Cycle_Previous = Previous_Profile, Previousprofile = Previous_Profile,
+        Cycle_Loop = Cycle_Profile, DirectionalUp = Cycle_Profile, Cycle_Reverse = Cycle_Profile_Reverse, DirectionalDown = Cycle_Profile_Reverse,
+        Default = None,
+        SwitchProfile_ByName = Specific_Profile, Assignment_SwitchProfile = Specific_Profile, SwitchProfile_Next = Next_Profile, Assignment_NextProfile = Next_Profile, SwitchProfile_Previous = Previous_Profile, Assignment_PreviousProfile = Previous_Profile,
+        Key_Mapping = Switch_KeyMapping, SwitchKeymap = Switch_KeyMapping, SwitchKeymap_ByName = Switch_KeyMapping, Assignment_SwitchKeyMap = Switch_KeyMapping,
+        Next_Key_Mapping = Cycle_KeyMapping_Next, SwitchKeymap_Next = Cycle_KeyMapping_Next, Assignment_NextKeyMap = Cycle_KeyMapping_Next,
+        Previous_Key_Mapping = Cycle_KeyMapping_Previous, SwitchKeymap_Previous = Cycle_KeyMapping_Previous, Assignment_PreviousKeyMap = Cycle_KeyMapping_Previous,
+        Cycle_Key_Mapping = Cycle_KeyMapping_Loop, Cycle_Key_Mapping_Reverse = Cycle_KeyMapping_Reverse
     }
 
     public enum CallBackType
@@ -726,6 +722,13 @@ namespace Ixtelin.Synapse3.Common
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
+        /// <summary>Sets a property's field and reports the change.</summary>
+        protected void SetValue<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            field = value;
+            OnPropertyChanged(propertyName);
+        }
+
         /// <summary>True when the other model is of the same type and its public properties hold equal values.</summary>
         protected bool HasSameValues(object other)
         {
@@ -736,22 +739,42 @@ namespace Ixtelin.Synapse3.Common
 
     public static class InterdeviceHelper
     {
-        public static List<Ixtelin.Synapse3.Model.ConnectedDevice> GetConnectedDevices() { return new List<Ixtelin.Synapse3.Model.ConnectedDevice>(); }
+        /// <summary>The other devices plugged in, each one an inter-device target that can be chosen.</summary>
+        public static List<Ixtelin.Synapse3.Model.ConnectedDevice> GetConnectedDevices()
+        {
+            return ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Select(device => new Ixtelin.Synapse3.Model.ConnectedDevice { Device = device, Enabled = true }).ToList();
+        }
     }
 
-    /// <summary>The service's macro store.</summary>
+    /// <summary>The service's macro store: one recorded macro.</summary>
     public class MacroClient : IDisposable
     {
-        public List<Contract.MacroLib.Macro> GetAllNameAndIdOnly() { return new List<Contract.MacroLib.Macro>(); }
+        private static readonly List<Contract.MacroLib.Macro> macros = new List<Contract.MacroLib.Macro>
+        {
+            new Contract.MacroLib.Macro { Guid = Guid.NewGuid(), Name = "Macro 1" }
+        };
 
-        public Contract.MacroLib.Macro Get(Guid macroId) { return new Contract.MacroLib.Macro(); }
+        public List<Contract.MacroLib.Macro> GetAllNameAndIdOnly() { return new List<Contract.MacroLib.Macro>(macros); }
+
+        /// <summary>The macro with this id; null where the store holds none.</summary>
+        public Contract.MacroLib.Macro Get(Guid macroId) { return macros.FirstOrDefault(m => m.Guid == macroId); }
 
         public void Dispose() { }
     }
 
+    /// <summary>The names of the keyboard's keys, as Windows gives them.</summary>
     public class KeyboardKeysClient : IDisposable
     {
-        public string GetKeyName(ushort scancode, bool isExtended, uint layout) { return string.Empty; }
+        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        private static extern int GetKeyNameText(int lParam, System.Text.StringBuilder lpString, int cchSize);
+
+        /// <summary>The name of the key with this scan code (of its extended key when isExtended), in the system's keyboard layout.</summary>
+        public string GetKeyName(ushort scancode, bool isExtended, uint layout)
+        {
+            var name = new System.Text.StringBuilder(64);
+            GetKeyNameText(scancode << 16 | (isExtended ? 1 << 24 : 0), name, name.Capacity);
+            return name.ToString();
+        }
 
         public void Dispose() { }
     }

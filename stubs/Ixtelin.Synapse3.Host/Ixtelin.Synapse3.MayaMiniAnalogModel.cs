@@ -31,7 +31,8 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
             set { isButtonListVisible = value; OnPropertyChanged(nameof(IsButtonListVisible)); }
         }
 
-        public string ButtonActionName { get; set; }
+        /// <summary>The key whose assignment is being edited, as the host records the selected key.</summary>
+        public string ButtonActionName { get { return Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().ButtonAction; } }
 
         public AssignmentVM GetAssignment { get; set; } = new AssignmentVM();
 
@@ -61,6 +62,22 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
     {
         public bool isEnabled { get; set; }
 
-        public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel();
+        /// <summary>
+        /// The macros the service holds and the playback options a macro key offers, each by the text
+        /// it is shown by and, as its Id, its playback value; played once.
+        /// </summary>
+        public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel
+        {
+            AvailableMacros = new Ixtelin.Synapse3.Common.MacroClient().GetAllNameAndIdOnly(),
+            PlaybackOptions = new System.Collections.Generic.List<PlaybackOptionDetails>
+            {
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.RepeatCount, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.RepeatCountOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.RepeatWhileHeld, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.RepeatWhileHeldOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.UntilKeyUp, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.UntilKeyUpOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.UntilKeyDown, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.UntilKeyDownOption) },
+                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.Continuous, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.ContinuousOption) }
+            },
+            RepeatCount = 1
+        };
     }
 }

@@ -93,22 +93,57 @@ namespace Ixtelin.Synapse3.Model
         public bool IsDisabled { get; set; }
     }
 
+    /// <summary>
+    /// An inter-device assignment. It offers what the other connected device (a keypad) offers: switching its
+    /// profile or its keymap, with its two profiles and two keymaps, the first option, profile and keymap
+    /// selected and no action chosen. SelectedDevice starts as an empty entry, which a stored mapping's
+    /// product and edition ids are written into.
+    /// </summary>
     public class InterdeviceModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public InterdeviceModel() { }
+        private static readonly List<InterdeviceOptions> otherDeviceOptions = new List<InterdeviceOptions>
+        {
+            new InterdeviceOptions { Option = Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE") as string },
+            new InterdeviceOptions { Option = Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP") as string }
+        };
 
-        public InterdeviceModel(bool isHyperShift) { }
+        private static readonly List<Contract.Common.Profile> otherDeviceProfiles = new List<Contract.Common.Profile>
+        {
+            new Contract.Common.Profile { Name = "Default", ProfileId = System.Guid.NewGuid() },
+            new Contract.Common.Profile { Name = "Profile 2", ProfileId = System.Guid.NewGuid() }
+        };
 
-        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; }
+        private static readonly List<Contract.KeymappingsLib.Keymapping> otherDeviceKeymaps = new List<Contract.KeymappingsLib.Keymapping>
+        {
+            new Contract.KeymappingsLib.Keymapping { Name = "Keymap 1", Id = System.Guid.NewGuid() },
+            new Contract.KeymappingsLib.Keymapping { Name = "Keymap 2", Id = System.Guid.NewGuid() }
+        };
+
+        private InterDevice_ProfileNavigationAssignment selectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+        private InterdeviceOptions selectedOption;
+        private Contract.Common.Profile selectedProfile;
+        private ConnectedDevice selectedDevice = new ConnectedDevice { Device = new Contract.Common.Device() };
+        private Contract.KeymappingsLib.Keymapping selectedKeyMappingProfile;
+
+        public InterdeviceModel() : this(false) { }
+
+        public InterdeviceModel(bool isHyperShift)
+        {
+            SelectedOption = Options[0];
+            SelectedProfile = DeviceProfiles[0];
+            SelectedKeyMappingProfile = KeyMappingProfiles[0];
+        }
+
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get { return selectedProfileAction; } set { SetValue(ref selectedProfileAction, value); } }
         public SensitivityModel ObjSensitivityModel { get; set; } = new SensitivityModel();
-        public InterdeviceOptions SelectedOption { get; set; }
-        public List<InterdeviceOptions> Options { get; set; } = new List<InterdeviceOptions>();
-        public Contract.Common.Profile SelectedProfile { get; set; }
-        public ConnectedDevice SelectedDevice { get; set; }
+        public InterdeviceOptions SelectedOption { get { return selectedOption; } set { SetValue(ref selectedOption, value); } }
+        public List<InterdeviceOptions> Options { get; set; } = otherDeviceOptions;
+        public Contract.Common.Profile SelectedProfile { get { return selectedProfile; } set { SetValue(ref selectedProfile, value); } }
+        public ConnectedDevice SelectedDevice { get { return selectedDevice; } set { SetValue(ref selectedDevice, value); } }
         public List<ConnectedDevice> ConnectedDevices { get; set; } = new List<ConnectedDevice>();
-        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get; set; }
-        public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = new List<Contract.KeymappingsLib.Keymapping>();
-        public List<Contract.Common.Profile> DeviceProfiles { get; set; } = new List<Contract.Common.Profile>();
+        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get { return selectedKeyMappingProfile; } set { SetValue(ref selectedKeyMappingProfile, value); } }
+        public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = otherDeviceKeymaps;
+        public List<Contract.Common.Profile> DeviceProfiles { get; set; } = otherDeviceProfiles;
         public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
         public bool IsSelectedDeviceMapped { get; set; }
         public bool SwitchLightpacsProfile { get; set; }
@@ -124,26 +159,62 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>
+    /// Holds the host's joystick functions: the buttons by their codes ("01" to "24") and the directions by
+    /// their texts (the Left, Right, Up, Down, TopLeft, ... resources with their axes).
+    /// Button mode with the first button selected, and the first direction selected.
+    /// </summary>
     public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public FunctionDetails SelectedButtonFunction { get; set; }
-        public FunctionDetails SelectedDirectionFunction { get; set; }
-        public Contract.MappingsLib.JoystickMode JoystickModeProp { get; set; }
-        public bool DisableDirection { get; set; }
-        public List<FunctionDetails> JoystickButtonFunctions { get; set; } = new List<FunctionDetails>();
-        public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = new List<FunctionDetails>();
+        private static readonly List<FunctionDetails> buttonFunctions = new List<int>(System.Linq.Enumerable.Range(1, 24)).ConvertAll(code => new FunctionDetails { Id = code, Function = code.ToString("00") });
+
+        private static readonly List<FunctionDetails> directionFunctions = new List<string>
+        {
+            "Right (X+)", "Left (X-)", "Up (Y-)", "Down (Y+)", "Top Right (X+, Y-)", "Top Left (X-, Y-)", "Bottom Right (X+, Y+)", "Bottom Left (X-, Y+)",
+            "Z+", "Z-", "rX+", "rX-", "rY+", "rY-", "rZ+", "rZ-"
+        }.ConvertAll(function => new FunctionDetails { Function = function });
+
+        private FunctionDetails selectedButtonFunction;
+        private FunctionDetails selectedDirectionFunction;
+        private Contract.MappingsLib.JoystickMode joystickModeProp;
+        private bool disableDirection;
+
+        public JoystickModel()
+        {
+            JoystickModeProp = Contract.MappingsLib.JoystickMode.Buttons;
+            SelectedButtonFunction = JoystickButtonFunctions[0];
+            SelectedDirectionFunction = JoystickDirectionFunctions[0];
+        }
+
+        public FunctionDetails SelectedButtonFunction { get { return selectedButtonFunction; } set { SetValue(ref selectedButtonFunction, value); } }
+        public FunctionDetails SelectedDirectionFunction { get { return selectedDirectionFunction; } set { SetValue(ref selectedDirectionFunction, value); } }
+        public Contract.MappingsLib.JoystickMode JoystickModeProp { get { return joystickModeProp; } set { SetValue(ref joystickModeProp, value); } }
+        public bool DisableDirection { get { return disableDirection; } set { SetValue(ref disableDirection, value); } }
+        public List<FunctionDetails> JoystickButtonFunctions { get; set; } = buttonFunctions;
+        public List<FunctionDetails> JoystickDirectionFunctions { get; set; } = directionFunctions;
 
         public IBaseModel Copy() { return (JoystickModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same mode and functions (the secondary layer's DisableDirection is not a value of the assignment).</summary>
+        public bool Compare(IBaseModel model) { var other = model as JoystickModel; return other != null && other.JoystickModeProp == JoystickModeProp && other.SelectedButtonFunction?.Function == SelectedButtonFunction?.Function && other.SelectedDirectionFunction?.Function == SelectedDirectionFunction?.Function; }
     }
 
+    /// <summary>Offers the host's controller functions (every ControllerAssignment but None); None selected.</summary>
     public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get; set; } = Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None;
-        public bool IsAnalogMode { get; set; }
+        private static readonly List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment> controllerAssignments = new List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment>(
+            (Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment[])System.Enum.GetValues(typeof(Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment)))
+            .FindAll(assignment => assignment != Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None);
+
+        private Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment selectedControllerAssignment = Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.None;
+        private bool isAnalogMode;
+        private bool disableAnalog;
+
+        public List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment> ControllerAssignments { get; } = controllerAssignments;
+        public Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment SelectedControllerAssignment { get { return selectedControllerAssignment; } set { SetValue(ref selectedControllerAssignment, value); } }
+        public bool IsAnalogMode { get { return isAnalogMode; } set { SetValue(ref isAnalogMode, value); } }
         public Point Point1 { get; set; }
         public Point Point2 { get; set; }
         public Point Point3 { get; set; }
@@ -151,24 +222,39 @@ namespace Ixtelin.Synapse3.Model
         public Contract.MappingsLib.AnalogSensitivityType SelectedAnalogSensitivity { get; set; }
         public List<string> MappedJoystickFunctions { get; set; } = new List<string>();
         public byte AnimationValue { get; set; }
-        public bool DisableAnalog { get; set; }
+        public bool DisableAnalog { get { return disableAnalog; } set { SetValue(ref disableAnalog, value); } }
 
-        public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points) { }
+        /// <summary>Takes the curve's points, in order, from the service's points (the same scale as the UI's).</summary>
+        public void SetPointsFromBE(List<Contract.MappingsLib.AnalogSensitivityAssignment> points)
+        {
+            if (points.Count > 0) Point1 = new Point(points[0].x, points[0].y);
+            if (points.Count > 1) Point2 = new Point(points[1].x, points[1].y);
+            if (points.Count > 2) Point3 = new Point(points[2].x, points[2].y);
+            if (points.Count > 3) Point4 = new Point(points[3].x, points[3].y);
+        }
 
 
         public IBaseModel Copy() { return (ControllerAssignmentModel)MemberwiseClone(); }
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same function, mode, sensitivity and curve (the joystick exclusions and the secondary layer's DisableAnalog are not values of the assignment).</summary>
+        public bool Compare(IBaseModel model)
+        {
+            var other = model as ControllerAssignmentModel;
+            return other != null && other.SelectedControllerAssignment == SelectedControllerAssignment && other.IsAnalogMode == IsAnalogMode && other.SelectedAnalogSensitivity == SelectedAnalogSensitivity
+                && other.Point1 == Point1 && other.Point2 == Point2 && other.Point3 == Point3 && other.Point4 == Point4;
+        }
     }
 
-    /// <summary>Holds the shortcuts by the names part 012's save compares (no Id its validity check maps), the first one selected.</summary>
+    /// <summary>Holds the host's Windows shortcuts, the first one selected.</summary>
     public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        private ShortcutDetails selectedShortcut;
+
         public WindowsShortcutsModel() { SelectedShortcut = ShortcutsList[0]; }
 
-        public ShortcutDetails SelectedShortcut { get; set; }
+        public ShortcutDetails SelectedShortcut { get { return selectedShortcut; } set { SetValue(ref selectedShortcut, value); } }
         public List<ShortcutDetails> ShortcutsList { get; set; } = new List<ShortcutDetails>
         {
             new ShortcutDetails { Shourtcut = "CalculatorApplication" }, new ShortcutDetails { Shourtcut = "Copy" }, new ShortcutDetails { Shourtcut = "Cut" }
@@ -181,12 +267,14 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
+    /// <summary>Holds the host's mouse functions, the first one selected.</summary>
     public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        private FunctionDetails selectedFunction;
+
         public MouseFunctionModel() { SelectedFunction = Functions[0]; }
 
-        public FunctionDetails SelectedFunction { get; set; }
+        public FunctionDetails SelectedFunction { get { return selectedFunction; } set { SetValue(ref selectedFunction, value); } }
         public List<FunctionDetails> Functions { get; set; } = new List<FunctionDetails>
         {
             new FunctionDetails { Id = 0, Function = "LeftClick" }, new FunctionDetails { Id = 1, Function = "RightClick" },
@@ -195,7 +283,13 @@ namespace Ixtelin.Synapse3.Model
         };
         public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
 
-        public IBaseModel Copy() { return (MouseFunctionModel)MemberwiseClone(); }
+        /// <summary>A copy holding its own selected function (the list is shared), so renaming the copy's selection leaves the list as it is.</summary>
+        public IBaseModel Copy()
+        {
+            var copy = (MouseFunctionModel)MemberwiseClone();
+            copy.selectedFunction = selectedFunction == null ? null : new FunctionDetails { Id = selectedFunction.Id, Function = selectedFunction.Function };
+            return copy;
+        }
     
         public void UpdateTranslations() { }
 
@@ -205,11 +299,16 @@ namespace Ixtelin.Synapse3.Model
 
     public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public string SiteAddress { get; set; }
-        public string ProgramPath { get; set; }
+        private string siteAddress;
+        private string programPath;
+        private bool selectedWebsite;
+        private bool selectedProgram;
+
+        public string SiteAddress { get { return siteAddress; } set { SetValue(ref siteAddress, value); } }
+        public string ProgramPath { get { return programPath; } set { SetValue(ref programPath, value); } }
         public string FileName { get; set; }
-        public bool SelectedWebsite { get; set; }
-        public bool SelectedProgram { get; set; }
+        public bool SelectedWebsite { get { return selectedWebsite; } set { SetValue(ref selectedWebsite, value); } }
+        public bool SelectedProgram { get { return selectedProgram; } set { SetValue(ref selectedProgram, value); } }
 
         public IBaseModel Copy() { return (LaunchProgramsModel)MemberwiseClone(); }
     
@@ -230,12 +329,14 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    /// <summary>Holds the functions by the names part 012's save compares, with the Ids its validity check maps, the first one selected.</summary>
+    /// <summary>Holds the host's multimedia functions, the first one selected.</summary>
     public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
+        private FunctionDetails selectedFunction;
+
         public MultimediaModel() { SelectedFunction = MultimediaFunctions[0]; }
 
-        public FunctionDetails SelectedFunction { get; set; }
+        public FunctionDetails SelectedFunction { get { return selectedFunction; } set { SetValue(ref selectedFunction, value); } }
         public List<FunctionDetails> MultimediaFunctions { get; set; } = new List<FunctionDetails>
         {
             new FunctionDetails { Id = 0, Function = "PlayPause" }, new FunctionDetails { Id = 1, Function = "Mute" },
@@ -271,11 +372,15 @@ namespace Ixtelin.Synapse3.Model
 
     public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public PlaybackOptionDetails SelectedPlybackOption { get; set; } = new PlaybackOptionDetails();
+        private PlaybackOptionDetails selectedPlybackOption = new PlaybackOptionDetails();
+        private Contract.MacroLib.Macro selectedMacro;
+        private uint repeatCount;
+
+        public PlaybackOptionDetails SelectedPlybackOption { get { return selectedPlybackOption; } set { SetValue(ref selectedPlybackOption, value); } }
         public List<PlaybackOptionDetails> PlaybackOptions { get; set; } = new List<PlaybackOptionDetails>();
-        public Contract.MacroLib.Macro SelectedMacro { get; set; }
+        public Contract.MacroLib.Macro SelectedMacro { get { return selectedMacro; } set { SetValue(ref selectedMacro, value); } }
         public List<Contract.MacroLib.Macro> AvailableMacros { get; set; } = new List<Contract.MacroLib.Macro>();
-        public uint RepeatCount { get; set; }
+        public uint RepeatCount { get { return repeatCount; } set { SetValue(ref repeatCount, value); } }
 
         public IBaseModel Copy() { return (MacrosConfigrationModel)MemberwiseClone(); }
     
@@ -284,11 +389,22 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Offers the switch-profile actions (a chosen profile, next, previous, cycle and cycle back); no action selected.</summary>
     public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get; set; } = InterDevice_ProfileNavigationAssignment.None;
+        private static readonly List<InterDevice_ProfileNavigationAssignment> profileActions = new List<InterDevice_ProfileNavigationAssignment>
+        {
+            InterDevice_ProfileNavigationAssignment.Switch_Profile, InterDevice_ProfileNavigationAssignment.Cycle_Next, InterDevice_ProfileNavigationAssignment.Cycle_Previous,
+            InterDevice_ProfileNavigationAssignment.Cycle_Loop, InterDevice_ProfileNavigationAssignment.Cycle_Reverse
+        };
+
+        private InterDevice_ProfileNavigationAssignment selectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+        private Contract.Common.Profile selectedProfile;
+
+        public List<InterDevice_ProfileNavigationAssignment> ProfileActions { get; } = profileActions;
+        public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get { return selectedProfileAction; } set { SetValue(ref selectedProfileAction, value); } }
         public List<Contract.Common.Profile> AllProfiles { get; set; } = new List<Contract.Common.Profile>();
-        public Contract.Common.Profile SelectedProfile { get; set; }
+        public Contract.Common.Profile SelectedProfile { get { return selectedProfile; } set { SetValue(ref selectedProfile, value); } }
         public List<Contract.LightingEffectsLib.LightingEffects> LightPacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
         public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
         public bool SwitchLightpacsProfile { get; set; }
@@ -298,7 +414,13 @@ namespace Ixtelin.Synapse3.Model
     
         public void UpdateTranslations() { }
 
-        public bool Compare(IBaseModel model) { return HasSameValues(model); }
+        /// <summary>The same action, profile and lightpack switch (the lists offered are not values of the assignment).</summary>
+        public bool Compare(IBaseModel model)
+        {
+            var other = model as SwitchProfileModel;
+            return other != null && other.SelectedProfileAction == SelectedProfileAction && other.SelectedProfile?.ProfileId == SelectedProfile?.ProfileId
+                && other.SwitchLightpacsProfile == SwitchLightpacsProfile && other.SelectedLightPac?.Guid == SelectedLightPac?.Guid;
+        }
     }
 
     public class DefaultModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
@@ -314,10 +436,18 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
+    /// <summary>Holds the device's brightness levels, each named by its level.</summary>
     public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public LightingAssignmentDetails SelectedLightingAssignment { get; set; }
-        public List<LightingAssignmentDetails> AllLightingAssignments { get; set; } = new List<LightingAssignmentDetails>();
+        private LightingAssignmentDetails selectedLightingAssignment;
+
+        public LightingAssignmentDetails SelectedLightingAssignment { get { return selectedLightingAssignment; } set { SetValue(ref selectedLightingAssignment, value); } }
+        public List<LightingAssignmentDetails> AllLightingAssignments { get; set; } = new List<LightingAssignmentDetails>
+        {
+            new LightingAssignmentDetails { Key = 0, Function = "0" }, new LightingAssignmentDetails { Key = 25, Function = "25" },
+            new LightingAssignmentDetails { Key = 50, Function = "50" }, new LightingAssignmentDetails { Key = 75, Function = "75" },
+            new LightingAssignmentDetails { Key = 100, Function = "100" }
+        };
 
         public IBaseModel Copy() { return (LightingBrightnessModel)MemberwiseClone(); }
     
@@ -341,7 +471,9 @@ namespace Ixtelin.Synapse3.Model
 
     public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public Contract.LightingEffectsLib.LightingEffects SelectedLightpac { get; set; }
+        private Contract.LightingEffectsLib.LightingEffects selectedLightpac;
+
+        public Contract.LightingEffectsLib.LightingEffects SelectedLightpac { get { return selectedLightpac; } set { SetValue(ref selectedLightpac, value); } }
         public List<Contract.LightingEffectsLib.LightingEffects> AllLightpacs { get; set; } = new List<Contract.LightingEffectsLib.LightingEffects>();
 
         public IBaseModel Copy() { return (SwitchLightingModel)MemberwiseClone(); }
@@ -353,7 +485,9 @@ namespace Ixtelin.Synapse3.Model
 
     public class TextFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
     {
-        public string TextValue { get; set; }
+        private string textValue;
+
+        public string TextValue { get { return textValue; } set { SetValue(ref textValue, value); } }
 
         public IBaseModel Copy() { return (TextFunctionModel)MemberwiseClone(); }
     
@@ -441,9 +575,14 @@ namespace Ixtelin.Synapse3.Model
         public MayaMiniAnalogProfile Profile { get; set; }
     }
 
+    /// <summary>An option of the inter-device function; two with the same text are one.</summary>
     public class InterdeviceOptions
     {
         public string Option { get; set; }
+
+        public override bool Equals(object obj) { return obj is InterdeviceOptions other && other.Option == Option; }
+
+        public override int GetHashCode() { return Option?.GetHashCode() ?? 0; }
     }
 
     public class ConnectedDevice
