@@ -753,13 +753,12 @@ namespace Contract.MappingsLib
         NONE,
         None = NONE,
         Extended,
-        Modifier_Fn
+        Modifier_Fn = Extended
     }
 
     /// <summary>The kind of a mapping; the names on the last two lines are other names of members above.</summary>
     public enum MappingGroup
     {
-        AnalogMode,
         BrightnessDown,
         BrightnessGroup,
         BrightnessLighting,
@@ -805,7 +804,7 @@ namespace Contract.MappingsLib
         WindowsShortcuts,
         SensitivityGroup, WindowsShortcutsGroup, ProfileGroup, MacroGroup, KeyGroup, DisableGroup, LaunchGroup, HyperShift_Group,
         ProfileActivation = ProfileControl, ProfileLightpacActivation = ProfileControl, ProfileNavigation = ProfileControl,
-        InterDevice = Interdevice, KeyboardFunction = Key, LightpacActivation = Lightpack, MacroHotKey = Macro, MouseFunction = Mouse, MultimediaFunction = Multimedia, TextBlockMapping = Text
+        AnalogMode = Controller, InterDevice = Interdevice, KeyboardFunction = Key, LightpacActivation = Lightpack, MacroHotKey = Macro, MouseFunction = Mouse, MultimediaFunction = Multimedia, TextBlockMapping = Text
     }
 
     /// <summary>The controller functions, valued as Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment.</summary>

@@ -176,6 +176,12 @@ namespace Ixtelin.Synapse3.ButtonAssignment
             return shownEditors.TryGetValue(mappingIndex, out editor) && editor.record.IsChecked == true;
         }
 
+        /// <summary>Whether a keyboard-function editor on screen has its record control on.</summary>
+        internal static bool IsAnyRecording()
+        {
+            return System.Linq.Enumerable.Any(shownEditors.Values, editor => editor.IsVisible && editor.record.IsChecked == true);
+        }
+
         public void SetFocus() { }
     }
 
@@ -219,21 +225,22 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>
-    /// The inter-device editor: choices of the connected device, the option, the action (switch to the chosen
-    /// profile, next or previous profile, switch to the chosen keymap), and the device's profile and keymap.
+    /// The inter-device editor: choices of the connected device, the option, the option's action (switch to the
+    /// chosen profile, next or previous profile; or switch to the chosen keymap), and the device's profile and keymap.
     /// </summary>
     public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
     {
         public InterDevice()
         {
-            var action = new ComboBox
+            var keymapOption = new DataTrigger { Binding = new Binding("SelectedOption.Option"), Value = Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP") };
+            keymapOption.Setters.Add(new Setter(ItemsControl.ItemsSourceProperty, new[] { InterDevice_ProfileNavigationAssignment.Switch_KeyMapping }));
+            var actionStyle = new Style(typeof(ComboBox));
+            actionStyle.Setters.Add(new Setter(ItemsControl.ItemsSourceProperty, new[]
             {
-                ItemsSource = new[]
-                {
-                    InterDevice_ProfileNavigationAssignment.Switch_Profile, InterDevice_ProfileNavigationAssignment.Cycle_Next,
-                    InterDevice_ProfileNavigationAssignment.Cycle_Previous, InterDevice_ProfileNavigationAssignment.Switch_KeyMapping
-                }
-            };
+                InterDevice_ProfileNavigationAssignment.Switch_Profile, InterDevice_ProfileNavigationAssignment.Cycle_Next, InterDevice_ProfileNavigationAssignment.Cycle_Previous
+            }));
+            actionStyle.Triggers.Add(keymapOption);
+            var action = new ComboBox { Style = actionStyle };
             action.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedProfileAction") { Mode = BindingMode.TwoWay });
             Content = EditorControls.Stack(
                 EditorControls.Choice("ConnectedDevices", "SelectedDevice", "Device.Name"),

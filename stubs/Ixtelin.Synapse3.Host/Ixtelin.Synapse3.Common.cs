@@ -275,7 +275,8 @@ namespace Ixtelin.Synapse3.Common
 
         public static void SetCurrentPluginCallBack(CallBackType callBackType, Func<object, object> callBack) { }
 
-        public static bool IsHandleKeyDown(System.Windows.Forms.KeyEventArgs e) { return false; }
+        /// <summary>Whether the key is being recorded (a keyboard-function editor is shown with its record control on), and so is kept from other programs.</summary>
+        public static bool IsHandleKeyDown(System.Windows.Forms.KeyEventArgs e) { return Ixtelin.Synapse3.ButtonAssignment.KeyboardFunction.IsAnyRecording(); }
 
         public static bool ValidateKeyUp(System.Windows.Forms.KeyEventArgs e) { return true; }
 
@@ -283,7 +284,8 @@ namespace Ixtelin.Synapse3.Common
 
         public static void UpdateProductNamePosition(bool isButtonListVisible, bool isButtonActionVisible) { }
 
-        public static bool IsTextBoxFocused(this System.Windows.FrameworkElement element) { return false; }
+        /// <summary>Whether the element, or an element within it, holds the keyboard focus.</summary>
+        public static bool IsTextBoxFocused(this System.Windows.FrameworkElement element) { return element.IsKeyboardFocusWithin; }
 
         public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : class
         {
@@ -478,14 +480,18 @@ namespace Ixtelin.Synapse3.Common
         public void Dispose() { }
     }
 
-    /// <summary>The service's lightpacks: one, the active one.</summary>
+    /// <summary>The service's lightpacks: two, the first one active.</summary>
     public class LightingEffectsClient : IDisposable
     {
-        private static readonly Contract.LightingEffectsLib.LightingEffects lightpack = new Contract.LightingEffectsLib.LightingEffects { Name = "Lightpack 1", Guid = Guid.NewGuid() };
+        private static readonly List<Contract.LightingEffectsLib.LightingEffects> lightpacks = new List<Contract.LightingEffectsLib.LightingEffects>
+        {
+            new Contract.LightingEffectsLib.LightingEffects { Name = "Lightpack 1", Guid = Guid.NewGuid() },
+            new Contract.LightingEffectsLib.LightingEffects { Name = "Lightpack 2", Guid = Guid.NewGuid() }
+        };
 
-        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects> { lightpack }; }
+        public List<Contract.LightingEffectsLib.LightingEffects> LoadLightPacsSync() { return new List<Contract.LightingEffectsLib.LightingEffects>(lightpacks); }
 
-        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return lightpack; }
+        public Contract.LightingEffectsLib.LightingEffects GetActiveLightPacSync() { return lightpacks[0]; }
 
         public void Dispose() { }
     }
@@ -796,7 +802,8 @@ namespace Ixtelin.Synapse3.Common
 
     public static class ButtonAssignmentHelper
     {
-        public static bool IsDKMKeys(Ixtelin.Synapse3.Model.ButtonModel buttonModel, List<string> keys) { return false; }
+        /// <summary>Whether the key is one of the given keys.</summary>
+        public static bool IsDKMKeys(Ixtelin.Synapse3.Model.ButtonModel buttonModel, List<string> keys) { return keys.Contains(buttonModel.ButtonKey); }
     }
 
     /// <summary>An editor of one assignment function.</summary>

@@ -136,12 +136,24 @@ namespace Ixtelin.Synapse3.Model
 
         public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get { return selectedProfileAction; } set { SetValue(ref selectedProfileAction, value); } }
         public SensitivityModel ObjSensitivityModel { get; set; } = new SensitivityModel();
-        public InterdeviceOptions SelectedOption { get { return selectedOption; } set { SetValue(ref selectedOption, value); } }
+        /// <summary>The chosen option; choosing another one leaves no action chosen, as each option has actions of its own.</summary>
+        public InterdeviceOptions SelectedOption
+        {
+            get { return selectedOption; }
+            set
+            {
+                bool otherOption = selectedOption != null && !selectedOption.Equals(value);
+                SetValue(ref selectedOption, value);
+                if (otherOption) SelectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+            }
+        }
         public List<InterdeviceOptions> Options { get; set; } = otherDeviceOptions;
-        public Contract.Common.Profile SelectedProfile { get { return selectedProfile; } set { SetValue(ref selectedProfile, value); } }
+        /// <summary>The chosen profile: the device's profile with the Id of the one given, or the one given where the device holds none with that Id.</summary>
+        public Contract.Common.Profile SelectedProfile { get { return selectedProfile; } set { SetValue(ref selectedProfile, DeviceProfiles.Find(profile => profile.ProfileId == value?.ProfileId) ?? value); } }
         public ConnectedDevice SelectedDevice { get { return selectedDevice; } set { SetValue(ref selectedDevice, value); } }
         public List<ConnectedDevice> ConnectedDevices { get; set; } = new List<ConnectedDevice>();
-        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get { return selectedKeyMappingProfile; } set { SetValue(ref selectedKeyMappingProfile, value); } }
+        /// <summary>The chosen keymap: the device's keymap with the Id of the one given, or the one given where the device holds none with that Id.</summary>
+        public Contract.KeymappingsLib.Keymapping SelectedKeyMappingProfile { get { return selectedKeyMappingProfile; } set { SetValue(ref selectedKeyMappingProfile, KeyMappingProfiles.Find(keymap => keymap.Id == value?.Id) ?? value); } }
         public List<Contract.KeymappingsLib.Keymapping> KeyMappingProfiles { get; set; } = otherDeviceKeymaps;
         public List<Contract.Common.Profile> DeviceProfiles { get; set; } = otherDeviceProfiles;
         public Contract.LightingEffectsLib.LightingEffects SelectedLightPac { get; set; }
@@ -777,13 +789,15 @@ namespace Ixtelin.Synapse3.Model
         public bool IsCallFromUI { get; set; } = true;
     }
 
-    /// <summary>One panel's assignment of a key.</summary>
-    public class AssignmentModel
+    /// <summary>One panel's assignment of a key; reports a change of its value, which the key list shows.</summary>
+    public class AssignmentModel : ObservableObjectModel
     {
+        private string assignmentValue;
+
         public AssignmentModel(AssignmentDataAssembler assignmentDataAssembler) { }
 
         public string Assignment { get; set; }
-        public string AssignmentValue { get; set; }
+        public string AssignmentValue { get { return assignmentValue; } set { SetValue(ref assignmentValue, value); } }
     }
 
     public class AssignmentDataAssembler
