@@ -101,7 +101,8 @@ namespace Example
         }
 
         /// <summary>Part 014, as Chroma Studio sets it up: one view per region of the cooler (0 the pump, 1 the fans),
-        /// each built, placed on the studio canvas, with the studio's view model as DataContext.</summary>
+        /// each built, placed on the studio canvas, with the studio's view model as DataContext, and turned by its
+        /// rotate button.</summary>
         private static UIElement StartElsa()
         {
             var studio = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM();
@@ -114,6 +115,9 @@ namespace Example
                 studio.ChromaConnectedDevices.Add(deviceInfo);
                 canvas.Children.Add(elsa);
                 elsa.SetPositioning(new DevPos { X = 1, Y = 1 + region * 6 });
+                // The studio turns the view when its rotate button is clicked; RemoveSelection first takes
+                // the snapshot of the LEDs that the turned drawing takes their state from.
+                ((Button)elsa.FindName("buttonChromaRotate")).Click += (sender, e) => { elsa.RemoveSelection(); elsa.Rotate(); };
             }
             return canvas;
         }
@@ -235,22 +239,32 @@ namespace Example
             return host;
         }
 
-        /// <summary>Part 008: the top view of a right-handed mouse; the host answers its unsaved-changes question.</summary>
+        /// <summary>
+        /// Part 008: the top view of a right-handed mouse, with the buttons of a profile the host holds: mouse button 4
+        /// holds a saved keyboard assignment, mouse button 5 the recorded macro, which is not on the on-board memory;
+        /// the host answers the view's unsaved-changes question.
+        /// </summary>
         private static UIElement StartMouse()
         {
             var plugin = new Ixtelin.Synapse3.Mouse.RzMouseView();
             ((Ixtelin.Synapse3.Mouse.MouseTopViewControl)plugin.GetUiContent()).CheckDirtyChanges += () => false;
             var vm = new Ixtelin.Synapse3.Advanced.ViewModel.MouseVM();
             vm.GetMouse.IsRightHanded = true;
+            var mouseButton4 = NewButtonModel("MouseButton4", "Mouse Button 4", "KEYBOARD FUNCTION");
+            mouseButton4.AssignmentValue = "Ctrl + C";
+            mouseButton4.IsMapped = true;
+            var mouseButton5 = NewButtonModel("MouseButton5", "Mouse Button 5", "MACRO");
+            mouseButton5.AssignmentValue = "Macro 1";
+            mouseButton5.IsMapped = mouseButton5.IsMacro = mouseButton5.IsInvalidForOBM = true;
             return StartCustomizeView(plugin, vm,
                 NewButtonGroup("TOP VIEW", NewButtonModel("LeftClick", "Left Click"), NewButtonModel("RightClick", "Right Click"), NewButtonModel("ScrollClick", "Scroll Click"),
-                    NewButtonModel("ScrollUp", "Scroll Up"), NewButtonModel("ScrollDown", "Scroll Down"),
-                    NewButtonModel("MouseButton4", "Mouse Button 4"), NewButtonModel("MouseButton5", "Mouse Button 5")));
+                    NewButtonModel("ScrollUp", "Scroll Up"), NewButtonModel("ScrollDown", "Scroll Down"), mouseButton4, mouseButton5));
         }
 
         /// <summary>
         /// Part 013, as Chroma Studio shows a device on a box port: the view gets the device and the
-        /// port, is placed on the studio canvas, and reads the studio's view model. The second argument
+        /// port, is placed on the studio canvas, reads the studio's view model and is turned by its
+        /// rotate button. The second argument
         /// picks the port's layout: "strip" (default), "fan", or "2" to "4" for a strip bent into
         /// that many segments.
         /// </summary>
@@ -278,6 +292,8 @@ namespace Example
                 DataContext = new Ixtelin.Synapse3.ChromaStudioViewModel.ChromaStudioVM()
             };
             view.IntializeDevice(0, port);
+            // The studio turns the view when its rotate button, shown on hover, is clicked.
+            ((Button)view.TryFindResource("btnChromaRotate")).Click += (sender, e) => view.Rotate();
             var canvas = new Canvas();
             canvas.Children.Add(view);
             view.SetPositioning(new Contract.LightingEffectsLib.DevPos { X = 5, Y = 5 });

@@ -403,6 +403,9 @@ namespace Ixtelin.Synapse3.Common
         public event Action<Contract.Common.Device, int, Guid, Contract.MappingsLib.Mappings, bool> OnEventSetMappingsChanged;
 
         public event Action<Contract.Common.Device, bool> OnGameModeStateChanged;
+
+        /// <summary>Reports the device's switch to the profile with this id.</summary>
+        internal void RaiseProfileChanged(Contract.Common.Device device, Guid profileId) { OnProfileChanged?.Invoke(device, profileId); }
     }
 
     /// <summary>The calls the host makes on a device's customize view.</summary>
@@ -470,10 +473,19 @@ namespace Ixtelin.Synapse3.Common
 
         public Contract.Common.Profile GetActiveProfileByDeviceHandle(long handle) { return activeProfile; }
 
-        /// <summary>Makes the profile the active one.</summary>
+        /// <summary>
+        /// Makes the profile the active one. When that changes the active profile, the device reports its switch,
+        /// off the UI thread, as OnProfileChanged of the current device.
+        /// </summary>
         public bool Set(Contract.Common.Profile profile)
         {
+            bool switched = activeProfile.ProfileId != profile.ProfileId;
             activeProfile = profile;
+            if (switched)
+            {
+                Contract.Common.Device device = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
+                Task.Run(() => DeviceEventsClient.getInstance().RaiseProfileChanged(device, profile.ProfileId));
+            }
             return true;
         }
 
