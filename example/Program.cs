@@ -191,9 +191,11 @@ namespace Example
             // the groups handed over below belong to that mapped profile.
             view.SetProfileOnProfileChangeMapping(profile.ProfileId, viewModel);
             view.SetIsDual(false, viewModel);
-            view.SetIsFromMacro(forMacro, viewModel);
             if (forMacro)
+            {
+                view.SetIsFromMacro(true, viewModel);
                 view.SetMacroName("Macro 1");
+            }
             foreach (var group in groups)
                 ((ObservableCollection<ButtonGroup>)view.GetSetButtonGroup(viewModel)).Add(group);
             plugin.OnPluginStart();

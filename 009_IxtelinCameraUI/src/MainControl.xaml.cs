@@ -108,7 +108,6 @@ namespace Ixtelin.Camera.UI
         #region Private Methods
         private void UtilityFunctions_LanguageChanged()
         {
-            objCameraVM?.LanguageChanged();
         }
 
         private void MainControl_Loaded(object sender, RoutedEventArgs e)

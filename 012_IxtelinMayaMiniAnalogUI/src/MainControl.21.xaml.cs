@@ -207,7 +207,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
         /// <summary>
         /// Fills a macro panel from the stored macro, as UpdateAssignmentUI does for the other
         /// functions. The assignment is "name|playbackId|playbackOption|repeatCount", as
-        /// listBox_PreviewMouseDown builds it for a key holding a macro, or the macro name alone. A new
+        /// DisplayStoredAssignment builds it for a key holding a macro, or the macro name alone. A new
         /// macro assignment starts with the first macro and playback option.
         /// </summary>
         private void UpdateMacroSettings(string assignment, int mappingIndex)

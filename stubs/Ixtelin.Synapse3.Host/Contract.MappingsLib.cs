@@ -874,10 +874,4 @@ namespace Contract.MappingsLib
         NEXT_TRACK,
         PREVIOUS_TRACK
     }
-
-
-    public class ProfileGroup
-    {
-        public string Name { get; set; }
-    }
 }

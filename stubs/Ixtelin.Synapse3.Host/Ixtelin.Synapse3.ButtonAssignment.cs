@@ -1,5 +1,7 @@
 // Stand-in for the configurator host: the editors of the button-assignment panel and their keyboard-function helper.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -14,7 +16,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     /// </summary>
     public class KeyboardFunctionCommon
     {
-        private readonly System.Collections.Generic.Dictionary<string, string> assignmentValues = new System.Collections.Generic.Dictionary<string, string>();
+        private readonly Dictionary<string, string> assignmentValues = new Dictionary<string, string>();
 
         public KeyboardFunctionCommon(Action enableCancelSaveButton, Action disableCancelSaveButton)
         {
@@ -70,20 +72,20 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
     }
 
-    public class DefaultButtonAssignment : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class DefaultButtonAssignment : UserControl, BtnAssignmentScreenInterface
     {
     }
 
-    public class HypershiftControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class HypershiftControl : UserControl, BtnAssignmentScreenInterface
     {
     }
 
-    public class DisableControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class DisableControl : UserControl, BtnAssignmentScreenInterface
     {
     }
 
     /// <summary>The mouse-function editor: a choice of the model's functions.</summary>
-    public class MouseFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class MouseFunction : UserControl, BtnAssignmentScreenInterface
     {
         public MouseFunction()
         {
@@ -92,7 +94,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The joystick editor: the mode (button or direction; fixed while the model's DisableDirection is set), the button function and the direction function.</summary>
-    public class JoystickControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class JoystickControl : UserControl, BtnAssignmentScreenInterface
     {
         public JoystickControl()
         {
@@ -106,7 +108,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The controller editor: a choice of the model's controller functions and its analog mode (fixed while the model's DisableAnalog is set).</summary>
-    public class ControllerAssignmentUI : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class ControllerAssignmentUI : UserControl, BtnAssignmentScreenInterface
     {
         public ControllerAssignmentUI()
         {
@@ -117,7 +119,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The multimedia editor: a choice of the model's functions.</summary>
-    public class MultiMedia : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class MultiMedia : UserControl, BtnAssignmentScreenInterface
     {
         public MultiMedia()
         {
@@ -125,16 +127,16 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
     }
 
-    public class DialMultiFunctionControl : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class DialMultiFunctionControl : UserControl, BtnAssignmentScreenInterface
     {
     }
 
-    public class Windows8Charms : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class Windows8Charms : UserControl, BtnAssignmentScreenInterface
     {
     }
 
     /// <summary>The Windows-shortcuts editor: a choice of the model's shortcuts.</summary>
-    public class WindowsShortCuts : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class WindowsShortCuts : UserControl, BtnAssignmentScreenInterface
     {
         public WindowsShortCuts()
         {
@@ -146,10 +148,10 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     /// The keyboard-function editor: a StackPanel holding the recorded key's text block, txtKeyCode (the model's
     /// RebindKeyTo), and the record control, on at first.
     /// </summary>
-    public class KeyboardFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class KeyboardFunction : UserControl, BtnAssignmentScreenInterface
     {
         /// <summary>The editor shown last for each mapping index.</summary>
-        private static readonly System.Collections.Generic.Dictionary<int, KeyboardFunction> shownEditors = new System.Collections.Generic.Dictionary<int, KeyboardFunction>();
+        private static readonly Dictionary<int, KeyboardFunction> shownEditors = new Dictionary<int, KeyboardFunction>();
 
         private readonly ToggleButton record = new ToggleButton { Content = "Record", IsChecked = true };
         private int mappingIndex;
@@ -158,7 +160,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         {
             var keyCode = new TextBlock { Name = "txtKeyCode" };
             keyCode.SetBinding(TextBlock.TextProperty, new Binding("RebindKeyTo") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-            System.Windows.NameScope.SetNameScope(this, new System.Windows.NameScope());
+            NameScope.SetNameScope(this, new NameScope());
             RegisterName(keyCode.Name, keyCode);
             Content = EditorControls.Stack(keyCode, record);
         }
@@ -179,14 +181,14 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         /// <summary>Whether a keyboard-function editor on screen has its record control on.</summary>
         internal static bool IsAnyRecording()
         {
-            return System.Linq.Enumerable.Any(shownEditors.Values, editor => editor.IsVisible && editor.record.IsChecked == true);
+            return shownEditors.Values.Any(editor => editor.IsVisible && editor.record.IsChecked == true);
         }
 
         public void SetFocus() { }
     }
 
     /// <summary>The macro editor: a choice of the recorded macros, a choice of the playback options and the repeat count.</summary>
-    public class AssignMacro : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class AssignMacro : UserControl, BtnAssignmentScreenInterface
     {
         public AssignMacro()
         {
@@ -198,7 +200,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The switch-profile editor: a choice of the model's actions and of its profiles.</summary>
-    public class SwitchProfile : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class SwitchProfile : UserControl, BtnAssignmentScreenInterface
     {
         public SwitchProfile()
         {
@@ -207,7 +209,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The switch-lighting editor: a choice of the model's lightpacks.</summary>
-    public class SwitchLighting : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class SwitchLighting : UserControl, BtnAssignmentScreenInterface
     {
         public SwitchLighting()
         {
@@ -216,7 +218,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The device-brightness editor: a choice of the model's brightness levels.</summary>
-    public class LightingBrightness : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class LightingBrightness : UserControl, BtnAssignmentScreenInterface
     {
         public LightingBrightness()
         {
@@ -228,7 +230,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     /// The inter-device editor: choices of the connected device, the option, the option's action (switch to the
     /// chosen profile, next or previous profile; or switch to the chosen keymap), and the device's profile and keymap.
     /// </summary>
-    public class InterDevice : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class InterDevice : UserControl, BtnAssignmentScreenInterface
     {
         public InterDevice()
         {
@@ -258,7 +260,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     /// The path the user types is handed to the model as the file to launch as well, as the host's file picker hands
     /// the file it picks; a path only shown (read back from a stored mapping) is not.
     /// </summary>
-    public class LaunchProgram : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class LaunchProgram : UserControl, BtnAssignmentScreenInterface
     {
         public LaunchProgram()
         {
@@ -278,7 +280,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
     }
 
     /// <summary>The text-function editor: the text the key types.</summary>
-    public class TextFunction : System.Windows.Controls.UserControl, BtnAssignmentScreenInterface
+    public class TextFunction : UserControl, BtnAssignmentScreenInterface
     {
         public TextFunction()
         {

@@ -38,8 +38,6 @@ namespace Ixtelin.Synapse3.CameraViewModel
 
         public void ReloadProfiles() { }
 
-        public void LanguageChanged() { }
-
         public void Unloaded() { }
     }
 }

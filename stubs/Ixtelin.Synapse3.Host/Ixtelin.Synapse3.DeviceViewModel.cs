@@ -17,20 +17,13 @@ namespace Ixtelin.Synapse3.DeviceViewModel
             set { selectedProfile = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedProfile))); }
         }
 
-        /// <summary>Selects the current device's active profile among the profile service's profiles.</summary>
+        /// <summary>Selects the current device's active profile from the profile service.</summary>
         public void LoadProfiles()
         {
             using (var client = new ProfileControllerClient())
             {
-                long handle = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle;
-                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(handle);
-                foreach (Contract.Common.Profile profile in client.GetProfilesByDeviceHandle(handle))
-                {
-                    if (profile.ProfileId == active.ProfileId)
-                    {
-                        SelectedProfile = new DeviceProfileModel { DeviceProfile = profile, ProfileNameLocal = profile.Name };
-                    }
-                }
+                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
+                SelectedProfile = new DeviceProfileModel { DeviceProfile = active, ProfileNameLocal = active.Name };
             }
         }
 

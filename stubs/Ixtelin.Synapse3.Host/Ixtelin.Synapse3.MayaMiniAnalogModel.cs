@@ -1,13 +1,16 @@
 // Stand-in for the configurator host: the device model the customize screen binds to.
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading;
 using System.Threading.Tasks;
+using Contract.MappingsLib;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 
 namespace Ixtelin.Synapse3.MayaMiniAnalogModel
 {
     /// <summary>The device's state on the customize screen: profiles, panels and on-board memory.</summary>
-    public class MayaMiniAnalog : Ixtelin.Synapse3.Common.ObservableObjectModel
+    public class MayaMiniAnalog : ObservableObjectModel
     {
         private MayaMiniAnalogProfile selectedProfile = new MayaMiniAnalogProfile();
         private bool isButtonActionVisible;
@@ -32,7 +35,7 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
         }
 
         /// <summary>The key whose assignment is being edited, as the host records the selected key.</summary>
-        public string ButtonActionName { get { return Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().ButtonAction; } }
+        public string ButtonActionName { get { return ApplicationSetting.GetApplicationSettingInstance().ButtonAction; } }
 
         public AssignmentVM GetAssignment { get; set; } = new AssignmentVM();
 
@@ -55,7 +58,7 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
 
     public class AssignmentVM : ViewDataModel
     {
-        public ObservableCollection<Contract.MappingsLib.Mapping> GetDisabledCloneMappingCollection() { return new ObservableCollection<Contract.MappingsLib.Mapping>(); }
+        public ObservableCollection<Mapping> GetDisabledCloneMappingCollection() { return new ObservableCollection<Mapping>(); }
     }
 
     public class MacrosVM : ViewDataModel
@@ -68,14 +71,14 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
         /// </summary>
         public MacrosConfigrationModel MacroModel { get; set; } = new MacrosConfigrationModel
         {
-            AvailableMacros = new Ixtelin.Synapse3.Common.MacroClient().GetAllNameAndIdOnly(),
-            PlaybackOptions = new System.Collections.Generic.List<PlaybackOptionDetails>
+            AvailableMacros = new MacroClient().GetAllNameAndIdOnly(),
+            PlaybackOptions = new List<PlaybackOptionDetails>
             {
-                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.RepeatCount, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.RepeatCountOption) },
-                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.RepeatWhileHeld, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.RepeatWhileHeldOption) },
-                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.UntilKeyUp, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.UntilKeyUpOption) },
-                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.UntilKeyDown, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.UntilKeyDownOption) },
-                new PlaybackOptionDetails { Id = (int)Contract.MappingsLib.MacroPlaybackOption.Continuous, Option = Ixtelin.Synapse3.Common.UtilityFunctions.GetLocalizedValue(Contract.MappingsLib.PlayBackOptionsEnum.ContinuousOption) }
+                new PlaybackOptionDetails { Id = (int)MacroPlaybackOption.RepeatCount, Option = UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.RepeatCountOption) },
+                new PlaybackOptionDetails { Id = (int)MacroPlaybackOption.RepeatWhileHeld, Option = UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.RepeatWhileHeldOption) },
+                new PlaybackOptionDetails { Id = (int)MacroPlaybackOption.UntilKeyUp, Option = UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.UntilKeyUpOption) },
+                new PlaybackOptionDetails { Id = (int)MacroPlaybackOption.UntilKeyDown, Option = UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.UntilKeyDownOption) },
+                new PlaybackOptionDetails { Id = (int)MacroPlaybackOption.Continuous, Option = UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.ContinuousOption) }
             },
             RepeatCount = 1
         };

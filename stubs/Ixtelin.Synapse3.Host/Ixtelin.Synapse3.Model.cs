@@ -99,7 +99,7 @@ namespace Ixtelin.Synapse3.Model
     /// selected and no action chosen. SelectedDevice starts as an empty entry, which a stored mapping's
     /// product and edition ids are written into.
     /// </summary>
-    public class InterdeviceModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class InterdeviceModel : ObservableObjectModel, IBaseModel
     {
         private static readonly List<InterdeviceOptions> otherDeviceOptions = new List<InterdeviceOptions>
         {
@@ -176,7 +176,7 @@ namespace Ixtelin.Synapse3.Model
     /// their texts (the Left, Right, Up, Down, TopLeft, ... resources with their axes).
     /// Button mode with the first button selected, and the first direction selected.
     /// </summary>
-    public class JoystickModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class JoystickModel : ObservableObjectModel, IBaseModel
     {
         private static readonly List<FunctionDetails> buttonFunctions = new List<int>(System.Linq.Enumerable.Range(1, 24)).ConvertAll(code => new FunctionDetails { Id = code, Function = code.ToString("00") });
 
@@ -214,7 +214,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>Offers the host's controller functions (every ControllerAssignment but None); None selected.</summary>
-    public class ControllerAssignmentModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class ControllerAssignmentModel : ObservableObjectModel, IBaseModel
     {
         private static readonly List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment> controllerAssignments = new List<Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment>(
             (Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment[])System.Enum.GetValues(typeof(Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment)))
@@ -260,7 +260,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>Holds the host's Windows shortcuts, the first one selected.</summary>
-    public class WindowsShortcutsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class WindowsShortcutsModel : ObservableObjectModel, IBaseModel
     {
         private ShortcutDetails selectedShortcut;
 
@@ -280,7 +280,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>Holds the host's mouse functions, the first one selected.</summary>
-    public class MouseFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class MouseFunctionModel : ObservableObjectModel, IBaseModel
     {
         private FunctionDetails selectedFunction;
 
@@ -309,7 +309,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { var other = model as MouseFunctionModel; return other != null && other.SelectedFunction?.Function == SelectedFunction?.Function && other.TurboMode.IsEnabled == TurboMode.IsEnabled && other.TurboMode.TurboSpeed == TurboMode.TurboSpeed; }
     }
 
-    public class LaunchProgramsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class LaunchProgramsModel : ObservableObjectModel, IBaseModel
     {
         private string siteAddress;
         private string programPath;
@@ -329,7 +329,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class Windows8CharmsModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class Windows8CharmsModel : ObservableObjectModel, IBaseModel
     {
         public CharmDetails SelectedCharm { get; set; }
         public List<CharmDetails> CharmsList { get; set; } = new List<CharmDetails>();
@@ -342,7 +342,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>Holds the host's multimedia functions, the first one selected.</summary>
-    public class MultimediaModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class MultimediaModel : ObservableObjectModel, IBaseModel
     {
         private FunctionDetails selectedFunction;
 
@@ -364,7 +364,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class SensitivityModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class SensitivityModel : ObservableObjectModel, IBaseModel
     {
         public SensitivityModel() { }
 
@@ -382,7 +382,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class MacrosConfigrationModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class MacrosConfigrationModel : ObservableObjectModel, IBaseModel
     {
         private PlaybackOptionDetails selectedPlybackOption = new PlaybackOptionDetails();
         private Contract.MacroLib.Macro selectedMacro;
@@ -402,7 +402,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>Offers the switch-profile actions (a chosen profile, next, previous, cycle and cycle back); no action selected.</summary>
-    public class SwitchProfileModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class SwitchProfileModel : ObservableObjectModel, IBaseModel
     {
         private static readonly List<InterDevice_ProfileNavigationAssignment> profileActions = new List<InterDevice_ProfileNavigationAssignment>
         {
@@ -435,7 +435,7 @@ namespace Ixtelin.Synapse3.Model
         }
     }
 
-    public class DefaultModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class DefaultModel : ObservableObjectModel, IBaseModel
     {
         public string DefaultKey { get; set; }
 
@@ -449,7 +449,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>Holds the device's brightness levels, each named by its level.</summary>
-    public class LightingBrightnessModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class LightingBrightnessModel : ObservableObjectModel, IBaseModel
     {
         private LightingAssignmentDetails selectedLightingAssignment;
 
@@ -468,7 +468,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class KeyboardFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class KeyboardFunctionModel : ObservableObjectModel, IBaseModel
     {
         public string RebindKeyTo { get; set; }
         public TurboModeModel TurboMode { get; set; } = new TurboModeModel();
@@ -481,7 +481,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { var other = model as KeyboardFunctionModel; return other != null && other.RebindKeyTo == RebindKeyTo && other.TurboMode.IsEnabled == TurboMode.IsEnabled && other.TurboMode.TurboSpeed == TurboMode.TurboSpeed; }
     }
 
-    public class SwitchLightingModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class SwitchLightingModel : ObservableObjectModel, IBaseModel
     {
         private Contract.LightingEffectsLib.LightingEffects selectedLightpac;
 
@@ -495,7 +495,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class TextFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class TextFunctionModel : ObservableObjectModel, IBaseModel
     {
         private string textValue;
 
@@ -508,7 +508,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class DialMultiFunctionModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class DialMultiFunctionModel : ObservableObjectModel, IBaseModel
     {
         public FunctionDetails SelectedFunction { get; set; }
         public List<FunctionDetails> DialMultiFunctions { get; set; } = new List<FunctionDetails>();
@@ -521,7 +521,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class HypershiftModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class HypershiftModel : ObservableObjectModel, IBaseModel
     {
         public IBaseModel Copy() { return (HypershiftModel)MemberwiseClone(); }
     
@@ -530,7 +530,7 @@ namespace Ixtelin.Synapse3.Model
         public bool Compare(IBaseModel model) { return HasSameValues(model); }
     }
 
-    public class DisableModel : Ixtelin.Synapse3.Common.ObservableObjectModel, IBaseModel
+    public class DisableModel : ObservableObjectModel, IBaseModel
     {
         public IBaseModel Copy() { return (DisableModel)MemberwiseClone(); }
     

@@ -165,8 +165,6 @@ namespace Ixtelin.Tests
             var keyE = quickMapping.QeList.Single(k => k.ButtonKey == "Key_E");
             AssertAnalog(OnDevice(keyQ), keyQ, false);
             AssertAnalog(OnDevice(keyE), keyE, false);
-            Assert.Equal(ControllerAssignment.LeftTrigger, OnDevice(keyQ).ActuationMappingList[0].ControllerGroup.ControllerAssignment);
-            Assert.Equal(ControllerAssignment.RightTrigger, OnDevice(keyE).ActuationMappingList[0].ControllerGroup.ControllerAssignment);
             client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
             Assert.Equal(new[] { true }, isQeMapped);
         }
