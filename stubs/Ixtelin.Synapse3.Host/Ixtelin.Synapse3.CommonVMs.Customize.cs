@@ -49,7 +49,7 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public Ixtelin.Synapse3.Model.TurboModeModel TurboModeDataContext
         {
             get { return turboModeDataContext; }
-            set { turboModeDataContext = value; OnPropertyChanged(nameof(TurboModeDataContext)); }
+            set { SetValue(ref turboModeDataContext, value); }
         }
 
         public List<AssignmentFunctions> AssignmentFunctions { get; set; } = new List<AssignmentFunctions>();
@@ -57,7 +57,7 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public List<AssignmentFunctions> AssignmentFunctionsItemsSource
         {
             get { return assignmentFunctionsItemsSource; }
-            set { assignmentFunctionsItemsSource = value; OnPropertyChanged(nameof(AssignmentFunctionsItemsSource)); }
+            set { SetValue(ref assignmentFunctionsItemsSource, value); }
         }
 
         /// <summary>The function chosen in the panel; a change is reported through AssignmentFunctionsSelectionChanged.</summary>
@@ -76,7 +76,7 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public object AssignmentContent
         {
             get { return assignmentContent; }
-            set { assignmentContent = value; OnPropertyChanged(nameof(AssignmentContent)); }
+            set { SetValue(ref assignmentContent, value); }
         }
 
         private object assignmentContentDC;
@@ -93,25 +93,25 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public bool SaveEnabled
         {
             get { return saveEnabled; }
-            set { saveEnabled = value; OnPropertyChanged(nameof(SaveEnabled)); }
+            set { SetValue(ref saveEnabled, value); }
         }
 
         public bool AssignmentCancelEnabled
         {
             get { return assignmentCancelEnabled; }
-            set { assignmentCancelEnabled = value; OnPropertyChanged(nameof(AssignmentCancelEnabled)); }
+            set { SetValue(ref assignmentCancelEnabled, value); }
         }
 
         public Visibility SaveVisiblity
         {
             get { return saveVisiblity; }
-            set { saveVisiblity = value; OnPropertyChanged(nameof(SaveVisiblity)); }
+            set { SetValue(ref saveVisiblity, value); }
         }
 
         public Visibility CancelVisiblity
         {
             get { return cancelVisiblity; }
-            set { cancelVisiblity = value; OnPropertyChanged(nameof(CancelVisiblity)); }
+            set { SetValue(ref cancelVisiblity, value); }
         }
 
         public bool AddSecondaryFunctionEnabled { get; set; }
@@ -173,7 +173,7 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public double PeakMeter
         {
             get { return peakMeter; }
-            set { peakMeter = value; OnPropertyChanged(nameof(PeakMeter)); }
+            set { SetValue(ref peakMeter, value); }
         }
 
         public event Action<int, bool> ActuationSynced;
@@ -191,19 +191,19 @@ namespace Ixtelin.Synapse3.CommonVMs.Customize
         public double PrimaryActuationLevel
         {
             get { return primaryActuationLevel; }
-            set { primaryActuationLevel = value; OnPropertyChanged(nameof(PrimaryActuationLevel)); }
+            set { SetValue(ref primaryActuationLevel, value); }
         }
 
         public double CustomReleaseLevel
         {
             get { return customReleaseLevel; }
-            set { customReleaseLevel = value; OnPropertyChanged(nameof(CustomReleaseLevel)); }
+            set { SetValue(ref customReleaseLevel, value); }
         }
 
         public bool CustomReleaseEnabled
         {
             get { return customReleaseEnabled; }
-            set { customReleaseEnabled = value; OnPropertyChanged(nameof(CustomReleaseEnabled)); }
+            set { SetValue(ref customReleaseEnabled, value); }
         }
     }
 

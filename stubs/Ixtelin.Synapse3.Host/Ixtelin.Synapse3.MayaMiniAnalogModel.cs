@@ -19,19 +19,19 @@ namespace Ixtelin.Synapse3.MayaMiniAnalogModel
         public MayaMiniAnalogProfile SelectedProfile
         {
             get { return selectedProfile; }
-            set { selectedProfile = value; OnPropertyChanged(nameof(SelectedProfile)); }
+            set { SetValue(ref selectedProfile, value); }
         }
 
         public bool IsButtonActionVisible
         {
             get { return isButtonActionVisible; }
-            set { isButtonActionVisible = value; OnPropertyChanged(nameof(IsButtonActionVisible)); }
+            set { SetValue(ref isButtonActionVisible, value); }
         }
 
         public bool IsButtonListVisible
         {
             get { return isButtonListVisible; }
-            set { isButtonListVisible = value; OnPropertyChanged(nameof(IsButtonListVisible)); }
+            set { SetValue(ref isButtonListVisible, value); }
         }
 
         /// <summary>The key whose assignment is being edited, as the host records the selected key.</summary>

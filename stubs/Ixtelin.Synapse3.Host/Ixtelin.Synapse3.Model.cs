@@ -60,7 +60,7 @@ namespace Ixtelin.Synapse3.Model
         public bool IsFocused
         {
             get { return isFocused; }
-            set { isFocused = value; OnPropertyChanged(nameof(IsFocused)); }
+            set { SetValue(ref isFocused, value); }
         }
 
         public List<AssignmentFunctions> FunctionList { get; set; } = new List<AssignmentFunctions>();
@@ -562,13 +562,13 @@ namespace Ixtelin.Synapse3.Model
         public ObservableCollection<ButtonGroup> GetSetButtonGroup
         {
             get { return getSetButtonGroup; }
-            set { getSetButtonGroup = value; OnPropertyChanged(nameof(GetSetButtonGroup)); }
+            set { SetValue(ref getSetButtonGroup, value); }
         }
 
         public bool IsDualMode
         {
             get { return isDualMode; }
-            set { isDualMode = value; OnPropertyChanged(nameof(IsDualMode)); }
+            set { SetValue(ref isDualMode, value); }
         }
 
         public bool IsTopViewActive { get; set; }
