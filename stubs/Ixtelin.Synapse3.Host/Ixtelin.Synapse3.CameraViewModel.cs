@@ -1,5 +1,7 @@
 // Stand-in for the configurator host: the camera view model part 009 binds to.
+using System;
 using System.ComponentModel;
+using System.Windows;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 
@@ -10,14 +12,14 @@ namespace Ixtelin.Synapse3.CameraViewModel
         private DeviceProfileModel selectedProfile;
         private int selectedTabIndex;
 
-        /// <summary>Selects the current device's active profile from the profile service.</summary>
+        /// <summary>
+        /// Selects the current device's active profile from the profile service, and selects it again on each
+        /// switch of the device's profile until Unloaded.
+        /// </summary>
         public CameraViewModel()
         {
-            using (var client = new ProfileControllerClient())
-            {
-                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
-                SelectedProfile = new DeviceProfileModel { DeviceProfile = active, ProfileNameLocal = active.Name };
-            }
+            SelectedProfile = DeviceProfileModel.OfActiveProfile();
+            DeviceEventsClient.getInstance().OnProfileChanged += Device_ProfileChanged;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -38,6 +40,14 @@ namespace Ixtelin.Synapse3.CameraViewModel
 
         public void ReloadProfiles() { }
 
-        public void Unloaded() { }
+        public void Unloaded()
+        {
+            DeviceEventsClient.getInstance().OnProfileChanged -= Device_ProfileChanged;
+        }
+
+        private void Device_ProfileChanged(Contract.Common.Device device, Guid profileId)
+        {
+            Application.Current.Dispatcher.Invoke(() => SelectedProfile = DeviceProfileModel.OfActiveProfile());
+        }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the configurator host: the device view model part 010 binds to.
+using System;
 using System.ComponentModel;
+using System.Windows;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 
@@ -8,6 +10,12 @@ namespace Ixtelin.Synapse3.DeviceViewModel
     public class DeviceViewModel : INotifyPropertyChanged
     {
         private DeviceProfileModel selectedProfile;
+
+        /// <summary>Follows the device's profile switch until Unload.</summary>
+        public DeviceViewModel()
+        {
+            DeviceEventsClient.getInstance().OnProfileChanged += Device_ProfileChanged;
+        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -20,11 +28,7 @@ namespace Ixtelin.Synapse3.DeviceViewModel
         /// <summary>Selects the current device's active profile from the profile service.</summary>
         public void LoadProfiles()
         {
-            using (var client = new ProfileControllerClient())
-            {
-                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
-                SelectedProfile = new DeviceProfileModel { DeviceProfile = active, ProfileNameLocal = active.Name };
-            }
+            SelectedProfile = DeviceProfileModel.OfActiveProfile();
         }
 
         public void LoadPerformaceControls() { }
@@ -38,6 +42,14 @@ namespace Ixtelin.Synapse3.DeviceViewModel
 
         public void LanguageChanged() { }
 
-        public void Unload() { }
+        public void Unload()
+        {
+            DeviceEventsClient.getInstance().OnProfileChanged -= Device_ProfileChanged;
+        }
+
+        private void Device_ProfileChanged(Contract.Common.Device device, Guid profileId)
+        {
+            Application.Current.Dispatcher.Invoke(LoadProfiles);
+        }
     }
 }

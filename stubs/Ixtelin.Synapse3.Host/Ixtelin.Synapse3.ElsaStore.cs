@@ -1,7 +1,9 @@
 // Stand-in for the configurator host: the stores the Elsa plug-in shares with its view models.
 using System;
 using System.Threading.Tasks;
+using System.Windows;
 using Contract.Common;
+using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.ElsaStore
 {
@@ -32,16 +34,27 @@ namespace Ixtelin.Synapse3.ElsaStore
     {
         public static ProfileStore GetInstance { get; } = new ProfileStore();
 
+        /// <summary>Follows the device's profile switch: reports, on the UI thread, the profile switched to as selected.</summary>
+        private ProfileStore()
+        {
+            DeviceEventsClient.getInstance().OnProfileChanged += (device, profileId) => Application.Current.Dispatcher.Invoke(SelectActiveProfile);
+        }
+
         public event Action<Contract.Common.Profile, bool> ProfileSelected;
 
         /// <summary>Loads the device's profiles and reports the active one as selected.</summary>
         public Task LoadProfiles()
         {
-            using (var client = new Ixtelin.Synapse3.Common.ProfileControllerClient())
-            {
-                ProfileSelected?.Invoke(client.GetActiveProfileByDeviceHandle(Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle), true);
-            }
+            SelectActiveProfile();
             return Task.CompletedTask;
+        }
+
+        private void SelectActiveProfile()
+        {
+            using (var client = new ProfileControllerClient())
+            {
+                ProfileSelected?.Invoke(client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle), true);
+            }
         }
 
         public void ResetLoadedProfiles() { }

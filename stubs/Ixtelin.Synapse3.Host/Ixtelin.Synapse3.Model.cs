@@ -27,6 +27,16 @@ namespace Ixtelin.Synapse3.Model
         public bool IsDualMode { get; set; }
 
         public ObservableCollection<ButtonGroup> GetSetButtonGroup { get; set; } = new ObservableCollection<ButtonGroup>();
+
+        /// <summary>The current device's active profile from the profile service, as a view model selects it.</summary>
+        internal static DeviceProfileModel OfActiveProfile()
+        {
+            using (var client = new ProfileControllerClient())
+            {
+                Contract.Common.Profile active = client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
+                return new DeviceProfileModel { DeviceProfile = active, ProfileNameLocal = active.Name };
+            }
+        }
     }
 
     /// <summary>A model shown in a button-assignment panel.</summary>

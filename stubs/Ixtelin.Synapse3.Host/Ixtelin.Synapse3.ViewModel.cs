@@ -12,6 +12,20 @@ namespace Ixtelin.Synapse3.ViewModel
 {
     public class ProfileViewModel
     {
+        /// <summary>The profile view model built last, the one the plug-in shows: it alone follows the device's profile switch.</summary>
+        private static ProfileViewModel shown;
+
+        /// <summary>Reports the device's profile switch, on the UI thread, as a change of the selected profile.</summary>
+        public ProfileViewModel()
+        {
+            if (shown == null)
+            {
+                Ixtelin.Synapse3.Common.DeviceEventsClient.getInstance().OnProfileChanged += (device, profileId) =>
+                    Application.Current.Dispatcher.Invoke(() => shown.SelectedProfileChangedEvent?.Invoke(new NewDeviceProfile(), true));
+            }
+            shown = this;
+        }
+
         public event Action<NewDeviceProfile, bool> SelectedProfileChangedEvent;
     }
 

@@ -7,9 +7,9 @@ using Ixtelin.Synapse3.Common;
 namespace Ixtelin.Synapse3.ProfileControl
 {
     /// <summary>
-    /// The profile drop-down: lists the current device's profiles from the profile service and shows the active one.
-    /// Choosing another one asks the part first (InvokeProfileActions answers true to stay on the shown profile) and
-    /// then makes it active through the service.
+    /// The profile drop-down: lists the current device's profiles from the profile service and shows the active one,
+    /// again each time it is shown. Choosing another one asks the part first (InvokeProfileActions answers true to
+    /// stay on the shown profile) and then makes it active through the service.
     /// </summary>
     public class ProfileDetails : UserControl
     {
@@ -20,11 +20,11 @@ namespace Ixtelin.Synapse3.ProfileControl
         {
             using (var client = new ProfileControllerClient())
             {
-                long handle = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle;
-                profiles.ItemsSource = client.GetProfilesByDeviceHandle(handle);
-                SetProfile(client.GetActiveProfileByDeviceHandle(handle).Name);
+                profiles.ItemsSource = client.GetProfilesByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
             }
+            ShowActiveProfile();
             profiles.SelectionChanged += Profiles_SelectionChanged;
+            IsVisibleChanged += (sender, e) => { if (IsVisible) ShowActiveProfile(); };
             Content = profiles;
         }
 
@@ -51,10 +51,18 @@ namespace Ixtelin.Synapse3.ProfileControl
             {
                 if (InvokeProfileActions?.Invoke() == true)
                 {
-                    SetProfile(client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle).Name);
+                    ShowActiveProfile();
                     return;
                 }
                 client.Set((Contract.Common.Profile)profiles.SelectedItem);
+            }
+        }
+
+        private void ShowActiveProfile()
+        {
+            using (var client = new ProfileControllerClient())
+            {
+                SetProfile(client.GetActiveProfileByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle).Name);
             }
         }
     }

@@ -1,9 +1,8 @@
 // Stand-in for the configurator host: its profile drop-down (new style).
-using System.Windows.Controls;
-
 namespace Ixtelin.Synapse3.ProfileControlNew
 {
-    public class ProfileDetails : UserControl
+    /// <summary>The same profile drop-down as ProfileControl's.</summary>
+    public class ProfileDetails : Ixtelin.Synapse3.ProfileControl.ProfileDetails
     {
     }
 }
