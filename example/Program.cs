@@ -115,6 +115,7 @@ namespace Example
                 studio.ChromaConnectedDevices.Add(deviceInfo);
                 canvas.Children.Add(elsa);
                 elsa.SetPositioning(new DevPos { X = 1, Y = 1 + region * 6 });
+                JoinHover(elsa);
                 // The studio turns the view when its rotate button is clicked; RemoveSelection first takes
                 // the snapshot of the LEDs that the turned drawing takes their state from.
                 ((Button)elsa.FindName("buttonChromaRotate")).Click += (sender, e) => { elsa.RemoveSelection(); elsa.Rotate(); };
@@ -131,7 +132,19 @@ namespace Example
             var canvas = new Canvas();
             canvas.Children.Add(janet);
             janet.SetPositioning(new DevPos { X = 1, Y = 1 });
+            JoinHover(janet);
             return canvas;
+        }
+
+        /// <summary>
+        /// As the studio does: the pointer entering a device view shows its hover look (013: with its rotate button),
+        /// leaving it takes the look away.
+        /// </summary>
+        private static void JoinHover(UserControl view)
+        {
+            var device = (Ixtelin.Synapse3.ChromaStudio.ControlInterface.ControlInterface)view;
+            view.MouseEnter += (sender, e) => device.toggleHoverStyle(true);
+            view.MouseLeave += (sender, e) => device.toggleHoverStyle(false);
         }
 
         private static UIElement StartPlugin(PluginBase plugin, PluginModel model)
@@ -275,12 +288,13 @@ namespace Example
             string layout = commandLine.Length > 2 ? commandLine[2] : "strip";
             int segments;
             int[] segmentLEDs = { 8, 5, 6, 4 };
+            const int singleStripLEDs = 10;
             int.TryParse(layout, out segments);
             segments = Math.Min(segments, segmentLEDs.Length);
             var strip = new Contract.ChromaBoxLib.PortSetting();
             for (int id = 1; id <= Math.Max(segments, 1); id++)
             {
-                strip.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = id, LedCount = segments > 1 ? segmentLEDs[id - 1] : 10 });
+                strip.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = id, LedCount = segments > 1 ? segmentLEDs[id - 1] : singleStripLEDs });
             }
             var fan = new Contract.ChromaBoxLib.PortSetting();
             fan.LedSettings.Add(new Contract.ChromaBoxLib.LedSetting { LedID = 1, LedCount = 12 });
@@ -298,7 +312,11 @@ namespace Example
             ((Button)view.TryFindResource("btnChromaRotate")).Click += (sender, e) => view.Rotate();
             var canvas = new Canvas();
             canvas.Children.Add(view);
-            view.SetPositioning(new Contract.LightingEffectsLib.DevPos { X = 5, Y = 5 });
+            // A single strip's turns reach its length (its LEDs and two more, 40 each) to the left and above its
+            // place: it stands that far in, so that every turn stays on the canvas.
+            int place = layout != "fan" && segments <= 1 ? singleStripLEDs + 2 : 5;
+            view.SetPositioning(new Contract.LightingEffectsLib.DevPos { X = place, Y = place });
+            JoinHover(view);
             return canvas;
         }
     }

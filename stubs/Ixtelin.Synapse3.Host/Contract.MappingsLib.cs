@@ -635,7 +635,7 @@ namespace Contract.MappingsLib
     public enum HyperShiftAssignmentType
     {
         [Ixtelin.Synapse3.Common.StringValue("IXTELIN HYPERSHIFT")] HyperShift,
-        HyperShiftAssignment,
+        [Ixtelin.Synapse3.Common.StringValue("IXTELIN HYPERSHIFT")] HyperShiftAssignment,
         [Ixtelin.Synapse3.Common.StringValue("Ixtelin HyperShift")] IxtelinHyperShift
     }
 

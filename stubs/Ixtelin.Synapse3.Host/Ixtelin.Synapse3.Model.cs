@@ -106,7 +106,7 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>
     /// An inter-device assignment. It offers what the other connected device (a keypad) offers: switching its
     /// profile or its keymap, with its two profiles and two keymaps, the first option, profile and keymap
-    /// selected and no action chosen. SelectedDevice starts as an empty entry, which a stored mapping's
+    /// selected and no action chosen until another option is. SelectedDevice starts as an empty entry, which a stored mapping's
     /// product and edition ids are written into.
     /// </summary>
     public class InterdeviceModel : ObservableObjectModel, IBaseModel
@@ -146,7 +146,10 @@ namespace Ixtelin.Synapse3.Model
 
         public InterDevice_ProfileNavigationAssignment SelectedProfileAction { get { return selectedProfileAction; } set { SetValue(ref selectedProfileAction, value); } }
         public SensitivityModel ObjSensitivityModel { get; set; } = new SensitivityModel();
-        /// <summary>The chosen option; choosing another one leaves no action chosen, as each option has actions of its own.</summary>
+        /// <summary>
+        /// The chosen option; choosing another one chooses that option's first action, as each option has actions of
+        /// its own: the profile option's Switch_Profile, the keymap option's Switch_KeyMapping.
+        /// </summary>
         public InterdeviceOptions SelectedOption
         {
             get { return selectedOption; }
@@ -154,7 +157,11 @@ namespace Ixtelin.Synapse3.Model
             {
                 bool otherOption = selectedOption != null && !selectedOption.Equals(value);
                 SetValue(ref selectedOption, value);
-                if (otherOption) SelectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+                if (otherOption)
+                {
+                    SelectedProfileAction = otherDeviceOptions[1].Equals(value) ? InterDevice_ProfileNavigationAssignment.Switch_KeyMapping
+                        : otherDeviceOptions[0].Equals(value) ? InterDevice_ProfileNavigationAssignment.Switch_Profile : InterDevice_ProfileNavigationAssignment.None;
+                }
             }
         }
         public List<InterdeviceOptions> Options { get; set; } = otherDeviceOptions;
