@@ -106,8 +106,8 @@ namespace Ixtelin.Synapse3.Model
     /// <summary>
     /// An inter-device assignment. It offers what the other connected device (a keypad) offers: switching its
     /// profile or its keymap, with its two profiles and two keymaps, the first option, profile and keymap
-    /// selected and no action chosen until another option is. SelectedDevice starts as an empty entry, which a stored mapping's
-    /// product and edition ids are written into.
+    /// selected and no action chosen until another option is. SelectedDevice starts as an empty entry, which a
+    /// stored mapping's product and edition ids are written into.
     /// </summary>
     public class InterdeviceModel : ObservableObjectModel, IBaseModel
     {
