@@ -93,5 +93,10 @@ namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
                 MediaElement.Play();
             }
         }
+
+        private void BtnClose_OnClick(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
     }
 }
