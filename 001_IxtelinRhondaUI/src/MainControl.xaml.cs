@@ -154,11 +154,14 @@ namespace Ixtelin.Rhonda.UI
             dec.OnEventResetOnboardMemChanged -= Dec_OnEventResetOnboardMemChanged;
 
             profileDropdownLighting.ReloadProfiles -= ReloadProfiles;
+            UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChanged;
         }
 
         private void MainControl_Loaded(object sender, RoutedEventArgs e)
         {
             profileDropdownLighting.ReloadProfiles += ReloadProfiles;
+            UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChanged;
+            UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChanged;
         }
 
         private void ReloadProfiles()
