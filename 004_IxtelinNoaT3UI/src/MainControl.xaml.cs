@@ -150,6 +150,7 @@ namespace Ixtelin.NoaT3.UI
             dec.OnProfileChanged += new DeviceEventsClient.OnProfileSwitch(Dec_OnProfileChanged);
             dec.OnEventResetOnboardMemChanged += new DeviceEventsClient.OnEventResetOnboardMem(Dec_OnEventResetOnboardMemChanged);
             this.objNoaT3VM.PropertyChanged += this.ObjNoaT3VM_PropertyChanged;
+            UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChange;
             UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChange;
         }
 
