@@ -7,10 +7,9 @@ namespace Ixtelin.NoaT3.UI
     public class RzNoaT3UI : Ixtelin.Synapse3.Configurator.Plugins.PluginBase
     {
         /// <summary>
-        /// Static, so every instance shares one panel, and the most recently constructed instance
-        /// replaces it.
+        /// Per instance, so each instance owns its own panel.
         /// </summary>
-        static MainControl _Panel;
+        MainControl _Panel;
 
         public RzNoaT3UI()
         {
