@@ -86,6 +86,7 @@ namespace Ixtelin.Keyboard.UI
             this.container = container;
             this.DataContextChanged += this.MainControl_DataContextChanged;
             this.Unloaded += this.MainControl_Unloaded;
+            this.Loaded += this.MainControl_Loaded;
         }
 
         public MainControl(IUnityContainer container, bool isMacro)
@@ -93,6 +94,7 @@ namespace Ixtelin.Keyboard.UI
             this.InitializeComponent();
             this.DataContextChanged += this.MainControl_DataContextChanged;
             this.Unloaded += this.MainControl_Unloaded;
+            this.Loaded += this.MainControl_Loaded;
             this.InitializePluginForMacro();
         }
 
@@ -147,6 +149,15 @@ namespace Ixtelin.Keyboard.UI
             this.objUserNavigationHistory = UserNavigationHistory.GetInstance();
             this.objKeyboardVM = new Ixtelin.Synapse3.KeyboardViewModel.KeyboardViewModel(true);
             this.DataContext = this.objKeyboardVM;
+        }
+
+        private void MainControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (this.DataContext is KeyboardViewModel dc)
+            {
+                dc.ProfileVM.SelectedProfileChangedEvent -= ProfileVM_SelectedProfileChangedEvent;
+                dc.ProfileVM.SelectedProfileChangedEvent += ProfileVM_SelectedProfileChangedEvent;
+            }
         }
 
         private void MainControl_Unloaded(object sender, RoutedEventArgs e)
