@@ -513,7 +513,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
 
         public void SetIsFromMacro(bool isFromMacro, object datacontext)
         {
-            ((JamieChromaVM)datacontext).GetJamieChroma.IsFromMacro = true;
+            ((JamieChromaVM)datacontext).GetJamieChroma.IsFromMacro = isFromMacro;
         }
 
         public void SetMacroName(string macroName)
