@@ -151,17 +151,22 @@ namespace Ixtelin.Camera.UI
                     {
                         // isLoading blocks re-entry: writing SelectedTabIndex or the ActiveProfile
                         // below can raise SelectionChanged again, and without the flag the handler
-                        // would recurse. An exception before line 184 leaves it true, and later
-                        // tab changes are then ignored.
+                        // would recurse. The flag is cleared even when an exception occurs.
                         isLoading = true;
-                        if (objCameraVM.SelectedProfile != null)
+                        try
                         {
-                            // Update the ActiveProfile before the initialization happens in settings tab
-                            ApplicationSetting._instance.ActiveProfile = objCameraVM.SelectedProfile.DeviceProfile;
+                            if (objCameraVM.SelectedProfile != null)
+                            {
+                                // Update the ActiveProfile before the initialization happens in settings tab
+                                ApplicationSetting._instance.ActiveProfile = objCameraVM.SelectedProfile.DeviceProfile;
+                            }
+                            LoadSettingsTabEvents();
+                            (this.DataContext as CameraViewModel).SelectedTabIndex = (sender as TabControl).SelectedIndex;
                         }
-                        LoadSettingsTabEvents();
-                        (this.DataContext as CameraViewModel).SelectedTabIndex = (sender as TabControl).SelectedIndex;
-                        isLoading = false;
+                        finally
+                        {
+                            isLoading = false;
+                        }
                     }
                 }
             }
