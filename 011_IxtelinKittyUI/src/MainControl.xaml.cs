@@ -111,9 +111,12 @@ namespace Ixtelin.Kitty.UI
             UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChange;
             objKittyVM.PropertyChanged -= ObjKittyVM_PropertyChanged;
             // dec is only set once the worker or InitializePlugin has run; if the control unloads
-            // before that, these lines meet a null dec.
-            dec.OnEventResetOnboardMemChanged -= Dec_OnEventResetOnboardMemChanged;
-            dec.OnProfileChanged -= Dec_OnProfileChanged;
+            // before that, there is nothing to remove from it.
+            if (dec != null)
+            {
+                dec.OnEventResetOnboardMemChanged -= Dec_OnEventResetOnboardMemChanged;
+                dec.OnProfileChanged -= Dec_OnProfileChanged;
+            }
             (this.DataContext as Synapse3.KittyViewModel.KittyViewModel).SelectedTabIndex = -1;
             tbPluginSubMenu.SelectedIndex = -1;
         }
@@ -125,8 +128,8 @@ namespace Ixtelin.Kitty.UI
         }
         /// <summary>
         /// Replaces the view model and DataContext built in the constructor and subscribes again.
-        /// The constructor and the worker have already added handlers, so events can reach this
-        /// control more than once.
+        /// Each handler is removed before it is added, so the constructor's and the worker's
+        /// subscriptions are not doubled.
         /// </summary>
         public void InitializePlugin()
         {
@@ -137,9 +140,12 @@ namespace Ixtelin.Kitty.UI
             DataContext = objKittyVM;
             SetKittySurroundImage();
             dec = DeviceEventsClient.getInstance();
+            dec.OnProfileChanged -= Dec_OnProfileChanged;
             dec.OnProfileChanged += Dec_OnProfileChanged;
+            dec.OnEventResetOnboardMemChanged -= Dec_OnEventResetOnboardMemChanged;
             dec.OnEventResetOnboardMemChanged += Dec_OnEventResetOnboardMemChanged;
             objKittyVM.PropertyChanged += ObjKittyVM_PropertyChanged;
+            UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChange;
             UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChange;
         }
 
@@ -216,9 +222,13 @@ namespace Ixtelin.Kitty.UI
                                 LightingEffectsControl.DataContext = objKittyVM.LightingDataContext;
                             }));
                 dec = DeviceEventsClient.getInstance();
+                dec.OnProfileChanged -= Dec_OnProfileChanged;
                 dec.OnProfileChanged += Dec_OnProfileChanged;
+                dec.OnEventResetOnboardMemChanged -= Dec_OnEventResetOnboardMemChanged;
                 dec.OnEventResetOnboardMemChanged += Dec_OnEventResetOnboardMemChanged;
+                objKittyVM.PropertyChanged -= ObjKittyVM_PropertyChanged;
                 objKittyVM.PropertyChanged += ObjKittyVM_PropertyChanged;
+                UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChange;
                 UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChange;
 
                 // Index 0 stays equal to the Sound tab's index. When that tab is selected first,
