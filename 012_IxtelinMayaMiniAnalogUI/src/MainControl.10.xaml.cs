@@ -91,9 +91,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 MouseFunctionModel objMouseModel = new MouseFunctionModel();
                 if (assignment != string.Empty)
                 {
-                    // If no function matches, Find returns null and SelectedFunction is left null.
-                    // The Id checks further down then throw a NullReferenceException.
-                    objMouseModel.SelectedFunction = objMouseModel.Functions.Find(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase));
+                    // If no function matches, the model's own default selection is kept, so the
+                    // Id checks further down still have a function to read.
+                    objMouseModel.SelectedFunction = objMouseModel.Functions.Find(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase)) ?? objMouseModel.SelectedFunction;
                 }
                 GetSetObjIBaseModel[mappingIndex] = getBaseModel(objMouseModel, mappingIndex);
 
@@ -539,7 +539,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     // replaces it, and if no lightpac has that name, the selection becomes null.
                     objSwitchLightingModel.SelectedLightpac = effectsClient.GetActiveLightPacSync();
                 }
-                if (assignment != string.Empty)
+                if (assignment != string.Empty && objLightPacks != null)
                 {
                     var lightPack =
                         from P in objLightPacks
@@ -549,9 +549,8 @@ namespace Ixtelin.MayaMiniAnalog.UI
                 }
                 GetSetObjIBaseModel[mappingIndex] = getBaseModel(objSwitchLightingModel, mappingIndex);
                 oldButtonActionBaseModel[mappingIndex] = objSwitchLightingModel.Copy() as IBaseModel;
-                // This reads Count without a null check, even though the check above does guard
-                // against null. A null objLightPacks therefore throws at this point.
-                this.ButtonAssignmentsVMList[mappingIndex].CanSwitchProfilesTag = objSwitchLightingModel.AllLightpacs.Count > 0 ? CanSwitchProfilesMessage.Visible : CanSwitchProfilesMessage.NoLightPac;
+                // A null or empty lightpac list shows the "no lightpac" message.
+                this.ButtonAssignmentsVMList[mappingIndex].CanSwitchProfilesTag = objSwitchLightingModel.AllLightpacs != null && objSwitchLightingModel.AllLightpacs.Count > 0 ? CanSwitchProfilesMessage.Visible : CanSwitchProfilesMessage.NoLightPac;
                 if (objSwitchLightingModel.SelectedLightpac != null)
                 {
                     if (IsPrimaryIndex(mappingIndex) == true)
