@@ -61,12 +61,12 @@ namespace Ixtelin.MayaMiniAnalog.UI
         {
             //limit the secondary actuation unless the primary mapping is an analog controller assignment;
             //when limited and the second panel is shown, raise its actuation points to the minimum primary level
-            if (this.getSetObjIBaseModel[0].GetType() == typeof(ControllerAssignmentModel))
+            if (this.getSetObjIBaseModel[0] != null)
             {
                 // Slot 0 is the primary mapping. Secondary actuation stays unrestricted only when
                 // the primary is a controller assignment in analog mode; every other case,
                 // including a digital controller assignment, limits it.
-                if (((ControllerAssignmentModel)this.getSetObjIBaseModel[0]).IsAnalogMode)
+                if (this.getSetObjIBaseModel[0].GetType() == typeof(ControllerAssignmentModel) && ((ControllerAssignmentModel)this.getSetObjIBaseModel[0]).IsAnalogMode)
                 {
                     ButtonAssignmentObserver.LimitSecondaryActuation = false;
                 }
