@@ -824,8 +824,11 @@ namespace Ixtelin.MayaMiniAnalog.UI
                                             SelectedControllerAssignment = (Ixtelin.Synapse3.ControllerAssignmentModel.ControllerAssignment)(objMapping.ControllerGroup == null ? -1 : (int)objMapping.ControllerGroup.ControllerAssignment),
                                         };
                                         controllerAssignmentModel.IsAnalogMode = objMapping.ControllerGroup?.AnalogMode?.IsAnalog ?? false;
-                                        controllerAssignmentModel.SelectedAnalogSensitivity = objMapping.ControllerGroup.AnalogSensitivityType;
-                                        controllerAssignmentModel.SetPointsFromBE(objMapping.ControllerGroup.AnalogSensitivityList);
+                                        if (objMapping.ControllerGroup != null)
+                                        {
+                                            controllerAssignmentModel.SelectedAnalogSensitivity = objMapping.ControllerGroup.AnalogSensitivityType;
+                                            controllerAssignmentModel.SetPointsFromBE(objMapping.ControllerGroup.AnalogSensitivityList);
+                                        }
                                         foreach (var assignment in objButton.FirstOrDefault().FunctionList)
                                         {
                                             assignment.IsSelected = assignment.FunctionKey == "CONTROLLER (ANALOG)" ? true : false;
@@ -858,8 +861,11 @@ namespace Ixtelin.MayaMiniAnalog.UI
                                         }
                                         objButton.FirstOrDefault().ButtonAssignmentModelList[mappingIndex] = new KeyboardFunctionModel();
                                         objButton.FirstOrDefault().AssignmentList[mappingIndex].Assignment = AssignmentType.Keyboard.GetStringValue();
-                                        objButton.FirstOrDefault().TurboModeKeyboardList[mappingIndex].IsEnabled = objMapping.KeyGroup.TurboMode.IsTurbo;
-                                        objButton.FirstOrDefault().TurboModeKeyboardList[mappingIndex].TurboSpeed = objMapping.KeyGroup.TurboMode.KeysPerSecond;
+                                        if (objMapping.KeyGroup != null)
+                                        {
+                                            objButton.FirstOrDefault().TurboModeKeyboardList[mappingIndex].IsEnabled = objMapping.KeyGroup.TurboMode.IsTurbo;
+                                            objButton.FirstOrDefault().TurboModeKeyboardList[mappingIndex].TurboSpeed = objMapping.KeyGroup.TurboMode.KeysPerSecond;
+                                        }
                                     }
                                     else if (objMapping.MappingGroup == MappingGroup.Disable)
                                     {
@@ -972,10 +978,10 @@ namespace Ixtelin.MayaMiniAnalog.UI
                             var tempSelectedItem = tempItemLst.FirstOrDefault(o => o.FunctionName == assignmentFunctionsSelectedItem.FunctionName);
                             // The items source and selection are replaced only when the copied
                             // list has no function with the old name.
-                            if (tempSelectedItem.FunctionName != assignmentFunctionsSelectedItem.FunctionName)
+                            if (tempSelectedItem == null)
                             {
                                 ButtonAssignmentsVMList[i].AssignmentFunctionsItemsSource = tempItemLst;
-                                ButtonAssignmentsVMList[i].AssignmentFunctionsSelectedItem = assignmentFunctionsSelectedItem == null ? tempItemLst.FirstOrDefault() : tempSelectedItem;
+                                ButtonAssignmentsVMList[i].AssignmentFunctionsSelectedItem = tempItemLst.FirstOrDefault();
                             }
                         }
                         // The function selected on the last button is selected again, matched by
