@@ -444,10 +444,17 @@ namespace Ixtelin.MayaMiniAnalog.UI
             this.workerLighting.CancelAsync();
             SystemEvents.SessionSwitch -= this.SystemEvents_SessionSwitch;
             this.DisposeMapCtrlRecorder();
-            // When the high-contrast flag is set, only that flag is cleared. All other teardown,
-            // unsubscribing and disposal is skipped for this unload.
+            // When the high-contrast flag is set, the flag is cleared and only what the load
+            // handler adds is undone. All other teardown, unsubscribing and disposal is skipped.
             if (ApplicationSetting.GetApplicationSettingInstance().WindowsHighContrastTheme)
-            { ApplicationSetting.GetApplicationSettingInstance().WindowsHighContrastTheme = false; }
+            {
+                ApplicationSetting.GetApplicationSettingInstance().WindowsHighContrastTheme = false;
+                ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged -= this.PlugedDevices_CollectionChanged;
+                (this.FindName("MainStack") as StackPanel).Children.RemoveAt(0);
+                this.GamingModeControl.UpdateDisableKeys -= this.GamingModeControl_UpdateDisableKeys;
+                this.custProfile.ReloadProfiles -= this.ReloadProfiles;
+                this.custProfile.InvokeProfileActions -= this.CustProfile_InvokeProfileActions;
+            }
             else
             {
                 ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged -= this.PlugedDevices_CollectionChanged;
