@@ -29,6 +29,7 @@ namespace Ixtelin.MayaMiniAnalog.UI
                     this.Dispatcher.Invoke(() =>
                     {
                         objMayaMiniAnalogVM.GetProfileList.Clear();
+                        objMayaMiniAnalogVM.GetMayaMiniAnalog.GetProfileList.Clear();
                     });
                     objProfileList = objProfileControllerClient.GetProfilesByDeviceHandle(selectedDevice.Handle);
                     Profile objProfileActive = objProfileControllerClient.GetActiveProfileByDeviceHandle(selectedDevice.Handle);
