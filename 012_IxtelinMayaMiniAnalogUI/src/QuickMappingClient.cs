@@ -300,8 +300,9 @@ namespace Ixtelin.MayaMiniAnalog.UI
             if (objKeyMap != null)
             {
                 // A key counts as mapped only when its first actuation entry is in analog mode
-                // with this key's own assignment. It throws if the key has no actuation entries.
-                return objKeyMap.ActuationMappingList[0]?.MappingGroup == MappingGroup.AnalogMode && objKeyMap.ActuationMappingList[0]?.ControllerGroup.ControllerAssignment == (Contract.MappingsLib.ControllerAssignment)Enum.Parse(typeof(Contract.MappingsLib.ControllerAssignment), wasdMapping.AssignmentValue);
+                // with this key's own assignment. A key with no actuation entries is not mapped.
+                var firstActuation = objKeyMap.ActuationMappingList?.FirstOrDefault();
+                return firstActuation?.MappingGroup == MappingGroup.AnalogMode && firstActuation?.ControllerGroup.ControllerAssignment == (Contract.MappingsLib.ControllerAssignment)Enum.Parse(typeof(Contract.MappingsLib.ControllerAssignment), wasdMapping.AssignmentValue);
             }
             return false;
         }

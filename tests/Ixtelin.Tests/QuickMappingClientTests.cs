@@ -128,6 +128,21 @@ namespace Ixtelin.Tests
         }
 
         [Fact]
+        public void ShowsWasdUnmappedWhenAKeyHoldsNoActuation()
+        {
+            var client = NewClient(false);
+            var isWasdMapped = new List<bool>();
+            client.OnIsWasdMappingChanged += isWasdMapped.Add;
+            var emptyW = OnDevice(quickMapping.WasdList.First(k => k.ButtonKey == "Key_W"));
+            emptyW.ActuationMappingList.Clear();
+            mappingClient.Set(new Mappings { MappingList = { emptyW } });
+
+            client.SetQuickMapping(mappingClient.GetByDeviceHandle(0));
+
+            Assert.Equal(new[] { false }, isWasdMapped);
+        }
+
+        [Fact]
         public async Task MapsAndUnmapsWasdOnTheHypershiftLayerInDualMode()
         {
             var client = NewClient(true);
