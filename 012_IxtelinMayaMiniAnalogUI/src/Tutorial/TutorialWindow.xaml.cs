@@ -23,7 +23,16 @@ namespace Ixtelin.MayaMiniAnalog.UI.Tutorial
             MediaElement.MediaEnded += MediaElement_MediaEnded;
             // Starts playback as soon as a new source is bound, because the manual LoadedBehavior
             // never starts it automatically.
-            MediaElement.SourceUpdated += (sender, args) => { MediaElement.Play(); };
+            var sourceDescriptor = DependencyPropertyDescriptor.FromProperty(System.Windows.Controls.MediaElement.SourceProperty, typeof(System.Windows.Controls.MediaElement));
+            EventHandler onSourceChanged = (sender, args) =>
+            {
+                if (MediaElement.Source != null)
+                {
+                    MediaElement.Play();
+                }
+            };
+            sourceDescriptor.AddValueChanged(MediaElement, onSourceChanged);
+            Closed += (sender, args) => sourceDescriptor.RemoveValueChanged(MediaElement, onSourceChanged);
             Closing += ObjWindow_Closing;
             Loaded += (sender, args) =>
             {
