@@ -540,7 +540,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 				else
 				{
 					this.Product_Glitter.FindVisualChildren<Path>().Where(p => (Convert.ToInt16(p.GetValue(LED.TagNumber))) != -1).ToList()
-						.ForEach(p => p.SetValue(LED.IsSelectedProperty, false));
+						.ForEach(p => p.SetValue(LED.IsSelectedProperty, true));
 					foreach (Presets presets in selectedGroup.PresetsList)
 					{
 						if (presets.Name != UtilityFunctions.GetLocalizedValue(MouseRegionsTypes.LOGO))
