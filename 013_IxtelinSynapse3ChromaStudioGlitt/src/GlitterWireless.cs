@@ -224,17 +224,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 					objSingleLED_Left += (p.X + ((objSingleLED.Parent as Canvas).Parent as WrapPanel).Margin.Left);
 				}
 
-				// The vertical offset is also mirrored on the RightToLeft flow direction, matching
-				// the horizontal case above.
-				if ((((objSingleLED.Parent as Canvas).Parent as WrapPanel).FlowDirection) == FlowDirection.RightToLeft)
-				{
-					objSingleLED_Top += Canvas.GetTop(((objSingleLED.Parent as Canvas).Parent as WrapPanel).Parent as Canvas) +
-					(((objSingleLED.Parent as Canvas).Parent as WrapPanel).ActualHeight - p.Y - objSingleLED.Height); ;
-				}
-				else
-				{
-					objSingleLED_Top += (p.Y + ((objSingleLED.Parent as Canvas).Parent as WrapPanel).Margin.Top);
-				}
+				// The vertical offset is the same in both flow directions, since the flow direction
+				// only mirrors horizontally.
+				objSingleLED_Top += (p.Y + ((objSingleLED.Parent as Canvas).Parent as WrapPanel).Margin.Top);
 
 			}
 
