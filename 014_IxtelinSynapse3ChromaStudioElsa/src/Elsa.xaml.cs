@@ -39,11 +39,10 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
         uint rotatedAngle;
         DeviceInfo device;
         /// <summary>
-        /// The source is static, so every instance of this control shares it. Each Loaded replaces
-        /// it and each Unloaded cancels and drops whichever source is current at that moment, so
-        /// one control unloading stops the loop that another control started.
+        /// Each instance of this control has its own source. Each Loaded cancels and replaces it
+        /// and each Unloaded cancels and drops it, so a control stops only its own loop.
         /// </summary>
-        private static CancellationTokenSource _cancellationToken = new CancellationTokenSource();
+        private CancellationTokenSource _cancellationToken = new CancellationTokenSource();
 
         IEnumerable<Path> allDeviceLED_LEDProperty = null;
 
@@ -85,7 +84,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
         {
             try
             {
+                DeviceUnloaded(sender, e);
                 _cancellationToken = new CancellationTokenSource();
+                var token = _cancellationToken.Token;
                 // StartNew runs the loop on the UI thread through Dispatcher.Invoke. The loop
                 // reads DataContext and fills Path brushes, and both need the dispatcher thread.
                 // Each await Task.Delay gives the dispatcher back between frames.
@@ -93,10 +94,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
                 {
                     Dispatcher.Invoke(new Action(async () =>
                     {
-                        // The token is read when the lambda runs, not when the handler is set up.
-                        // If another Loaded has replaced the static source by then, this loop
-                        // listens to the newer source.
-                        await GetFrame(_cancellationToken.Token);
+                        // The token is taken when the handler is set up, so this loop listens
+                        // only to the source created by this Loaded.
+                        await GetFrame(token);
                     }));
                 });
             }
@@ -720,11 +720,10 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
             {
                 if (presetName?.ToUpper() != KeyboardRegionsTypes.All.GetLocalizedValue()?.ToUpper())
                 {
-                    // The stripped name must be one of the three keys above; any other name,
-                    // including the pump preset's, makes the indexer throw KeyNotFoundException. A
-                    // preset for the other region returns here, so each of the cooler's two
-                    // controls acts only on its own presets.
-                    if (regionMap[presetNameWithoutNumbers?.ToUpper()] != regionId)
+                    // A stripped name that is not one of the three keys above, such as the
+                    // pump preset's, returns here, and so does a preset for the other region, so
+                    // each of the cooler's two controls acts only on its own presets.
+                    if (!regionMap.ContainsKey(presetNameWithoutNumbers?.ToUpper()) || regionMap[presetNameWithoutNumbers?.ToUpper()] != regionId)
                         return;
 
                     foreach (Path objPath in UtilityFunctions.FindVisualChildren<Path>(Product_Elsa).Where(p => selectedPreset.LEDs.Any(q => q.Row == Convert.ToInt32(p.GetValue(LED.Row))
@@ -776,7 +775,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.Elsa
             {
                 if (presetName?.ToUpper() != KeyboardRegionsTypes.All.GetLocalizedValue()?.ToUpper())
                 {
-                    if (regionMap[presetNameWithoutNumbers?.ToUpper()] != regionId)
+                    if (!regionMap.ContainsKey(presetNameWithoutNumbers?.ToUpper()) || regionMap[presetNameWithoutNumbers?.ToUpper()] != regionId)
                         return;
 
                     UtilityFunctions.FindVisualChildren<Path>(Product_Elsa).Where(p => selectedPreset.LEDs.Any(q => q.Row == Convert.ToInt32(p.GetValue(LED.Row))
