@@ -51,7 +51,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
         /// <summary>
         /// For Effect Preview in chromastudio
         /// </summary>
-        private static CancellationTokenSource _cancellationToken = new CancellationTokenSource();
+        private CancellationTokenSource _cancellationToken = new CancellationTokenSource();
         #endregion
 
         #region Constructor
@@ -93,8 +93,10 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
             try
             {
                 // A fresh source is needed on every Loaded, because Unloaded disposes the previous
-                // one.
+                // one. A source still running from an earlier Loaded is cancelled first.
+                this.DeviceUnloaded(sender, e);
                 _cancellationToken = new CancellationTokenSource();
+                var token = _cancellationToken.Token;
                 Task.Factory.StartNew(() =>
                 {
                     // The loop runs on the UI thread through the dispatcher because it writes
@@ -103,9 +105,9 @@ namespace Ixtelin.Synapse3.ChromaStudio.JanetChromaT2V2_Halo
                     // the catch below.
                     this.Dispatcher.Invoke(async () =>
                     {
-                        // The token is read from the static field when the lambda runs, not when
-                        // it is queued.
-                        await this.GetFrame(_cancellationToken.Token);
+                        // The token is taken when the lambda is queued, so this loop listens only
+                        // to the source created by this Loaded.
+                        await this.GetFrame(token);
                     });
                 });
             }
