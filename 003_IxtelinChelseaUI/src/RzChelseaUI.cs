@@ -13,14 +13,13 @@ namespace Ixtelin.Chelsea.UI
         /// <summary>
         /// The Panel
         /// </summary>
-        private static MainControl _Panel = null;
+        private MainControl _Panel = null;
         /// <summary>
         /// Initializes a new instance of the <see cref="RzChelseaUI"/> class.
         /// </summary>
         public RzChelseaUI()
         {
-            // The panel is static, so the newest plugin instance replaces the panel used by all
-            // instances.
+            // Each plugin instance builds its own panel.
             _Panel = new MainControl();
         }
 

@@ -8,12 +8,11 @@ using System.Windows.Threading;
 namespace Ixtelin.Kitty.UI
 {
     /// <summary>
-    /// Plugin entry point. All instances share one static MainControl, and each new instance
-    /// replaces it.
+    /// Plugin entry point. Each instance owns its own MainControl.
     /// </summary>
     public class RzKittyUI : PluginBase
     {
-        private static MainControl _Panel; // for handling plugin initialization
+        private MainControl _Panel; // for handling plugin initialization
         public RzKittyUI()
         {
             _Panel = new MainControl(); // for handling plugin initialization
@@ -35,7 +34,7 @@ namespace Ixtelin.Kitty.UI
         }
 
         /// <summary>
-        /// Drops the shared panel. After this, GetUiContent, OnPluginStart and GetDispatcher fail
+        /// Drops the panel. After this, GetUiContent, OnPluginStart and GetDispatcher fail
         /// with a null reference until the class is constructed again.
         /// </summary>
         public override void OnPluginStop()

@@ -7,11 +7,11 @@ namespace Ixtelin.KrystalT2.UI
     public class RzKrystalT2UI : PluginBase
     {
         /// <summary>
-        /// Static, so every instance shares one panel, and each new instance replaces it. After
-        /// OnPluginStop sets it to null, GetUiContent, OnPluginStart and GetDispatcher need a new
-        /// instance to be constructed first.
+        /// Per instance, so each instance owns its own panel. After OnPluginStop sets it to null,
+        /// GetUiContent, OnPluginStart and GetDispatcher need a new instance to be constructed
+        /// first.
         /// </summary>
-        private static MainControl _Panel;
+        private MainControl _Panel;
 
         public RzKrystalT2UI()
         {
