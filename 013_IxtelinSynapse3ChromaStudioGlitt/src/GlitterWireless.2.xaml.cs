@@ -78,11 +78,14 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
             try
             {
                 // Every Loaded event creates a fresh token source, because Unloaded disposes the
-                // old one and sets it to null.
+                // old one and sets it to null. A source still running from an earlier Loaded is
+                // cancelled first, and the loop listens only to the source created here.
+                DeviceUnloaded(sender, e);
                 _cancellationToken = new CancellationTokenSource();
+                var token = _cancellationToken.Token;
                 var call = Task.Run(async () =>
                 {
-                    await GetFrame(_cancellationToken.Token);
+                    await GetFrame(token);
                 });
             }
             catch (Exception)

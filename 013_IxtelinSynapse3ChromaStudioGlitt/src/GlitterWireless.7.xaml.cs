@@ -27,7 +27,7 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
 
 
 
-        private static CancellationTokenSource _cancellationToken = new CancellationTokenSource();
+        private CancellationTokenSource _cancellationToken = new CancellationTokenSource();
 
         private DeviceInfo objDevice;
 
