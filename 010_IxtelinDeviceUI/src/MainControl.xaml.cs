@@ -131,8 +131,8 @@ namespace Ixtelin.Device.UI
 
             objUserNavigationHistory = UserNavigationHistory.GetInstance();
 
-            // A new view model is created on every plugin start, and handlers are added each time,
-            // so repeated starts stack PropertyChanged and LanguageChange subscriptions.
+            // A new view model is created on every plugin start, and handlers are added each time;
+            // the LanguageChange subscription is released on Unloaded and made again on Loaded.
             objDeviceVM = new Synapse3.DeviceViewModel.DeviceViewModel();
             this.DataContext = objDeviceVM;
             objDeviceVM.PropertyChanged += ObjDeviceVM_PropertyChanged;
@@ -206,6 +206,8 @@ namespace Ixtelin.Device.UI
             // Subscribes on every Loaded event and unsubscribes in Unloaded, keeping one handler
             // per load cycle.
             UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChange;
+            UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChanged;
+            UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChanged;
         }
         private void UtilityFunctions_LanguageChange()
         {
@@ -230,6 +232,7 @@ namespace Ixtelin.Device.UI
             objDeviceVM.Unload();
 
             UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChange;
+            UtilityFunctions.LanguageChange -= UtilityFunctions_LanguageChanged;
             // Clearing the selection makes the next selection raise SelectionChanged again, which
             // records history and rewires the performance tab.
             tbPluginSubMenu.SelectedIndex = -1;
