@@ -22,7 +22,6 @@ namespace Ixtelin.Synapse3.ChromaStudio.GlitterWireless
         /// </summary>
         public Rect GetRect(uint angle)
         {
-            const int LED_WIDTH = 40;
             // A segment whose LedID is missing gives a count of 0, not an exception. The four
             // counts are cached in fields that the multi-segment builders read later.
             firstLEDCount = ledStrip.PortSettings["LEDStrip"].LedSettings.Where(x => x.LedID == 1).FirstOrDefault()?.LedCount ?? 0;
