@@ -1700,28 +1700,26 @@ namespace Ixtelin.Synapse3.Mouse
                                     MacrosConfigrationModel objMacroParam = new MacrosConfigrationModel();
                                     {
                                         objMacroParam.RepeatCount = objMapping.MacroGroup.RepeatCount;
-                                        // The playback option is read from a freshly built model
-                                        // and written back into the mapping, so the saved option
-                                        // is replaced by the model's default.
-                                        if (objMacroParam.SelectedPlybackOption.Option == Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.UntilRelease))
+                                        // The model shows the playback option saved in the mapping.
+                                        if (objMapping.MacroGroup.MacroPlaybackOption == MacroPlaybackOption.UntilReleases)
                                         {
-                                            objMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.UntilReleases;
+                                            objMacroParam.SelectedPlybackOption = new PlaybackOptionDetails { Option = Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.UntilRelease) };
                                         }
-                                        else if (objMacroParam.SelectedPlybackOption.Option == Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.DontRepeat))
+                                        else if (objMapping.MacroGroup.MacroPlaybackOption == MacroPlaybackOption.DontRepeat)
                                         {
-                                            objMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.DontRepeat;
+                                            objMacroParam.SelectedPlybackOption = new PlaybackOptionDetails { Option = Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.DontRepeat) };
                                         }
-                                        else if (objMacroParam.SelectedPlybackOption.Option == Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.RepeatX))
+                                        else if (objMapping.MacroGroup.MacroPlaybackOption == MacroPlaybackOption.RepeatSpecific)
                                         {
-                                            objMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.RepeatSpecific;
+                                            objMacroParam.SelectedPlybackOption = new PlaybackOptionDetails { Option = Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.RepeatX) };
                                         }
-                                        else if (objMacroParam.SelectedPlybackOption.Option == Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.RepeatUntilRelease))
+                                        else if (objMapping.MacroGroup.MacroPlaybackOption == MacroPlaybackOption.RepeatUntilReleases)
                                         {
-                                            objMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.RepeatUntilReleases;
+                                            objMacroParam.SelectedPlybackOption = new PlaybackOptionDetails { Option = Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.RepeatUntilRelease) };
                                         }
-                                        else if (objMacroParam.SelectedPlybackOption.Option == Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.RepeatUnlimited))
+                                        else if (objMapping.MacroGroup.MacroPlaybackOption == MacroPlaybackOption.Repeat)
                                         {
-                                            objMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.Repeat;
+                                            objMacroParam.SelectedPlybackOption = new PlaybackOptionDetails { Option = Common.UtilityFunctions.GetStringValue(PlayBackOptionsEnum.RepeatUnlimited) };
                                         }
                                         picked.FirstOrDefault().ButtonAssignmentModel = objMacroParam;
                                         picked.FirstOrDefault().Assignment = Common.UtilityFunctions.GetStringValue(AssignmentType.Macro);
